@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class ComprobarPublicidad : MonoBehaviour {
+
+	
+	void Start ()
+    {
+        // Shows an interstitial every time this object starts.
+        NewAdsManager.ShowInterstitial();
+	}
+}

@@ -1,0 +1,29 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class ContarDiamantes : MonoBehaviour {
+
+	private Text LabelDiamantes;
+	public int  ContadorDiamantes;
+	
+	private bool[] ListaNivelCompletado = new bool[20];
+	// Use this for initialization
+	void Start () {
+		
+		LabelDiamantes = GetComponent <Text>();
+
+		ListaNivelCompletado = PlayerPrefsX. GetBoolArray ("DatosNivelCompletado");
+
+		for (int i=0; i< 20; i++) {
+		
+			// Counts completed levels among the first 20 stored; fewer stored entries would
+			// overflow.
+			if (ListaNivelCompletado[i])
+					ContadorDiamantes++;
+		
+		
+		}
+		LabelDiamantes.text = ContadorDiamantes.ToString ();
+
+	}
+}

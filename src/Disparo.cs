@@ -1,0 +1,35 @@
+using System;
+using UnityEngine;
+
+public class Disparo : MonoBehaviour
+{
+	public Transform PuntoDisparo;
+	
+	public GameObject Arma;
+	
+	public bool Pausa;
+	
+	public bool PausaGlobal;
+	
+	private float AceleracionArma = 30f;
+	
+	private void Start()
+	{
+		ArmasEstado component = this.Arma.GetComponent<ArmasEstado>();
+		this.AceleracionArma = component.Aceleracion;
+	}
+	
+	private void Update()
+	{
+		// Firing is blocked unless time runs at exactly normal speed, so pause and slow motion
+		// both stop shots.
+		if (Input.GetButtonDown("Fire1") && Time.timeScale == 1f)
+		{
+			GameObject gameObject = UnityEngine.Object.Instantiate(this.Arma, this.PuntoDisparo.position, Camera.main.transform.rotation) as GameObject;
+			// VelocityChange ignores mass, so the bullet starts at AceleracionArma along its own x
+			// axis.
+			gameObject.rigidbody.AddRelativeForce(new Vector3(this.AceleracionArma, 0f, 0f), ForceMode.VelocityChange);
+		}
+	}
+	
+}

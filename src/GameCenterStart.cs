@@ -1,0 +1,33 @@
+using UnityEngine;
+using UnityEngine.SocialPlatforms;
+using UnityEngine.SocialPlatforms.GameCenter;
+
+public class GameCenterStart : MonoBehaviour {
+	
+	private float _sofar; 
+	protected int LevelCargado;
+	protected int Llamada;
+	/// <summary>
+	/// The static flag keeps a single instance across scene loads. Later copies are destroyed, so
+	/// NewAdsManager.Setup runs once per process.
+	/// </summary>
+	private static bool created = false;
+	
+	void OnLevelWasLoaded(int Level) {
+		LevelCargado = Level;
+		
+	}
+	
+	void Awake () {
+		if (!created) {
+			DontDestroyOnLoad(this.gameObject);
+			NewAdsManager.Setup();
+			created = true;
+		} else{
+			Destroy(gameObject);
+		}
+	}
+
+	void Start () {
+	}
+}

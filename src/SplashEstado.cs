@@ -1,0 +1,37 @@
+using System;
+using UnityEngine;
+
+public class SplashEstado : MonoBehaviour
+{
+	public float SmoothTime = 0.2f;
+	
+	public float TimeToDestruy = 0.5f;
+	
+	public Vector3 ScaleMag = new Vector3(3f, 3f, 3f);
+	
+	private Transform MyTransform;
+	
+	private float Velocity = 0.3f;
+	
+	private Vector3 NewScale;
+	
+	private void Start()
+	{
+		this.NewScale = base.transform.localScale;
+		// Destruction is scheduled at start; the scale animation runs only for TimeToDestruy
+		// seconds.
+		UnityEngine.Object.Destroy(base.gameObject, this.TimeToDestruy);
+		this.MyTransform = base.transform;
+	}
+	
+	private void Update()
+	{
+		// All three axes share one Velocity reference, so each axis call changes the speed the
+		// next one uses.
+		this.NewScale.x = Mathf.SmoothDamp(this.NewScale.x, this.ScaleMag.x, ref this.Velocity, this.SmoothTime);
+		this.NewScale.y = Mathf.SmoothDamp(this.NewScale.y, this.ScaleMag.y, ref this.Velocity, this.SmoothTime);
+		this.NewScale.z = Mathf.SmoothDamp(this.NewScale.z, this.ScaleMag.z, ref this.Velocity, this.SmoothTime);
+		this.MyTransform.localScale = this.NewScale;
+	}
+	
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+using SmoothMoves;
+
+public class WeaponGalaxia : MonoBehaviour {
+
+}
