@@ -10,7 +10,7 @@ public class ActivarPubli : MonoBehaviour {
 	void OnClick()
 	{
 	  
-		AdsLibBinding.ShowCachedIntersital ();
+		GAdsLibManager.ShowCachedInterstitial ();
 
 		// Shows the cached interstitial, then caches the next one three seconds later.
 		StartCoroutine (DelayInterstitial ());
@@ -21,7 +21,7 @@ public class ActivarPubli : MonoBehaviour {
 	{	//espera 3 segundos a que oculte el menu
 		yield return new WaitForSeconds(3.0f);
 		//carga interstitial
-		AdsLibBinding.CacheIntersital ();
+		GAdsLibManager.CacheInterstitial ();
 
 	}
 }

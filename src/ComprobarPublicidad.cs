@@ -6,6 +6,6 @@ public class ComprobarPublicidad : MonoBehaviour {
 	void Start ()
     {
         // Shows an interstitial every time this object starts.
-        NewAdsManager.ShowInterstitial();
+        GAdsLibManager.ShowInterstitial();
 	}
 }

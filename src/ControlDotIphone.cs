@@ -117,7 +117,7 @@ public class ControlDotIphone : MonoBehaviour {
 	void Start ()
 	{
 		// An interstitial is shown before each level's countdown.
-		NewAdsManager.ShowInterstitial ();
+		GAdsLibManager.ShowInterstitial ();
 		ComenzarCuentaAtras (false);
 	}
 

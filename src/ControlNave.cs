@@ -61,7 +61,7 @@ public class ControlNave : MonoBehaviour {
 	/// restore the configured speed at "Go".
 	/// </summary>
 	IEnumerator Start() {
-		NewAdsManager.ShowInterstitial (); 
+		GAdsLibManager.ShowInterstitial (); 
 		AnimNave = GetComponent<Animation> ();
 		ScriptBarra = GameObject.Find ("SliderFuel").GetComponent<BarraNave> ();
 		VelocidadAuxiliar = Velocidad;

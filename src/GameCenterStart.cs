@@ -9,7 +9,7 @@ public class GameCenterStart : MonoBehaviour {
 	protected int Llamada;
 	/// <summary>
 	/// The static flag keeps a single instance across scene loads. Later copies are destroyed, so
-	/// NewAdsManager.Setup runs once per process.
+	/// the ads manager is set up once per process.
 	/// </summary>
 	private static bool created = false;
 	
@@ -21,7 +21,7 @@ public class GameCenterStart : MonoBehaviour {
 	void Awake () {
 		if (!created) {
 			DontDestroyOnLoad(this.gameObject);
-			NewAdsManager.Setup();
+			gameObject.AddComponent<GAdsLibManager>();
 			created = true;
 		} else{
 			Destroy(gameObject);

@@ -1,0 +1,85 @@
+// Stand-in for UnityEngine physics: colliders, Rigidbody, CharacterController, collision data and the Physics queries.
+// Nothing is simulated: bodies hold the velocity scripts set, a controller's Move shifts its transform, and the host delivers
+// trigger/collision messages (Host.TriggerEnter, CollisionEnter, ControllerHit) as the engine would.
+namespace UnityEngine
+{
+	public enum ForceMode { Force = 0, Acceleration = 5, Impulse = 1, VelocityChange = 2 }
+
+	[System.Flags]
+	public enum CollisionFlags { None = 0, Sides = 1, Above = 2, Below = 4, CollidedSides = 1, CollidedAbove = 2, CollidedBelow = 4 }
+
+	public class Collider : Component
+	{
+		public bool enabled = true;
+		public bool isTrigger;
+	}
+
+	public class BoxCollider : Collider { }
+
+	public class CharacterController : Collider
+	{
+		public CollisionFlags Move(Vector3 motion)
+		{
+			transform.position = transform.position + motion;
+			return CollisionFlags.None;
+		}
+	}
+
+	public class Rigidbody : Component
+	{
+		public Vector3 velocity;
+		public Vector3 angularVelocity;
+		public float mass = 1f;
+		public bool isKinematic;
+
+		public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force)
+		{
+			if (isKinematic) return;
+			switch (mode)
+			{
+				case ForceMode.VelocityChange: velocity += force; break;
+				case ForceMode.Impulse: velocity += force / mass; break;
+				case ForceMode.Acceleration: velocity += force * Time.fixedDeltaTime; break;
+				default: velocity += force / mass * Time.fixedDeltaTime; break;
+			}
+		}
+		public void AddRelativeForce(Vector3 force, ForceMode mode = ForceMode.Force) { AddForce(transform.rotation * force, mode); }
+	}
+
+	public class Collision
+	{
+		readonly GameObject other;
+		public Collision(GameObject other) { this.other = other; collider = other.collider ?? other.AddComponent<BoxCollider>(); }
+		public GameObject gameObject { get { return other; } }
+		public Transform transform { get { return other.transform; } }
+		public Collider collider { get; }
+	}
+
+	public class ControllerColliderHit
+	{
+		readonly GameObject other;
+		public ControllerColliderHit(CharacterController controller, GameObject other)
+		{
+			this.controller = controller;
+			this.other = other;
+			collider = other.collider ?? other.AddComponent<BoxCollider>();
+		}
+		public CharacterController controller { get; }
+		public GameObject gameObject { get { return other; } }
+		public Transform transform { get { return other.transform; } }
+		public Collider collider { get; }
+	}
+
+	public struct RaycastHit
+	{
+		public Vector3 point;
+		public Vector3 normal;
+	}
+
+	public static class Physics
+	{
+		// No physics world: pairs are not tracked, since the host decides which contacts it delivers.
+		public static void IgnoreCollision(Collider a, Collider b, bool ignore = true) { }
+		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit, float distance = float.PositiveInfinity) { hit = default(RaycastHit); return false; }
+	}
+}
