@@ -108,7 +108,7 @@ public class BerpTween : MonoBehaviour {
 		Started = true;
 	}
 	
-	void OnBecameInVisible()
+	void OnBecameInvisible()
 	{
 		Destroy(gameObject);
 	}

@@ -36,7 +36,7 @@ public class Bibop : MonoBehaviour
 
 	}
 	
-	void OnBecameInVisible()
+	void OnBecameInvisible()
 	{
 		Animacion.Stop();
 		CancelInvoke("Disparar");

@@ -58,7 +58,7 @@ public class ManejadorBlancos : MonoBehaviour
 		// again before destruction.
 		if (this.Salud <= 0)
 		{
-			this.Niveles.SubirPuntuacion(this.Score);
+			this.Niveles.SubirPuntuacion(GameObject.Find("AcumulacionScore").GetComponent<ScoreAcumuladoScript>().ScoreAcumulado += this.Score);
 			UnityEngine.Object.Instantiate(this.Explosion, base.transform.position, Quaternion.identity);
 			UnityEngine.Object.Destroy(base.gameObject);
 		}

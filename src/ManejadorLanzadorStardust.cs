@@ -171,7 +171,7 @@ public class ManejadorLanzadorStardust : MonoBehaviour {
 			FloatBit ScriptMovimiento = GetComponent<FloatBit>();
 		    Destroy(ScriptMovimiento);
             StartCoroutine(MoverTexto(Score.ToString()));
-		    Niveles.SubirPuntuacion(Score);
+		    Niveles.SubirPuntuacion(GameObject.Find("AcumulacionScore").GetComponent<ScoreAcumuladoScript>().ScoreAcumulado += Score);
             ParticleSystem ClonExplosion = Instantiate(Explosion, MyTransform.position - new Vector3(0, 0, 0), Quaternion.identity) as ParticleSystem;
 		    ClonExplosion.Play();
 			

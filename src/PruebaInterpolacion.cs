@@ -61,7 +61,7 @@ public class PruebaInterpolacion : MonoBehaviour {
 		Animacion.Play();
 	}
 	
-	void OnBecameInVisible()
+	void OnBecameInvisible()
 	{
 		this.enabled = false;
 		Animacion.Stop();

@@ -25,7 +25,7 @@ public class Translate : MonoBehaviour {
 		this.enabled = true;
 	}
 	
-	void OnBecameInVisible()
+	void OnBecameInvisible()
 	{
 		this.enabled = false;
 	}

@@ -20,6 +20,7 @@ public static class BillingStandIn
 	{
 		Paid = false;
 		Owned.Clear();
+		GoogleIABManager.Clear();
 	}
 }
 
@@ -56,6 +57,12 @@ public static class GoogleIABManager
 	internal static void InventorySucceeded(List<GooglePurchase> purchases, List<GoogleSkuInfo> skus) { queryInventorySucceededEvent?.Invoke(purchases, skus); }
 	internal static void PurchaseSucceeded(GooglePurchase purchase) { purchaseSucceededEvent?.Invoke(purchase); }
 	internal static void PurchaseFailed(string error) { purchaseFailedEvent?.Invoke(error); }
+	// A new process starts with no subscribers.
+	internal static void Clear()
+	{
+		billingSupportedEvent = null; billingNotSupportedEvent = null; queryInventorySucceededEvent = null;
+		queryInventoryFailedEvent = null; purchaseSucceededEvent = null; purchaseFailedEvent = null;
+	}
 }
 
 public static class GoogleIAB

@@ -50,7 +50,9 @@ namespace UnityEngine
 				if (t.IsInstanceOfType(go)) found.Add(go);
 				foreach (Component c in go.components) if (t.IsInstanceOfType(c)) found.Add(c);
 			}
-			return found.ToArray();
+			Array typed = Array.CreateInstance(t, found.Count);
+			for (int i = 0; i < found.Count; i++) typed.SetValue(found[i], i);
+			return (Object[])typed;
 		}
 
 		static Object Clone(Object original, Vector3? position, Quaternion? rotation)
@@ -71,6 +73,7 @@ namespace UnityEngine
 			{
 				clone = CloneTree(source, map);
 				foreach (var pair in map.ToList()) CopyFields(pair.Key, pair.Value, map);
+				foreach (Object o in map.Values) if (o is Component c && !(c is Transform)) Host.Added(c);
 				clone.name = source.name + "(Clone)";
 				if (position.HasValue) clone.transform.position = position.Value;
 				if (rotation.HasValue) clone.transform.rotation = rotation.Value;

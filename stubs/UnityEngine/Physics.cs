@@ -80,6 +80,40 @@ namespace UnityEngine
 	{
 		// No physics world: pairs are not tracked, since the host decides which contacts it delivers.
 		public static void IgnoreCollision(Collider a, Collider b, bool ignore = true) { }
-		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit, float distance = float.PositiveInfinity) { hit = default(RaycastHit); return false; }
+		// Rays are tested against each enabled collider as the engine's default unit box (size 1, centred on its object).
+		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit, float distance = float.PositiveInfinity)
+		{
+			hit = default(RaycastHit);
+			Vector3 dir = direction.normalized;
+			float best = distance;
+			bool found = false;
+			foreach (Collider c in Object.FindObjectsOfType(typeof(Collider)))
+			{
+				if (!c.enabled) continue;
+				Transform t = c.transform;
+				Vector3 o = t.InverseTransformPoint(origin), d = t.InverseTransformPoint(origin + dir) - o;
+				float near = float.NegativeInfinity, far = float.PositiveInfinity;
+				int axis = -1;
+				bool miss = false;
+				for (int i = 0; i < 3 && !miss; i++)
+				{
+					float oi = i == 0 ? o.x : i == 1 ? o.y : o.z, di = i == 0 ? d.x : i == 1 ? d.y : d.z;
+					if (Mathf.Abs(di) < 1e-9f) { miss = oi < -0.5f || oi > 0.5f; continue; }
+					float a = (-0.5f - oi) / di, b = (0.5f - oi) / di;
+					if (a > b) { float s = a; a = b; b = s; }
+					if (a > near) { near = a; axis = i; }
+					far = Mathf.Min(far, b);
+					miss = near > far;
+				}
+				if (miss || axis < 0 || near < 0 || near > best) continue;
+				float sign = (axis == 0 ? d.x : axis == 1 ? d.y : d.z) > 0 ? -1f : 1f;
+				Vector3 local = new Vector3(axis == 0 ? sign : 0, axis == 1 ? sign : 0, axis == 2 ? sign : 0);
+				best = near;
+				found = true;
+				hit.point = origin + dir * near;
+				hit.normal = (t.rotation * local).normalized;
+			}
+			return found;
+		}
 	}
 }
