@@ -9,15 +9,13 @@ public class ClickTienda : MonoBehaviour,IPointerClickHandler {
 
 	private Image SpritePulsado;
 
-	private GameObject BotonSprite;//Botón comprar
+	public GameObject BotonSprite;//Botón comprar
 	protected Collider ColliderBoton;
 	protected Image SpriteBoton;
 	public Sprite shop_ventana;
 	public Sprite shop_ventana_2;
 
 	void Awake () {
-		// BotonSprite is private and never assigned in this class, so both guarded blocks are
-		// skipped unless it gets set.
 		if(BotonSprite)
 		{
 			ColliderBoton=BotonSprite.GetComponent<Collider>();
@@ -70,7 +68,6 @@ public class ClickTienda : MonoBehaviour,IPointerClickHandler {
 			}
 		}
 		
-		// SpritePulsado is only cached inside the BotonSprite branch of Awake.
 		SpritePulsado.sprite=shop_ventana_2;
 
 		if(BotonSprite)

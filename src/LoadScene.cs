@@ -9,7 +9,7 @@ using UnityEngine.EventSystems;
 public class LoadScene : MonoBehaviour,IPointerClickHandler  {
 
 	
-	public enum EscenaIntro{Nada,IntroBoss01,IntroBoss02,IntroBoss03_01,IntroBoss03_02,IntroBoss03_03,IntroBoss4};
+	public enum EscenaIntro{Nada,IntroBoss01,IntroBoss02,IntroBoss03_01,IntroBoss03_02,IntroBoss03_03,IntroBoss04};
 	
 	public int EscenaACargar;
 	public Image Corona;

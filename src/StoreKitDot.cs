@@ -7,7 +7,7 @@ public class StoreKitDot : MonoBehaviour
 {
 	private List<GooglePurchase> _products;
 	private List<GoogleSkuInfo>infoProducto;
-	protected bool created = false;
+	protected static bool created = false;
 	public string CurrencySymbol;
 	public String[] Precio = new String[6];
 	
@@ -49,6 +49,7 @@ public class StoreKitDot : MonoBehaviour
 		{
 			//Evitamos que el Prefab se vaya cuando el objeto se pause
 			DontDestroyOnLoad (gameObject);
+			created = true;
 			
 			#if UNITY_ANDROID && !UNITY_EDITOR
 			//Recibimos el Key para verificar las Transacciones

@@ -21,7 +21,7 @@ namespace Game.Tests
 		}
 
 		/// <summary>The game's static state starts as in a new process (singleton flags, pools).</summary>
-		static void ResetGameStatics()
+		protected static void ResetGameStatics()
 		{
 			foreach (Type t in typeof(BorrarPlayerPref).Assembly.GetTypes())
 			{
