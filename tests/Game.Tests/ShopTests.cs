@@ -263,5 +263,43 @@ namespace Game.Tests
 			Host.Click(der);
 			Assert.Equal(ShopWeaponPowerUp.AccionEnum.Triple, arma.Accion);
 		}
+	
+		// The shop tutorial's steps, wired to its buttons as the scene holds them, open one shop button at a time;
+		// the weapon sits lower only on the Robot suit (PosicionArma).
+		[Fact]
+		public void ShopTutorialOpensOneButtonAtATimeAndTheRobotHoldsItsWeaponLower()
+		{
+			PlayerPrefs.SetString("TrajeDot", "Robot");
+			Tutorial2 tuto = null;
+			Transform arma = null;
+			Host.Build(() =>
+			{
+				tuto = Add<Tutorial2>("Tutorial");
+				tuto.BotonCorazon = Add<Button>("Heart");
+				tuto.BotonBullet = Add<BoxCollider>("Bullet"); tuto.BotonWeapon = Add<BoxCollider>("Weapon");
+				tuto.BotonContinuar = Add<BoxCollider>("Continue"); tuto.BotonQuitar = Add<BoxCollider>("Quit");
+				tuto.BotonGetMore = Add<BoxCollider>("GetMore");
+				tuto.ArrowWeapon = Add<Image>("AW"); tuto.ArrowBullet = Add<Image>("AB");
+				tuto.ArrowHeart = Add<Image>("AH"); tuto.ArrowContinue = Add<Image>("AC");
+				tuto.ArrowContinue.enabled = false;
+				Add<Button>("Paso1").onClick.AddListener(tuto.ActivarWeapon);
+				Add<Button>("Paso2").onClick.AddListener(tuto.ActivarHeart);
+				Add<Button>("Fin").onClick.AddListener(tuto.TerminarTutorial);
+				arma = Add<PosicionArma>("ArmaDotMano").transform;
+				arma.localPosition = new Vector3(0.3f, 0.2f, 0);
+			});
+			Host.Step();
+			Assert.Equal(-0.06044045f, arma.localPosition.y);
+			Assert.Equal(0.3f, arma.localPosition.x);
+			Host.Click(GameObject.Find("Paso1"));
+			Assert.True(tuto.BotonWeapon.enabled && tuto.ArrowWeapon.enabled);
+			Assert.False(tuto.BotonBullet.enabled || tuto.BotonGetMore.enabled || tuto.BotonCorazon.interactable);
+			Host.Click(GameObject.Find("Paso2"));
+			Assert.True(tuto.BotonCorazon.interactable && tuto.ArrowHeart.enabled);
+			Assert.False(tuto.BotonWeapon.enabled || tuto.ArrowWeapon.enabled);
+			Host.Click(GameObject.Find("Fin"));
+			Assert.True(tuto.BotonContinuar.enabled && tuto.ArrowContinue.enabled);
+			Assert.False(tuto.BotonCorazon.interactable || tuto.ArrowHeart.enabled);
+		}
 	}
 }
