@@ -17,6 +17,8 @@ public class ContinuarTutorial : MonoBehaviour
 		void Update ()
 		{
 		
+				if (Input.touchCount == 0) return;
+				touch = Input.GetTouch (0);
 				// Only the tutorial 3 panel reacts to taps on the right half of the screen.
 				if (IsTutorial3) {
 				if (touch.phase == TouchPhase.Began) {

@@ -74,7 +74,7 @@ public class EstadisticasFinal : MonoBehaviour {
 			
 			GameObject.Find("Pause").GetComponent<Image>().enabled=false;
 			
-		} else if (Trigger == 1){
+		} else {
 			AplicarScore ();
 		}
 		EscribirTexto();
