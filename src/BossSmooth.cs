@@ -422,7 +422,7 @@ public class BossSmooth : MonoBehaviour {
 			SpriteBoss.FlashBoneColor("patader01", Color.white, 1, Color.red , 1, 0.2f);
 			SpriteBoss.FlashBoneColor("patader02", Color.white, 1, Color.red , 1, 0.2f);
 			SpriteBoss.FlashBoneColor("pataizq01", Color.white, 1, Color.red , 1, 0.2f);
-			SpriteBoss.FlashBoneColor("patader02", Color.white, 1, Color.red , 1, 0.2f);
+			SpriteBoss.FlashBoneColor("pataizq02", Color.white, 1, Color.red , 1, 0.2f);
 			
 			//ACTIVAR ANIMACION DEL BOSS CUANDO SE LE DISPARE
 						

@@ -142,8 +142,8 @@ public class DibujadorCorazones : MonoBehaviour {
 		// projectiles stopped, so nothing keeps attacking behind the results screen.
 		if(IsBoss){
 			
-			if(GameObject.Find("LabelCrono")){
-				Cronometro ScriptCrono = GameObject.Find("LabelCrono").GetComponent<Cronometro>();
+			if(GameObject.Find("Crono")){
+				Cronometro ScriptCrono = GameObject.Find("Crono").GetComponent<Cronometro>();
 				ScriptCrono.CancelarCuentaAtras();
 			}
 

@@ -126,7 +126,7 @@ namespace Game.Tests
 		{
 			PlayerPrefs.SetInt("DotInmune", 1);
 			Text crono = null;
-			Nivel(() => { crono = Add<Text>("LabelCrono"); crono.gameObject.AddComponent<Cronometro>().seconds = 12; });
+			Nivel(() => { crono = Add<Text>("Crono"); crono.gameObject.AddComponent<Cronometro>().seconds = 12; });
 			Host.Run(1.1f);
 			Assert.Equal("11", crono.text);
 			Assert.NotEqual(Color.red, crono.color);
@@ -139,6 +139,25 @@ namespace Game.Tests
 			Assert.False(Control.enabled);
 			Host.Run(1.5f);
 			Assert.True(Resucitar.activeInHierarchy);
+		}
+	
+		// In a boss level the hero's death stops the level clock, which the scene holds as "Crono".
+		[Fact]
+		public void DeathInABossLevelStopsTheClock()
+		{
+			PlayerPrefs.SetInt("DotInmune", 1);
+			Text crono = null;
+			Nivel(() => { crono = Add<Text>("Crono"); crono.gameObject.AddComponent<Cronometro>().seconds = 60; });
+			Corazones.IsBoss = true;
+			Empezar();
+			Golpe(); Golpe();
+			Host.ControllerHit(Dot, Obj("BalaEnemigo", "ArmaEnemigo", typeof(BoxCollider)));
+			Host.Step();
+			Assert.False(Control.enabled);
+			string parado = crono.text;
+			Host.Run(3f);
+			Assert.Equal(0f, Time.timeScale);
+			Assert.Equal(parado, crono.text);
 		}
 	}
 }
