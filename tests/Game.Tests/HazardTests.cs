@@ -6,64 +6,28 @@ using Xunit;
 
 namespace Game.Tests
 {
-	/// <summary>A level's hero, heart counter, score keeper and pools, as the level scenes hold them.</summary>
-	public abstract class HeroLevel : GameTest
+	/// <summary>The hero's level (DotScene) with the score keeper, as the level scenes hold them, after the first level's save data.</summary>
+	public abstract class HeroLevel : DotScene
 	{
-		protected GameObject dot, cam, arma;
-		protected ControlDotIphone hero;
-		protected DibujadorCorazones hearts;
-
-		protected static Image[] Imgs(int n) { return Enumerable.Range(0, n).Select(i => Add<Image>("I")).ToArray(); }
-		protected static GameObject Prefab(string name) { return Host.Prefab(name); }
+		/// <summary>Hearts shown lost: full hearts switched off.</summary>
+		protected int Lost { get { return new[] { Corazones.Corazon1, Corazones.Corazon2, Corazones.Corazon3 }.Count(c => !c[0].enabled); } }
+		protected bool Dead { get { return !Control.enabled && !Dot.renderer.enabled && Time.timeScale == .5f; } }
 
 		protected void Score()
 		{
 			Add<ScoreAcumuladoScript>("AcumulacionScore").TextoScore = Host.Prefab("Texto", typeof(tk2dTextMesh)).GetComponent<tk2dTextMesh>();
 		}
 
-		protected void Hero()
+		protected void Hero(Action scene)
 		{
 			PlayerPrefs.SetInt("DotInmune", 1);
 			PlayerPrefs.SetString("TrajeDot", "Normal");
-			cam = Obj("CamaraDot", "MainCamera", typeof(Camera), typeof(AudioHighPassFilter), typeof(AudioSource));
-			foreach (string n in new[] { "Pause", "FundidoNegro", "CountDownText", "GuiArma" }) Add<Image>(n);
-			Obj("SpriteComplArma", null, typeof(tk2dSprite));
-			arma = Obj("ArmaDotMano", null, typeof(tk2dSprite), typeof(Animation));
-			var slider = Obj("SliderAmmo", null, typeof(Slider), typeof(SliderAmmo), typeof(RandomizeColorSlider));
-			slider.GetComponent<Slider>().value = 1;
-			slider.GetComponent<RandomizeColorSlider>().me = Add<Image>("Relleno");
-			slider.GetComponent<SliderAmmo>().SpriteEmpty = Add<tk2dSprite>("Empty");
-			dot = Obj("Dot", "Player", typeof(tk2dSprite), typeof(tk2dSpriteAnimator), typeof(Animation), typeof(AudioSource), typeof(AnimationManager), typeof(DisparoSelectivoIphone), typeof(ControlDotIphone));
-			var gun = dot.GetComponent<DisparoSelectivoIphone>();
-			gun.Armas = Enumerable.Range(0, 6).Select(i => Host.Prefab("Bala", typeof(ArmasEstado))).ToArray();
-			gun.DestelloDisparo = Add<ParticleSystem>("Destello");
-			gun.ArmaDot = arma;
-			gun.ClipDisparo = new AudioClip[1];
-			gun.armaDotSprite = new Sprite[6];
-			gun.GUITexturasArmas = new[] { Add<tk2dSprite>("G") };
-			hero = dot.GetComponent<ControlDotIphone>();
-			hero.ArmaDot = arma;
-			hero.AnimArma = arma.animation;
-			hero.AnimJetPack1 = Add<ParticleSystem>("JetPackAnim");
-			hero.ParticulaSuelo = Add<ParticleSystem>("PolvoSuelo");
-			hero.TriggerSuelo = new GameObject("TriggerSuelo");
-			hero.SonidoCuentaAtras = new AudioClip[2];
-			hearts = Add<DibujadorCorazones>("DibujadorCorazones");
-			hearts.Corazon1 = Imgs(2);
-			hearts.Corazon2 = Imgs(2);
-			hearts.Corazon3 = Imgs(2);
-			hearts.CorazonShield = Imgs(3);
-			hearts.CamaraEstadisticas = new GameObject("CamaraEstadisticas");
-			hearts.PrefabMorir = Prefab("Morir");
+			Nivel(scene);
 		}
-
-		/// <summary>Hearts shown lost: full hearts switched off.</summary>
-		protected int Lost { get { return new[] { hearts.Corazon1, hearts.Corazon2, hearts.Corazon3 }.Count(c => !c[0].enabled); } }
-		protected bool Dead { get { return !hero.enabled && !dot.renderer.enabled && Time.timeScale == .5f; } }
 
 		protected void Level(Action scene)
 		{
-			Host.Build(() => { Hero(); Score(); scene(); });
+			Hero(() => { Score(); scene(); });
 			Host.Step();
 		}
 	}
@@ -77,17 +41,17 @@ namespace Game.Tests
 			Level(() =>
 			{
 				var p = Add<ControlarPincho>("Pincho");
-				p.Dott = dot; p.Cam1 = cam; p.Corazones = hearts.gameObject; p.Pistola = arma.GetComponent<tk2dSprite>();
+				p.Dott = Dot; p.Cam1 = Camara; p.Corazones = Corazones.gameObject; p.Pistola = ArmaDot.GetComponent<tk2dSprite>();
 				spike = p.gameObject;
 				door = Add<ManejadorPuerta>("Puerta").gameObject;
-				door.GetComponent<ManejadorPuerta>().ScriptCorazones = hearts;
+				door.GetComponent<ManejadorPuerta>().ScriptCorazones = Corazones;
 			});
-			Host.TriggerEnter(spike, dot);
+			Host.TriggerEnter(spike, Dot);
 			Host.Run(0.6f);
 			Assert.Equal(1, Lost);
-			Assert.InRange(dot.transform.position.x, -10.5f, -9f);
+			Assert.InRange(Dot.transform.position.x, -10.5f, -9f);
 			Assert.False(Dead);
-			Host.TriggerEnter(door, dot);
+			Host.TriggerEnter(door, Dot);
 			Assert.True(Dead);
 		}
 		[Fact]
@@ -96,14 +60,14 @@ namespace Game.Tests
 			ManejadorLaser laser = null; MeteoritoDiamante diamond = null; CuboFinalBoss cube = null; TechoFaseFinal roof = null, floor = null;
 			Level(() =>
 			{
-				laser = Add<ManejadorLaser>("Laser"); laser.ScriptCorazones = hearts;
+				laser = Add<ManejadorLaser>("Laser"); laser.ScriptCorazones = Corazones;
 				diamond = Add<MeteoritoDiamante>("Diamante");
 				diamond.SonidoDiamante = new AudioClip();
-				cube = Add<CuboFinalBoss>("Cubo"); cube.ScriptDibujador = hearts;
-				roof = Add<TechoFaseFinal>("Techo"); roof.ScriptCorazones = hearts; roof.Arriba = true;
-				floor = Add<TechoFaseFinal>("Suelo"); floor.ScriptCorazones = hearts;
+				cube = Add<CuboFinalBoss>("Cubo"); cube.ScriptDibujador = Corazones;
+				roof = Add<TechoFaseFinal>("Techo"); roof.ScriptCorazones = Corazones; roof.Arriba = true;
+				floor = Add<TechoFaseFinal>("Suelo"); floor.ScriptCorazones = Corazones;
 			});
-			Host.TriggerEnter(laser.gameObject, dot);
+			Host.TriggerEnter(laser.gameObject, Dot);
 			Assert.Equal(1, Lost);
 			Assert.False(Dead);
 			Host.Run(1.4f);
@@ -115,17 +79,17 @@ namespace Game.Tests
 			Host.TriggerEnter(diamond.gameObject, Obj("Bala", "ArmaDot"));
 			Assert.Contains(diamond.SonidoDiamante, AudioSource.PlayedAtPoint);
 			Assert.Equal(1, Lost);
-			Host.TriggerEnter(diamond.gameObject, dot);
+			Host.TriggerEnter(diamond.gameObject, Dot);
 			Assert.Equal(2, Lost);
 			Assert.False(Dead);
-			Host.TriggerEnter(cube.gameObject, dot);
+			Host.TriggerEnter(cube.gameObject, Dot);
 			Assert.True(Dead);
 			Time.timeScale = 1;
-			Host.TriggerEnter(roof.gameObject, dot);
+			Host.TriggerEnter(roof.gameObject, Dot);
 			Assert.True(Dead);
-			Assert.Equal(2, hearts.SueloMundo4);
-			Host.TriggerEnter(floor.gameObject, dot);
-			Assert.Equal(1, hearts.SueloMundo4);
+			Assert.Equal(2, Corazones.SueloMundo4);
+			Host.TriggerEnter(floor.gameObject, Dot);
+			Assert.Equal(1, Corazones.SueloMundo4);
 		}
 
 		[Fact]
@@ -143,14 +107,14 @@ namespace Game.Tests
 				beam.transform.parent = ray.transform;
 				devices = new[] { 1, 2 }.Select(i => Obj("Artilugio", null, typeof(BoxCollider), typeof(ArtilugioRayo)).GetComponent<ArtilugioRayo>()).ToArray();
 				foreach (var d in devices) { d.transform.parent = group.transform; d.ScriptRayo = ray.GetComponent<ManejadorRayo>(); }
-				Add<PoolEnemigos>("PoolMuerteEnemigo").Explosion = Prefab("Explosion");
+				Add<PoolEnemigos>("PoolMuerteEnemigo").Explosion = Host.Prefab("Explosion");
 			});
 			var score = GameObject.Find("AcumulacionScore").GetComponent<ScoreAcumuladoScript>();
 			Host.Visible(ray, true);
 			Assert.Equal("Rayo", ray.tag);
 			Assert.True(ray.audio.isPlaying);
 			foreach (var d in devices) Host.Visible(d.gameObject, true);
-			Host.TriggerEnter(ray, dot);
+			Host.TriggerEnter(ray, Dot);
 			Assert.Equal(1, Lost);
 			Host.TriggerEnter(ray, Obj("Bala", "ArmaDot"));
 			Assert.Contains(ray.GetComponent<ManejadorRayo>().ClipArmaRayo, AudioSource.PlayedAtPoint);
@@ -161,14 +125,14 @@ namespace Game.Tests
 			Assert.Equal(300, score.ScoreAcumulado);
 			Assert.Equal("RayoDelgado", beam.CurrentClip.name);
 			Assert.True(devices[0] == null);
-			Host.TriggerEnter(ray, dot);
+			Host.TriggerEnter(ray, Dot);
 			Assert.Equal(2, Lost);
 			Host.Run(1.4f);
 			Host.TriggerEnter(devices[1].gameObject, Obj("Bala", "BalaPelota"));
 			Host.Step();
 			Assert.Equal(600, score.ScoreAcumulado);
 			Assert.True(ray == null);
-			Host.TriggerEnter(ray, dot);
+			Host.TriggerEnter(ray, Dot);
 			Assert.Equal(2, Lost);
 		}
 
@@ -179,7 +143,7 @@ namespace Game.Tests
 			Level(() =>
 			{
 				door = Obj("Puerta", null, typeof(ManejadorPuerta), typeof(DesactivarPuerta));
-				door.GetComponent<ManejadorPuerta>().ScriptCorazones = hearts;
+				door.GetComponent<ManejadorPuerta>().ScriptCorazones = Corazones;
 				door.GetComponent<ManejadorPuerta>().ClipArmaRayo = new AudioClip();
 				door.GetComponent<DesactivarPuerta>().ValueY = 8;
 				button = Add<BotonPuerta>("Boton").gameObject;
@@ -191,7 +155,7 @@ namespace Game.Tests
 			Host.Run(2);
 			Assert.True(door != null);
 			Assert.Equal(0f, door.transform.position.y);
-			Host.TriggerEnter(button, dot);
+			Host.TriggerEnter(button, Dot);
 			Host.Run(0.75f);
 			Assert.InRange(door.transform.position.y, 1f, 7f);
 			Host.Run(1f);
@@ -209,33 +173,33 @@ namespace Game.Tests
 				storm.audio.clip = new AudioClip();
 				storm.LuzAmarilla = Add<Image>("LuzAmarilla");
 				storm.ArenaArriba = Add<ParticleSystem>("Arena");
-				storm.AnimacionDot = dot.GetComponent<AnimationManager>();
+				storm.AnimacionDot = Dot.GetComponent<AnimationManager>();
 				meteor = Obj("Meteorito", null, typeof(tk2dSprite), typeof(ExplosionRevivir), typeof(ManejadorSaludMeteorito), typeof(MoveMeteoritoTormenta)).GetComponent<MoveMeteoritoTormenta>();
 				meteor.SpeedInicial = meteor.SpeedFinal = -10;
 				storm.Meteoritos = new[] { meteor };
 				storm.IsMeteorito = true;
-				Add<PoolMeteorito>("PoolMuerteMeteorito").Explosion = Prefab("Explosion");
+				Add<PoolMeteorito>("PoolMuerteMeteorito").Explosion = Host.Prefab("Explosion");
 			});
 			Host.Run(5);
-			Assert.Equal(15f, hero.Velocidad);
+			Assert.Equal(15f, Control.Velocidad);
 			Assert.Equal(0f, meteor.transform.position.x);
-			Host.TriggerEnter(storm.gameObject, dot);
+			Host.TriggerEnter(storm.gameObject, Dot);
 			Host.Run(4);
-			Assert.Equal(6f, hero.Velocidad, 1);
-			Assert.True(hero.IsTormenta);
+			Assert.Equal(6f, Control.Velocidad, 1);
+			Assert.True(Control.IsTormenta);
 			Assert.True(storm.audio.isPlaying);
 			Assert.True(storm.LuzAmarilla.gameObject.activeSelf);
 			Assert.InRange(meteor.transform.position.x, -41f, -39f);
-			float x = dot.transform.position.x;
+			float x = Dot.transform.position.x;
 			Host.Run(7.5f);
-			Assert.InRange(dot.transform.position.x - x, 44f, 46f);
+			Assert.InRange(Dot.transform.position.x - x, 44f, 46f);
 			Host.Run(2.6f);
-			Assert.Equal(15f, hero.Velocidad);
-			Assert.False(hero.IsTormenta);
+			Assert.Equal(15f, Control.Velocidad);
+			Assert.False(Control.IsTormenta);
 			Assert.False(storm.audio.isPlaying);
 			Assert.False(storm.LuzAmarilla.gameObject.activeSelf);
 			Host.Visible(meteor.gameObject, true);
-			Host.TriggerEnter(meteor.gameObject, dot);
+			Host.TriggerEnter(meteor.gameObject, Dot);
 			Assert.Equal(1, Lost);
 		}
 		[Fact]

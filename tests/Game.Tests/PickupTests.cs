@@ -12,21 +12,20 @@ namespace Game.Tests
 		static string Shown(string name) { return GameObject.Find(name).GetComponent<Text>().text; }
 
 		/// <summary>Boot keeps the score keeper; then a level with the HUD is loaded.</summary>
-		void Nivel(Action scene)
+		void Cargar(Action scene)
 		{
 			Host.Scenes.AddRange(new[] { "Inicio", "Menu" });
 			Host.Build(Score);
 			score = GameObject.Find("AcumulacionScore").GetComponent<ScoreAcumuladoScript>();
-			Host.SceneBuilders["Nivel"] = () =>
+			Host.SceneBuilders["Nivel"] = () => Hero(() =>
 			{
-				Hero();
 				Add<Text>("GuiScore");
 				Add<Text>("GuiStardust");
 				niveles = Add<ManejadorNiveles>("Niveles", "Niveles");
 				niveles.Arma = Obj("Arma", null, typeof(ArmasEstado));
-				Add<PoolStardust>("PoolMuerteStardust").Explosion = Prefab("Explosion");
+				Add<PoolStardust>("PoolMuerteStardust").Explosion = Host.Prefab("Explosion");
 				scene();
-			};
+			});
 			Application.LoadLevel("Nivel");
 			Host.Step(2);
 		}
@@ -43,18 +42,18 @@ namespace Game.Tests
 		{
 			PlayerPrefsX.SetBoolArray("DatosCorona", new[] { true, false, false, false });
 			GameObject dust = null; Corona crown = null;
-			Nivel(() =>
+			Cargar(() =>
 			{
 				dust = Stardust();
 				crown = Obj("Corona", null, typeof(Rigidbody), typeof(MeshRenderer), typeof(Corona)).GetComponent<Corona>();
 				crown.enabled = false;
 				crown.NivelGuardarDatos = 2;
 				crown.Particulas = Host.Prefab("Brillo", typeof(ParticleSystem)).GetComponent<ParticleSystem>();
-				crown.ExplosionBurbuja = Prefab("Burbuja");
+				crown.ExplosionBurbuja = Host.Prefab("Burbuja");
 			});
 			Assert.Equal("Score \n0", Shown("GuiScore"));
 			Host.Visible(dust, true);
-			Host.TriggerEnter(dust, dot);
+			Host.TriggerEnter(dust, Dot);
 			Assert.Equal(1, niveles.Stardust);
 			Assert.Equal("1", Shown("GuiStardust"));
 			Assert.Equal(1, PlayerPrefs.GetInt("TotalStardusts"));
@@ -63,7 +62,7 @@ namespace Game.Tests
 			Host.Visible(crown.gameObject, true);
 			Host.Step(3);
 			Assert.Equal(10f, crown.rigidbody.velocity.x);
-			Host.TriggerEnter(crown.gameObject, dot);
+			Host.TriggerEnter(crown.gameObject, Dot);
 			Host.Step();
 			Assert.Equal("Score \n550", Shown("GuiScore"));
 			Assert.Equal(new[] { true, false, true, false }, PlayerPrefsX.GetBoolArray("DatosCorona"));
@@ -76,11 +75,11 @@ namespace Game.Tests
 			PlayerPrefs.SetInt("DobleValor", 1);
 			PlayerPrefs.SetInt("TotalStardusts", 10);
 			GameObject a = null, b = null;
-			Nivel(() => { a = Stardust(); b = Stardust(); });
+			Cargar(() => { a = Stardust(); b = Stardust(); });
 			Host.TriggerEnter(a, Obj("Bala", "ArmaDot"));
 			Assert.Equal(0, niveles.Stardust);
-			Host.TriggerEnter(a, dot);
-			Host.TriggerEnter(b, dot);
+			Host.TriggerEnter(a, Dot);
+			Host.TriggerEnter(b, Dot);
 			Assert.Equal(4, niveles.Stardust);
 			Assert.Equal("4", Shown("GuiStardust"));
 			Assert.Equal(14, PlayerPrefs.GetInt("TotalStardusts"));
@@ -101,20 +100,20 @@ namespace Game.Tests
 			ManejadorLaser laser = null; LlenarCorazon[] refill = null;
 			Level(() =>
 			{
-				laser = Add<ManejadorLaser>("Laser"); laser.ScriptCorazones = hearts;
+				laser = Add<ManejadorLaser>("Laser"); laser.ScriptCorazones = Corazones;
 				refill = new[] { Add<LlenarCorazon>("Corazon"), Add<LlenarCorazon>("Corazon") };
-				foreach (var r in refill) r.ScriptCorazones = hearts;
-				Add<PoolStardust>("PoolMuerteStardust").Explosion = Prefab("Explosion");
+				foreach (var r in refill) r.ScriptCorazones = Corazones;
+				Add<PoolStardust>("PoolMuerteStardust").Explosion = Host.Prefab("Explosion");
 			});
-			Host.TriggerEnter(laser.gameObject, dot);
+			Host.TriggerEnter(laser.gameObject, Dot);
 			Assert.Equal(1, Lost);
-			Host.TriggerEnter(refill[0].gameObject, dot);
+			Host.TriggerEnter(refill[0].gameObject, Dot);
 			Host.Step();
 			Assert.Equal(0, Lost);
 			Assert.True(refill[0] == null);
-			Host.TriggerEnter(refill[1].gameObject, dot);
+			Host.TriggerEnter(refill[1].gameObject, Dot);
 			Host.Run(1.4f);
-			Host.TriggerEnter(laser.gameObject, dot);
+			Host.TriggerEnter(laser.gameObject, Dot);
 			Assert.Equal(1, Lost);
 		}
 		[Fact]
@@ -137,15 +136,15 @@ namespace Game.Tests
 			});
 			Host.TriggerEnter(ring, Obj("Bala", "ArmaDot"));
 			Assert.True(group.activeSelf);
-			Host.TriggerEnter(ring, dot);
+			Host.TriggerEnter(ring, Dot);
 			Assert.False(group.activeSelf || group.transform.GetChild(0).gameObject.activeSelf);
-			Host.TriggerEnter(coin, dot);
+			Host.TriggerEnter(coin, Dot);
 			Assert.True(coin.audio.isPlaying);
 			Host.Step();
 			Assert.True(coin == null);
 			Host.Run(2);
 			Assert.Equal(new Vector3(100, 0, 0), star.transform.position);
-			dot.transform.position = new Vector3(30, 0, 0);
+			Dot.transform.position = new Vector3(30, 0, 0);
 			Host.Run(3);
 			Assert.True(star.transform.position.y > 1);
 			Host.Run(3.2f);
