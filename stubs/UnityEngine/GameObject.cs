@@ -79,16 +79,16 @@ namespace UnityEngine
 		public Component[] GetComponentsInChildren(Type t, bool includeInactive = false)
 		{
 			var found = new List<Component>();
-			Collect(this, t, includeInactive, found, true);
+			Collect(this, t, includeInactive, found);
 			return found.ToArray();
 		}
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return GetComponentsInChildren(typeof(T), includeInactive).Cast<T>().ToArray(); }
 
-		static void Collect(GameObject go, Type t, bool includeInactive, List<Component> found, bool first)
+		static void Collect(GameObject go, Type t, bool includeInactive, List<Component> found)
 		{
-			if (!includeInactive && !go.activeInHierarchy && !first) return;
-			if (includeInactive || go.activeInHierarchy) found.AddRange(go.GetComponents(t));
-			foreach (Transform child in go.transform.children) Collect(child.gameObject, t, includeInactive, found, false);
+			if (!includeInactive && !go.activeInHierarchy) return;
+			found.AddRange(go.GetComponents(t));
+			foreach (Transform child in go.transform.children) Collect(child.gameObject, t, includeInactive, found);
 		}
 
 		public void SendMessage(string method, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)

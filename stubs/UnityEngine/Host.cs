@@ -152,7 +152,7 @@ namespace UnityEngine
 			}
 			foreach (Component c in after.Except(before))
 			{
-				if (!c.awoken) { if (deferDepth > 0) { if (!pendingAwake.Contains(c)) pendingAwake.Add(c); } else Awake(c); }
+				if (!c.awoken) Added(c);
 				else if (c is MonoBehaviour b && b.enabled) Call(b, "OnEnable");
 			}
 		}
@@ -218,11 +218,13 @@ namespace UnityEngine
 
 		static void Run(MonoBehaviour b, MethodInfo m, object value)
 		{
+			if (Execute(b, m, value) is IEnumerator routine) StartCoroutine(b, routine, m.Name);
+		}
+		static object Execute(MonoBehaviour b, MethodInfo m, object value)
+		{
 			object[] args = m.GetParameters().Length == 0 ? null : new[] { Arg(value, m.GetParameters()[0].ParameterType) };
-			object result;
-			try { result = m.Invoke(b, args); }
+			try { return m.Invoke(b, args); }
 			catch (TargetInvocationException e) { System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw(); throw; }
-			if (result is IEnumerator routine) StartCoroutine(b, routine, m.Name);
 		}
 		static object Arg(object v, Type t)
 		{
@@ -235,7 +237,7 @@ namespace UnityEngine
 		{
 			MethodInfo m = Find(b.GetType(), name, value);
 			if (m == null) throw new MissingMethodException(b.GetType().Name, name);
-			return m.Invoke(b, m.GetParameters().Length == 0 ? null : new[] { Arg(value, m.GetParameters()[0].ParameterType) });
+			return Execute(b, m, value);
 		}
 
 		internal static Type FindType(string name)
