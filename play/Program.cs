@@ -19,7 +19,7 @@ static class Program
 			new GameObject("GameCenterStart").AddComponent<GameCenterStart>();
 			new GameObject("TargetFrameStable").AddComponent<TargetFrameStable>();
 			new GameObject("BackAndroidManager").AddComponent<BackAndroidManager>();
-			new GameObject("ScoreAcumulado").AddComponent<ScoreAcumuladoScript>();
+			new GameObject("AcumulacionScore").AddComponent<ScoreAcumuladoScript>();
 			var start = new GameObject("BotonStart").AddComponent<BorrarPlayerPref>();
 			start.BotonStart = true;
 			start.FundidoNegro = new GameObject("FundidoNegro").AddComponent<Image>();

@@ -77,7 +77,13 @@ namespace UnityEngine
 			Host.Resources[path] = blank;
 			return blank;
 		}
-		public static Object Load(string path, Type type) { return Load(path); }
+		public static Object Load(string path, Type type)
+		{
+			if (type == typeof(GameObject) || Host.Resources.ContainsKey(path)) return Load(path);
+			Object blank = (Object)Activator.CreateInstance(type);
+			blank.name = path;
+			return Host.Resources[path] = blank;
+		}
 		public static AsyncOperation UnloadUnusedAssets() { return new AsyncOperation { isDone = true, progress = 1f }; }
 	}
 

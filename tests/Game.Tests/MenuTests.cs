@@ -126,7 +126,7 @@ namespace Game.Tests
 		{
 			Host.Build(() =>
 			{
-				Add<ScoreAcumuladoScript>("ScoreAcumulado");
+				Add<ScoreAcumuladoScript>("AcumulacionScore");
 				Add<BorrarPlayerPref>("BotonStart").BotonStart = true;
 				sound = Obj("BotonSound", null, typeof(Image)).AddComponent<BotonSoundMenu>();
 				sound.sonidoOniconSprite = On;
@@ -177,7 +177,7 @@ namespace Game.Tests
 			GameObject final = null;
 			Host.Build(() =>
 			{
-				score = Add<ScoreAcumuladoScript>("ScoreAcumulado");
+				score = Add<ScoreAcumuladoScript>("AcumulacionScore");
 				Add<BorrarPlayerPref>("BotonStart").BotonStart = true;
 				borrar = Add<BorrarPlayerPref>("BotonBorrar");
 				borrar.FundidoNegro = Add<Image>("FundidoNegro");

@@ -15,7 +15,7 @@ namespace Game.Tests
 				Add<GameCenterStart>("GameCenterStart");
 				Add<TargetFrameStable>("TargetFrameStable");
 				Add<BackAndroidManager>("BackAndroidManager");
-				Add<ScoreAcumuladoScript>("ScoreAcumulado");
+				Add<ScoreAcumuladoScript>("AcumulacionScore");
 				var start = Add<BorrarPlayerPref>("BotonStart");
 				start.BotonStart = true;
 				start.FundidoNegro = Add<Image>("FundidoNegro");
@@ -59,6 +59,7 @@ namespace Game.Tests
 			Assert.Equal(60, Application.targetFrameRate);
 			Assert.Single(Object.FindObjectsOfType(typeof(GameCenterStart)));
 			Assert.Single(Object.FindObjectsOfType(typeof(ScoreAcumuladoScript)));
+			Assert.NotNull(GameObject.Find("AcumulacionScore").GetComponent<ScoreAcumuladoScript>());
 			Assert.Equal(1, AdsSetUps());
 
 			// a later run: a new process on the same save file keeps the progress
