@@ -1,5 +1,5 @@
 // Stand-in for the HOTween plugin (Holoville.HOTween): a working replacement written from the game's calls. HOTween.To tweens
-// named public fields or properties of any object to end values, driven each frame by one hidden runner object.
+// named float or Vector3 fields or properties of any object to end values, driven each frame by one hidden runner object.
 using System;
 using System.Collections.Generic;
 using System.Reflection;
@@ -7,7 +7,7 @@ using UnityEngine;
 
 namespace Holoville.HOTween
 {
-	public enum UpdateType { Update, LateUpdate, FixedUpdate, TimeScaleIndependentUpdate }
+	public enum UpdateType { Update, TimeScaleIndependentUpdate }
 
 	public class TweenParms
 	{
@@ -110,9 +110,6 @@ namespace Holoville.HOTween
 		static object Convert(object value, Type type)
 		{
 			if (value == null || type.IsInstanceOfType(value)) return value;
-			if (type == typeof(Vector2) && value is Vector3 v3) return (Vector2)v3;
-			if (type == typeof(Vector3) && value is Vector2 v2) return (Vector3)v2;
-			if (type == typeof(Color) && value is Color32 c32) return (Color)c32;
 			if (value is IConvertible && (type.IsPrimitive || type == typeof(decimal))) return System.Convert.ChangeType(value, type);
 			throw new ArgumentException("HOTween: can't tween a " + type.Name + " to a " + value.GetType().Name);
 		}
@@ -122,14 +119,7 @@ namespace Holoville.HOTween
 			switch (b)
 			{
 				case float f: return (float)a + (f - (float)a) * e;
-				case double d: return (double)a + (d - (double)a) * e;
-				case int i: return (int)Math.Round((int)a + (i - (int)a) * e);
-				case long l: return (long)Math.Round((long)a + (l - (long)a) * e);
-				case Vector2 v2: return (Vector2)a + (v2 - (Vector2)a) * e;
 				case Vector3 v3: return (Vector3)a + (v3 - (Vector3)a) * e;
-				case Vector4 v4: { Vector4 s = (Vector4)a; return new Vector4(s.x + (v4.x - s.x) * e, s.y + (v4.y - s.y) * e, s.z + (v4.z - s.z) * e, s.w + (v4.w - s.w) * e); }
-				case Color c: return (Color)a + (c - (Color)a) * e;
-				case Quaternion q: return Quaternion.Slerp((Quaternion)a, q, e);
 			}
 			return e >= 1f ? b : a;
 		}
@@ -142,10 +132,9 @@ namespace Holoville.HOTween.Core
 	{
 		internal bool killed;
 		public bool isComplete { get; internal set; }
-		public void Kill() { killed = true; }
 	}
 
-	// The hidden object that drives every tween: Update (scaled or unscaled time), LateUpdate and FixedUpdate.
+	// The hidden object that drives every tween in Update, on scaled or unscaled time.
 	// A newer tween of a property takes it over from any older tween of the same property of the same object.
 	internal sealed class TweenRunner : MonoBehaviour
 	{
@@ -170,7 +159,5 @@ namespace Holoville.HOTween.Core
 			Run(UpdateType.Update, Time.deltaTime);
 			Run(UpdateType.TimeScaleIndependentUpdate, Time.unscaledDeltaTime);
 		}
-		void LateUpdate() { Run(UpdateType.LateUpdate, Time.deltaTime); }
-		void FixedUpdate() { Run(UpdateType.FixedUpdate, Time.fixedDeltaTime); }
 	}
 }

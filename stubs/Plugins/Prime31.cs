@@ -26,7 +26,7 @@ public static class BillingStandIn
 
 public class GooglePurchase
 {
-	public enum GooglePurchaseState { Purchased, Canceled, Refunded }
+	public enum GooglePurchaseState { Purchased }
 
 	public string productId;
 	public GooglePurchaseState purchaseState;
@@ -45,11 +45,10 @@ public class GoogleSkuInfo
 public static class GoogleIABManager
 {
 	public static event Action billingSupportedEvent;
-#pragma warning disable CS0067 // billing is always supported and inventory queries always answer, so these never fire
-	public static event Action<string> billingNotSupportedEvent;
 	public static event Action<List<GooglePurchase>, List<GoogleSkuInfo>> queryInventorySucceededEvent;
+	// billing is always supported and inventory queries always answer, so these two never fire
+	public static event Action<string> billingNotSupportedEvent;
 	public static event Action<string> queryInventoryFailedEvent;
-#pragma warning restore CS0067
 	public static event Action<GooglePurchase> purchaseSucceededEvent;
 	public static event Action<string> purchaseFailedEvent;
 
@@ -88,11 +87,6 @@ public static class GoogleIAB
 			foreach (string id in BillingStandIn.Owned)
 				if (Array.IndexOf(skus, id) >= 0) list.Add(new GooglePurchase { productId = id, purchaseState = GooglePurchase.GooglePurchaseState.Purchased });
 		return list;
-	}
-
-	public static void queryInventory(string[] skus)
-	{
-		GoogleIABManager.InventorySucceeded(OwnedPurchases(skus), Skus(skus));
 	}
 
 	// Returns the purchase when paid, or null after purchaseFailedEvent has fired.

@@ -29,7 +29,6 @@ public class tk2dAnimatedSprite : tk2dSprite
 	public bool Playing { get; private set; }
 	public bool Paused { get; private set; }
 	public void Play() { Playing = true; Paused = false; }
-	public void Stop() { Playing = false; Paused = false; }
 	public void Pause() { Paused = true; }
 }
 
@@ -73,7 +72,6 @@ public class tk2dSpriteAnimationClip
 public class tk2dTextMesh : MonoBehaviour
 {
 	public string text { get; set; } = "";
-	public Color color { get; set; } = Color.white;
 	// Rebuilds the mesh in 2D Toolkit; here the text set is already what is shown.
 	public void Commit() { }
 }

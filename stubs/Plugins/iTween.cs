@@ -46,7 +46,6 @@ public class iTween : MonoBehaviour
 	public static void ScaleAdd(GameObject target, Hashtable args) { Launch(target, args, Kind.ScaleAdd); }
 	public static void RotateTo(GameObject target, Hashtable args) { Launch(target, args, Kind.RotateTo); }
 	public static void RotateAdd(GameObject target, Hashtable args) { Launch(target, args, Kind.RotateAdd); }
-	public static void ShakeRotation(GameObject target, Hashtable args) { Launch(target, args, Kind.ShakeRotation); }
 	public static void ShakeRotation(GameObject target, Vector3 amount, float time) { Launch(target, Hash("amount", amount, "time", time), Kind.ShakeRotation); }
 	public static void ShakeScale(GameObject target, Hashtable args) { Launch(target, args, Kind.ShakeScale); }
 
@@ -398,9 +397,8 @@ public class iTweenPath : MonoBehaviour
 // so a disabled event plays when a script enables it.
 public class iTweenEvent : MonoBehaviour
 {
-	public enum TweenType { MoveTo, MoveAdd, ScaleTo, ScaleAdd, RotateTo, RotateAdd, ShakeRotation, ShakeScale }
+	public enum TweenType { MoveTo }
 
-	public string tweenName = "";
 	public TweenType type = TweenType.MoveTo;
 	public bool playAutomatically = true;
 	public float delay;

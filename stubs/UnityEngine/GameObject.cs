@@ -1,5 +1,5 @@
 // Stand-in for UnityEngine.GameObject: components, tag, layer, active state, Find*, AddComponent (honouring RequireComponent),
-// GetComponent(s), SendMessage/BroadcastMessage/SendMessageUpwards, and the Unity 4 shortcut properties.
+// GetComponent(s), SendMessage, and the Unity 4 shortcut properties.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -33,7 +33,6 @@ namespace UnityEngine
 		public bool activeInHierarchy { get { return !destroyed && activeSelfValue && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
 		internal bool live { get { return !asset && activeInHierarchy; } }
 		public bool active { get { return activeInHierarchy; } set { SetActive(value); } }
-		public bool CompareTag(string t) { return tag == t; }
 
 		public void SetActive(bool value)
 		{
@@ -60,8 +59,7 @@ namespace UnityEngine
 		{
 			if (lifeCycle)
 				foreach (RequireComponent r in t.GetCustomAttributes(typeof(RequireComponent), true))
-					foreach (Type req in new[] { r.m_Type0, r.m_Type1, r.m_Type2 })
-						if (req != null && GetComponent(req) == null) AddComponent(req);
+					if (GetComponent(r.m_Type0) == null) AddComponent(r.m_Type0);
 			var c = (Component)Activator.CreateInstance(t, true);
 			c.owner = this;
 			components.Add(c);
@@ -74,8 +72,6 @@ namespace UnityEngine
 		public Component GetComponent(string type) { return components.FirstOrDefault(c => c.GetType().Name == type && !c.destroyed); }
 		public Component[] GetComponents(Type t) { return components.Where(c => t.IsInstanceOfType(c) && !c.destroyed).ToArray(); }
 		public T[] GetComponents<T>() { return GetComponents(typeof(T)).Cast<T>().ToArray(); }
-		public Component GetComponentInChildren(Type t) { return GetComponentsInChildren(t, false).FirstOrDefault(); }
-		public T GetComponentInChildren<T>() { return (T)(object)GetComponentInChildren(typeof(T)); }
 		public Component[] GetComponentsInChildren(Type t, bool includeInactive = false)
 		{
 			var found = new List<Component>();
@@ -97,22 +93,6 @@ namespace UnityEngine
 				Debug.LogError("SendMessage " + method + " has no receiver!");
 		}
 		public void SendMessage(string method, SendMessageOptions options) { SendMessage(method, null, options); }
-
-		public void BroadcastMessage(string method, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-		{
-			bool received = false;
-			foreach (GameObject go in Tree(this)) received |= Host.Send(go, method, value);
-			if (!received && options == SendMessageOptions.RequireReceiver) Debug.LogError("BroadcastMessage " + method + " has no receiver!");
-		}
-		public void BroadcastMessage(string method, SendMessageOptions options) { BroadcastMessage(method, null, options); }
-
-		public void SendMessageUpwards(string method, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-		{
-			bool received = false;
-			for (Transform t = transform; t != null; t = t.parent) received |= Host.Send(t.gameObject, method, value);
-			if (!received && options == SendMessageOptions.RequireReceiver) Debug.LogError("SendMessageUpwards " + method + " has no receiver!");
-		}
-		public void SendMessageUpwards(string method, SendMessageOptions options) { SendMessageUpwards(method, null, options); }
 
 		internal static IEnumerable<GameObject> Tree(GameObject go)
 		{
@@ -136,7 +116,6 @@ namespace UnityEngine
 			}
 			return Host.Live().FirstOrDefault(g => g.name == name && g.activeInHierarchy);
 		}
-		public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
 		public static GameObject FindGameObjectWithTag(string tag) { return Host.Live().FirstOrDefault(g => g.tag == tag && g.activeInHierarchy); }
 		public static GameObject[] FindGameObjectsWithTag(string tag) { return Host.Live().Where(g => g.tag == tag && g.activeInHierarchy).ToArray(); }
 
@@ -145,8 +124,5 @@ namespace UnityEngine
 		public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
 		public AudioSource audio { get { return GetComponent<AudioSource>(); } }
 		public Animation animation { get { return GetComponent<Animation>(); } }
-		public ParticleSystem particleSystem { get { return GetComponent<ParticleSystem>(); } }
-		public Camera camera { get { return GetComponent<Camera>(); } }
-		public GUIText guiText { get { return GetComponent<GUIText>(); } }
 	}
 }

@@ -33,8 +33,8 @@ namespace UnityEngine
 		public static bool Quitted;
 		public static Action<string> Echo;
 		/// <summary>Unscaled seconds each frame lasts.</summary>
-		public static float FrameSeconds = 1f / 60f;
-		public static int Frame { get; private set; }
+		const float FrameSeconds = 1f / 60f;
+		static int Frame;
 
 		/// <summary>Clears every object, timer, input and message log, and points PlayerPrefs at the given file.</summary>
 		public static void Reset(string playerPrefsFile = null)
@@ -89,18 +89,13 @@ namespace UnityEngine
 		public static void TriggerEnter(GameObject go, GameObject other) { if (Touching(go, other)) Send(go, "OnTriggerEnter", ColliderOf(other)); }
 		public static void TriggerStay(GameObject go, GameObject other) { if (Touching(go, other)) Send(go, "OnTriggerStay", ColliderOf(other)); }
 		public static void TriggerExit(GameObject go, GameObject other) { Send(go, "OnTriggerExit", ColliderOf(other)); }
-		public static void CollisionEnter(GameObject go, GameObject other) { if (Touching(go, other)) Send(go, "OnCollisionEnter", new Collision(other)); }
 		static Collider ColliderOf(GameObject go) { return go.collider ?? go.AddComponent<BoxCollider>(); }
 		static bool Touching(GameObject a, GameObject b)
 		{
 			return (a.collider == null || a.GetComponents<Collider>().Any(c => c.enabled)) && (b.collider == null || b.GetComponents<Collider>().Any(c => c.enabled));
 		}
 		public static void ControllerHit(GameObject go, GameObject other) { Send(go, "OnControllerColliderHit", new ControllerColliderHit(go.GetComponent<CharacterController>(), other)); }
-		public static void Visible(GameObject go, bool visible)
-		{
-			foreach (Renderer r in go.GetComponents<Renderer>()) r.isVisibleValue = visible;
-			Send(go, visible ? "OnBecameVisible" : "OnBecameInvisible");
-		}
+		public static void Visible(GameObject go, bool visible) { Send(go, visible ? "OnBecameVisible" : "OnBecameInvisible"); }
 		/// <summary>A tap on an object: pointer-click handlers, Button listeners and OnMouseDown/OnMouseUpAsButton, as the engine delivers them.</summary>
 		public static void Click(GameObject go)
 		{
@@ -218,7 +213,7 @@ namespace UnityEngine
 
 		static void Run(MonoBehaviour b, MethodInfo m, object value)
 		{
-			if (Execute(b, m, value) is IEnumerator routine) StartCoroutine(b, routine, m.Name);
+			if (Execute(b, m, value) is IEnumerator routine) StartCoroutine(b, routine);
 		}
 		static object Execute(MonoBehaviour b, MethodInfo m, object value)
 		{
@@ -249,9 +244,9 @@ namespace UnityEngine
 		static Type[] SafeTypes(Assembly a) { try { return a.GetTypes(); } catch (ReflectionTypeLoadException e) { return e.Types.Where(t => t != null).ToArray(); } }
 
 		// ---- coroutines ----
-		internal static Coroutine StartCoroutine(MonoBehaviour b, IEnumerator routine, string method)
+		internal static Coroutine StartCoroutine(MonoBehaviour b, IEnumerator routine)
 		{
-			var co = new Coroutine { owner = b, routine = routine, method = method };
+			var co = new Coroutine { owner = b, routine = routine };
 			if (b.destroyed || !b.owner.live) { co.done = true; return co; }
 			coroutines.Add(co);
 			Advance(co);
@@ -267,7 +262,7 @@ namespace UnityEngine
 			catch { co.done = true; coroutines.Remove(co); throw; }
 			if (!more) { co.done = true; coroutines.Remove(co); return; }
 			object y = co.routine.Current;
-			if (y is IEnumerator nested) y = StartCoroutine(co.owner, nested, null);
+			if (y is IEnumerator nested) y = StartCoroutine(co.owner, nested);
 			co.wait = y;
 			if (y is WaitForSeconds w) co.resumeAt = Time.time + w.seconds;
 		}
@@ -293,9 +288,9 @@ namespace UnityEngine
 			}
 		}
 
-		internal static void StopCoroutines(MonoBehaviour b, object which)
+		internal static void StopCoroutine(MonoBehaviour b, IEnumerator routine)
 		{
-			foreach (Coroutine co in coroutines.Where(c => c.owner == b && (which == null || Equals(c.method, which) || c.routine == which || c == which)).ToList())
+			foreach (Coroutine co in coroutines.Where(c => c.owner == b && c.routine == routine).ToList())
 			{
 				co.done = true;
 				coroutines.Remove(co);
@@ -309,8 +304,8 @@ namespace UnityEngine
 		{
 			invokes.Add(new Invocation { owner = b, method = method, time = Time.time + delay, repeat = repeat });
 		}
-		internal static void CancelInvoke(MonoBehaviour b, string method) { invokes.RemoveAll(i => i.owner == b && (method == null || i.method == method)); }
-		internal static bool IsInvoking(MonoBehaviour b, string method) { return invokes.Any(i => i.owner == b && (method == null || i.method == method)); }
+		internal static void CancelInvoke(MonoBehaviour b, string method) { invokes.RemoveAll(i => i.owner == b && i.method == method); }
+		internal static bool IsInvoking(MonoBehaviour b, string method) { return invokes.Any(i => i.owner == b && i.method == method); }
 
 		static void RunInvokes()
 		{

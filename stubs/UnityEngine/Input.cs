@@ -8,37 +8,27 @@ namespace UnityEngine
 
 	public struct Touch
 	{
-		public int fingerId { get; set; }
 		public Vector2 position { get; set; }
-		public Vector2 deltaPosition { get; set; }
-		public float deltaTime { get; set; }
-		public int tapCount { get; set; }
 		public TouchPhase phase { get; set; }
 	}
 
-	public enum KeyCode { None, Escape, Space, A, D, F, G, H, S }
+	public enum KeyCode { Escape, Space, A, D, F, G, H, S }
 
 	public static class Input
 	{
 		static Touch[] touchList = new Touch[0];
-		static readonly HashSet<string> held = new HashSet<string>(), down = new HashSet<string>(), up = new HashSet<string>();
+		static readonly HashSet<string> held = new HashSet<string>(), down = new HashSet<string>();
 		public static Vector3 mousePosition { get; set; }
 		public static Vector3 acceleration { get; set; }
-		public static bool multiTouchEnabled { get; set; }
 
 		public static int touchCount { get { return touchList.Length; } }
 		public static Touch[] touches { get { return (Touch[])touchList.Clone(); } }
 		public static Touch GetTouch(int index) { return touchList[index]; }
 		public static bool GetKey(KeyCode key) { return held.Contains(key.ToString()); }
-		public static bool GetKey(string name) { return held.Contains(Name(name)); }
 		public static bool GetKeyDown(KeyCode key) { return down.Contains(key.ToString()); }
-		public static bool GetKeyDown(string name) { return down.Contains(Name(name)); }
-		public static bool GetKeyUp(KeyCode key) { return up.Contains(key.ToString()); }
 		public static bool GetButton(string name) { return held.Contains(name); }
 		public static bool GetButtonDown(string name) { return down.Contains(name); }
 		public static bool GetMouseButton(int button) { return held.Contains("mouse " + button); }
-		public static bool GetMouseButtonDown(int button) { return down.Contains("mouse " + button); }
-		static string Name(string key) { return key.Length == 1 ? key.ToUpperInvariant() : key.ToLowerInvariant() == "escape" ? "Escape" : key; }
 
 		// ---- host side ----
 		/// <summary>The touches of the frames that follow.</summary>
@@ -46,13 +36,13 @@ namespace UnityEngine
 		/// <summary>Presses a key, a button ("Fire1") or a mouse button ("mouse 0"): down for the next frame, held until released.</summary>
 		public static void Press(string name) { held.Add(name); down.Add(name); }
 		public static void Press(KeyCode key) { Press(key.ToString()); }
-		public static void Release(string name) { if (held.Remove(name)) up.Add(name); }
+		public static void Release(string name) { held.Remove(name); }
 		public static void Release(KeyCode key) { Release(key.ToString()); }
 
-		internal static void EndFrame() { down.Clear(); up.Clear(); }
+		internal static void EndFrame() { down.Clear(); }
 		internal static void Clear()
 		{
-			touchList = new Touch[0]; held.Clear(); down.Clear(); up.Clear();
+			touchList = new Touch[0]; held.Clear(); down.Clear();
 			mousePosition = Vector3.zero; acceleration = Vector3.zero;
 		}
 	}

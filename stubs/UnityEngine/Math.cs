@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine's math value types (Vector2/3/4, Quaternion, Color, Color32, Rect, Mathf, Random), written from what the game's scripts call.
+// Stand-in for UnityEngine's math value types (Vector2/3, Quaternion, Color, Rect, Mathf, Random), written from what the game's scripts call.
 using System;
 using System.Globalization;
 
@@ -10,28 +10,14 @@ namespace UnityEngine
 
 		public Vector2(float x, float y) { this.x = x; this.y = y; }
 
-		public static Vector2 zero => new Vector2(0f, 0f);
-		public static Vector2 one => new Vector2(1f, 1f);
-		public static Vector2 up => new Vector2(0f, 1f);
 		public static Vector2 right => new Vector2(1f, 0f);
 
-		public float sqrMagnitude => x * x + y * y;
 		public float magnitude => (float)Math.Sqrt(x * x + y * y);
-		public Vector2 normalized { get { Vector2 v = this; v.Normalize(); return v; } }
-		public void Normalize()
-		{
-			float m = magnitude;
-			this = m > 1e-5f ? this / m : zero;
-		}
 
 		public static Vector2 operator +(Vector2 a, Vector2 b) => new Vector2(a.x + b.x, a.y + b.y);
 		public static Vector2 operator -(Vector2 a, Vector2 b) => new Vector2(a.x - b.x, a.y - b.y);
 		public static Vector2 operator -(Vector2 a) => new Vector2(-a.x, -a.y);
 		public static Vector2 operator *(Vector2 a, float d) => new Vector2(a.x * d, a.y * d);
-		public static Vector2 operator *(float d, Vector2 a) => new Vector2(a.x * d, a.y * d);
-		public static Vector2 operator /(Vector2 a, float d) => new Vector2(a.x / d, a.y / d);
-		public static bool operator ==(Vector2 a, Vector2 b) => (a - b).sqrMagnitude < 9.99999944E-11f;
-		public static bool operator !=(Vector2 a, Vector2 b) => !(a == b);
 		public static implicit operator Vector2(Vector3 v) => new Vector2(v.x, v.y);
 		public static implicit operator Vector3(Vector2 v) => new Vector3(v.x, v.y, 0f);
 
@@ -51,11 +37,8 @@ namespace UnityEngine
 		public static Vector3 zero => new Vector3(0f, 0f, 0f);
 		public static Vector3 one => new Vector3(1f, 1f, 1f);
 		public static Vector3 up => new Vector3(0f, 1f, 0f);
-		public static Vector3 down => new Vector3(0f, -1f, 0f);
 		public static Vector3 right => new Vector3(1f, 0f, 0f);
-		public static Vector3 left => new Vector3(-1f, 0f, 0f);
 		public static Vector3 forward => new Vector3(0f, 0f, 1f);
-		public static Vector3 back => new Vector3(0f, 0f, -1f);
 
 		public float sqrMagnitude => x * x + y * y + z * z;
 		public float magnitude => (float)Math.Sqrt(x * x + y * y + z * z);
@@ -71,11 +54,6 @@ namespace UnityEngine
 		public static float Distance(Vector3 a, Vector3 b) => (a - b).magnitude;
 		public static Vector3 Scale(Vector3 a, Vector3 b) => new Vector3(a.x * b.x, a.y * b.y, a.z * b.z);
 		public static float Angle(Vector3 from, Vector3 to) => Mathf.Acos(Mathf.Clamp(Dot(from.normalized, to.normalized), -1f, 1f)) * Mathf.Rad2Deg;
-		public static Vector3 Lerp(Vector3 a, Vector3 b, float t)
-		{
-			t = Mathf.Clamp01(t);
-			return new Vector3(a.x + (b.x - a.x) * t, a.y + (b.y - a.y) * t, a.z + (b.z - a.z) * t);
-		}
 
 		public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
 		public static Vector3 operator -(Vector3 a, Vector3 b) => new Vector3(a.x - b.x, a.y - b.y, a.z - b.z);
@@ -90,25 +68,6 @@ namespace UnityEngine
 		public override int GetHashCode() => x.GetHashCode() ^ (y.GetHashCode() << 2) ^ (z.GetHashCode() >> 2);
 		public override string ToString() => ToString("F1");
 		public string ToString(string format) => "(" + x.ToString(format, CultureInfo.InvariantCulture) + ", " + y.ToString(format, CultureInfo.InvariantCulture) + ", " + z.ToString(format, CultureInfo.InvariantCulture) + ")";
-	}
-
-	public struct Vector4
-	{
-		public float x, y, z, w;
-
-		public Vector4(float x, float y, float z, float w) { this.x = x; this.y = y; this.z = z; this.w = w; }
-
-		public float sqrMagnitude => x * x + y * y + z * z + w * w;
-
-		public static Vector4 operator -(Vector4 a, Vector4 b) => new Vector4(a.x - b.x, a.y - b.y, a.z - b.z, a.w - b.w);
-		public static bool operator ==(Vector4 a, Vector4 b) => (a - b).sqrMagnitude < 9.99999944E-11f;
-		public static bool operator !=(Vector4 a, Vector4 b) => !(a == b);
-		public static implicit operator Vector4(Vector3 v) => new Vector4(v.x, v.y, v.z, 0f);
-		public static implicit operator Vector3(Vector4 v) => new Vector3(v.x, v.y, v.z);
-
-		public override bool Equals(object other) => other is Vector4 v && x.Equals(v.x) && y.Equals(v.y) && z.Equals(v.z) && w.Equals(v.w);
-		public override int GetHashCode() => x.GetHashCode() ^ (y.GetHashCode() << 2) ^ (z.GetHashCode() >> 2) ^ (w.GetHashCode() >> 1);
-		public override string ToString() => "(" + x.ToString("F1", CultureInfo.InvariantCulture) + ", " + y.ToString("F1", CultureInfo.InvariantCulture) + ", " + z.ToString("F1", CultureInfo.InvariantCulture) + ", " + w.ToString("F1", CultureInfo.InvariantCulture) + ")";
 	}
 
 	public struct Quaternion
@@ -136,9 +95,6 @@ namespace UnityEngine
 				(xy + wz) * v.x + (1f - (xx + zz)) * v.y + (yz - wx) * v.z,
 				(xz - wy) * v.x + (yz + wx) * v.y + (1f - (xx + yy)) * v.z);
 		}
-
-		public static bool operator ==(Quaternion a, Quaternion b) => Dot(a, b) > 0.999999f;
-		public static bool operator !=(Quaternion a, Quaternion b) => !(a == b);
 
 		public static float Dot(Quaternion a, Quaternion b) => a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w;
 
@@ -288,48 +244,17 @@ namespace UnityEngine
 
 		public static Color red => new Color(1f, 0f, 0f, 1f);
 		public static Color green => new Color(0f, 1f, 0f, 1f);
-		public static Color blue => new Color(0f, 0f, 1f, 1f);
 		public static Color white => new Color(1f, 1f, 1f, 1f);
 		public static Color black => new Color(0f, 0f, 0f, 1f);
 		public static Color yellow => new Color(1f, 0.921568632f, 0.0156862754f, 1f);
-		public static Color cyan => new Color(0f, 1f, 1f, 1f);
-		public static Color magenta => new Color(1f, 0f, 1f, 1f);
-		public static Color gray => new Color(0.5f, 0.5f, 0.5f, 1f);
-		public static Color grey => new Color(0.5f, 0.5f, 0.5f, 1f);
-		public static Color clear => new Color(0f, 0f, 0f, 0f);
-
-		public static Color Lerp(Color a, Color b, float t)
-		{
-			t = Mathf.Clamp01(t);
-			return new Color(a.r + (b.r - a.r) * t, a.g + (b.g - a.g) * t, a.b + (b.b - a.b) * t, a.a + (b.a - a.a) * t);
-		}
 
 		public static Color operator +(Color a, Color b) => new Color(a.r + b.r, a.g + b.g, a.b + b.b, a.a + b.a);
 		public static Color operator -(Color a, Color b) => new Color(a.r - b.r, a.g - b.g, a.b - b.b, a.a - b.a);
-		public static Color operator *(Color a, Color b) => new Color(a.r * b.r, a.g * b.g, a.b * b.b, a.a * b.a);
 		public static Color operator *(Color a, float d) => new Color(a.r * d, a.g * d, a.b * d, a.a * d);
-		public static Color operator *(float d, Color a) => new Color(a.r * d, a.g * d, a.b * d, a.a * d);
-		public static Color operator /(Color a, float d) => new Color(a.r / d, a.g / d, a.b / d, a.a / d);
-		public static bool operator ==(Color a, Color b) => (Vector4)a == (Vector4)b;
-		public static bool operator !=(Color a, Color b) => !(a == b);
-		public static implicit operator Vector4(Color c) => new Vector4(c.r, c.g, c.b, c.a);
-		public static implicit operator Color(Vector4 v) => new Color(v.x, v.y, v.z, v.w);
 
 		public override bool Equals(object other) => other is Color c && r.Equals(c.r) && g.Equals(c.g) && b.Equals(c.b) && a.Equals(c.a);
-		public override int GetHashCode() => ((Vector4)this).GetHashCode();
+		public override int GetHashCode() => r.GetHashCode() ^ (g.GetHashCode() << 2) ^ (b.GetHashCode() >> 2) ^ (a.GetHashCode() >> 1);
 		public override string ToString() => "RGBA(" + r.ToString("F3", CultureInfo.InvariantCulture) + ", " + g.ToString("F3", CultureInfo.InvariantCulture) + ", " + b.ToString("F3", CultureInfo.InvariantCulture) + ", " + a.ToString("F3", CultureInfo.InvariantCulture) + ")";
-	}
-
-	public struct Color32
-	{
-		public byte r, g, b, a;
-
-		public Color32(byte r, byte g, byte b, byte a) { this.r = r; this.g = g; this.b = b; this.a = a; }
-
-		public static implicit operator Color32(Color c) => new Color32((byte)(Mathf.Clamp01(c.r) * 255f), (byte)(Mathf.Clamp01(c.g) * 255f), (byte)(Mathf.Clamp01(c.b) * 255f), (byte)(Mathf.Clamp01(c.a) * 255f));
-		public static implicit operator Color(Color32 c) => new Color(c.r / 255f, c.g / 255f, c.b / 255f, c.a / 255f);
-
-		public override string ToString() => "RGBA(" + r + ", " + g + ", " + b + ", " + a + ")";
 	}
 
 	public struct Rect
@@ -337,15 +262,6 @@ namespace UnityEngine
 		public float x, y, width, height;
 
 		public Rect(float x, float y, float width, float height) { this.x = x; this.y = y; this.width = width; this.height = height; }
-
-		public float xMin { get => x; set { width += x - value; x = value; } }
-		public float yMin { get => y; set { height += y - value; y = value; } }
-		public float xMax { get => x + width; set => width = value - x; }
-		public float yMax { get => y + height; set => height = value - y; }
-		public Vector2 center => new Vector2(x + width / 2f, y + height / 2f);
-
-		public bool Contains(Vector2 p) => p.x >= xMin && p.x < xMax && p.y >= yMin && p.y < yMax;
-		public bool Contains(Vector3 p) => p.x >= xMin && p.x < xMax && p.y >= yMin && p.y < yMax;
 
 		public static bool operator ==(Rect a, Rect b) => a.x == b.x && a.y == b.y && a.width == b.width && a.height == b.height;
 		public static bool operator !=(Rect a, Rect b) => !(a == b);
@@ -359,34 +275,21 @@ namespace UnityEngine
 	{
 		public const float PI = 3.14159274f;
 		public const float Infinity = float.PositiveInfinity;
-		public const float NegativeInfinity = float.NegativeInfinity;
 		public const float Deg2Rad = PI / 180f;
 		public const float Rad2Deg = 180f / PI;
-		public static readonly float Epsilon = float.Epsilon;
 
 		public static float Sin(float f) => (float)Math.Sin(f);
-		public static float Cos(float f) => (float)Math.Cos(f);
 		public static float Acos(float f) => (float)Math.Acos(f);
-		public static float Atan2(float y, float x) => (float)Math.Atan2(y, x);
-		public static float Sqrt(float f) => (float)Math.Sqrt(f);
 		public static float Abs(float f) => Math.Abs(f);
-		public static int Abs(int v) => Math.Abs(v);
 		public static float Min(float a, float b) => a < b ? a : b;
 		public static int Min(int a, int b) => a < b ? a : b;
 		public static float Max(float a, float b) => a > b ? a : b;
 		public static int Max(int a, int b) => a > b ? a : b;
 		public static float Floor(float f) => (float)Math.Floor(f);
-		public static float Ceil(float f) => (float)Math.Ceiling(f);
-		public static float Round(float f) => (float)Math.Round(f);
-		public static int FloorToInt(float f) => (int)Math.Floor(f);
 		public static int CeilToInt(float f) => (int)Math.Ceiling(f);
-		public static int RoundToInt(float f) => (int)Math.Round(f);
-		public static float Sign(float f) => f >= 0f ? 1f : -1f;
 		public static float Clamp(float value, float min, float max) => value < min ? min : value > max ? max : value;
-		public static int Clamp(int value, int min, int max) => value < min ? min : value > max ? max : value;
 		public static float Clamp01(float value) => value < 0f ? 0f : value > 1f ? 1f : value;
 		public static float Lerp(float a, float b, float t) => a + (b - a) * Clamp01(t);
-		public static float InverseLerp(float a, float b, float value) => a != b ? Clamp01((value - a) / (b - a)) : 0f;
 		public static float Repeat(float t, float length) => Clamp(t - Floor(t / length) * length, 0f, length);
 		public static float PingPong(float t, float length)
 		{
@@ -398,12 +301,8 @@ namespace UnityEngine
 			float delta = Repeat(target - current, 360f);
 			return delta > 180f ? delta - 360f : delta;
 		}
-		public static float LerpAngle(float a, float b, float t) => a + DeltaAngle(a, b) * Clamp01(t);
-		public static float MoveTowards(float current, float target, float maxDelta) => Abs(target - current) <= maxDelta ? target : current + Sign(target - current) * maxDelta;
-		public static bool Approximately(float a, float b) => Abs(b - a) < Max(1E-06f * Max(Abs(a), Abs(b)), Epsilon * 8f);
 
 		public static float SmoothDamp(float current, float target, ref float currentVelocity, float smoothTime) => SmoothDamp(current, target, ref currentVelocity, smoothTime, Infinity, Time.deltaTime);
-		public static float SmoothDamp(float current, float target, ref float currentVelocity, float smoothTime, float maxSpeed) => SmoothDamp(current, target, ref currentVelocity, smoothTime, maxSpeed, Time.deltaTime);
 		public static float SmoothDamp(float current, float target, ref float currentVelocity, float smoothTime, float maxSpeed, float deltaTime)
 		{
 			smoothTime = Max(0.0001f, smoothTime);

@@ -40,7 +40,6 @@ namespace UnityEngine
 		public static T Instantiate<T>(T original) where T : Object { return (T)Clone(original, null, null); }
 
 		public static Object FindObjectOfType(Type t) { return FindObjectsOfType(t).FirstOrDefault(); }
-		public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
 		public static Object[] FindObjectsOfType(Type t)
 		{
 			var found = new List<Object>();

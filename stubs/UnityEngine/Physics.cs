@@ -1,12 +1,12 @@
 // Stand-in for UnityEngine physics: colliders, Rigidbody, CharacterController, collision data and the Physics queries.
 // Nothing is simulated: bodies hold the velocity scripts set, a controller's Move shifts its transform, and the host delivers
-// trigger/collision messages (Host.TriggerEnter, CollisionEnter, ControllerHit) as the engine would.
+// trigger and controller-hit messages (Host.TriggerEnter, ControllerHit) as the engine would; no collision is delivered.
 namespace UnityEngine
 {
 	public enum ForceMode { Force = 0, Acceleration = 5, Impulse = 1, VelocityChange = 2 }
 
 	[System.Flags]
-	public enum CollisionFlags { None = 0, Sides = 1, Above = 2, Below = 4, CollidedSides = 1, CollidedAbove = 2, CollidedBelow = 4 }
+	public enum CollisionFlags { None = 0, CollidedBelow = 4 }
 
 	public class Collider : Component
 	{
@@ -48,11 +48,7 @@ namespace UnityEngine
 
 	public class Collision
 	{
-		readonly GameObject other;
-		public Collision(GameObject other) { this.other = other; collider = other.collider ?? other.AddComponent<BoxCollider>(); }
-		public GameObject gameObject { get { return other; } }
-		public Transform transform { get { return other.transform; } }
-		public Collider collider { get; }
+		public GameObject gameObject { get; }
 	}
 
 	public class ControllerColliderHit
@@ -66,7 +62,6 @@ namespace UnityEngine
 		}
 		public CharacterController controller { get; }
 		public GameObject gameObject { get { return other; } }
-		public Transform transform { get { return other.transform; } }
 		public Collider collider { get; }
 	}
 

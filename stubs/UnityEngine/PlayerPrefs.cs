@@ -36,22 +36,16 @@ namespace UnityEngine
 		static void Set(string key, object value) { Store[key] = JsonSerializer.SerializeToElement(value); dirty = true; }
 
 		public static void SetInt(string key, int value) { Set(key, value); }
-		public static void SetFloat(string key, float value) { Set(key, value); }
 		public static void SetString(string key, string value) { Set(key, value ?? ""); }
 		public static int GetInt(string key, int defaultValue = 0)
 		{
 			return Store.TryGetValue(key, out JsonElement e) && e.ValueKind == JsonValueKind.Number && e.TryGetInt32(out int v) ? v : defaultValue;
-		}
-		public static float GetFloat(string key, float defaultValue = 0f)
-		{
-			return Store.TryGetValue(key, out JsonElement e) && e.ValueKind == JsonValueKind.Number && !e.TryGetInt32(out _) ? e.GetSingle() : defaultValue;
 		}
 		public static string GetString(string key, string defaultValue = "")
 		{
 			return Store.TryGetValue(key, out JsonElement e) && e.ValueKind == JsonValueKind.String ? e.GetString() : defaultValue;
 		}
 		public static bool HasKey(string key) { return Store.ContainsKey(key); }
-		public static void DeleteKey(string key) { if (Store.Remove(key)) dirty = true; }
 		public static void DeleteAll() { Store.Clear(); dirty = true; }
 		public static void Save() { dirty = true; Flush(); }
 

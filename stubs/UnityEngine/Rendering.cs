@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine rendering: Renderer and its kinds (MeshRenderer, SpriteRenderer, LineRenderer, TrailRenderer), the assets
+// Stand-in for UnityEngine rendering: Renderer and its kinds (MeshRenderer, LineRenderer, TrailRenderer), the assets
 // Material, Shader, Texture, Texture2D and Sprite, Camera (main/mainCamera, an orthographic screen-to-world mapping), GUIText,
 // Matrix4x4 and Gizmos. They hold what the scripts set and read; nothing is drawn.
 using System.Collections.Generic;
@@ -8,19 +8,11 @@ namespace UnityEngine
 {
 	public class Renderer : Component
 	{
-		internal bool isVisibleValue;
 		public bool enabled { get; set; } = true;
-		public bool isVisible { get { return isVisibleValue; } }
 		public Material material { get; set; }
 	}
 
 	public class MeshRenderer : Renderer { }
-
-	public class SpriteRenderer : Renderer
-	{
-		public Sprite sprite { get; set; }
-		public Color color { get; set; } = Color.white;
-	}
 
 	public class TrailRenderer : Renderer { }
 
@@ -99,11 +91,6 @@ namespace UnityEngine
 		Matrix4x4(System.Numerics.Matrix4x4 m) { this.m = m; }
 		public static Matrix4x4 identity { get { return new Matrix4x4(System.Numerics.Matrix4x4.Identity); } }
 		public static Matrix4x4 operator *(Matrix4x4 a, Matrix4x4 b) { return new Matrix4x4(b.m * a.m); }
-		public Vector3 MultiplyPoint3x4(Vector3 p)
-		{
-			System.Numerics.Vector3 v = System.Numerics.Vector3.Transform(new System.Numerics.Vector3(p.x, p.y, p.z), m);
-			return new Vector3(v.X, v.Y, v.Z);
-		}
 		internal static Matrix4x4 Translate(Vector2 t) { return new Matrix4x4(System.Numerics.Matrix4x4.CreateTranslation(t.x, t.y, 0f)); }
 		internal static Matrix4x4 Scale(Vector2 s) { return new Matrix4x4(System.Numerics.Matrix4x4.CreateScale(s.x, s.y, 1f)); }
 		internal static Matrix4x4 RotateZ(float degrees) { return new Matrix4x4(System.Numerics.Matrix4x4.CreateRotationZ(degrees * Mathf.Deg2Rad)); }

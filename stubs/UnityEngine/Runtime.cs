@@ -35,7 +35,7 @@ namespace UnityEngine
 		}
 	}
 
-	public enum RuntimePlatform { OSXEditor, OSXPlayer, WindowsPlayer, WindowsEditor, IPhonePlayer, Android }
+	public enum RuntimePlatform { IPhonePlayer, Android }
 
 	public static class Application
 	{
@@ -43,11 +43,9 @@ namespace UnityEngine
 		public static int loadedLevel { get; internal set; }
 		public static string loadedLevelName { get; internal set; } = "";
 		public static int targetFrameRate = -1;
-		public static bool isEditor { get { return false; } }
 		public static void LoadLevel(int index) { Host.RequestLoad(index); }
 		public static void LoadLevel(string name) { Host.RequestLoad(name); }
 		public static AsyncOperation LoadLevelAsync(int index) { return Host.RequestLoad(index); }
-		public static AsyncOperation LoadLevelAsync(string name) { return Host.RequestLoad(name); }
 		public static void OpenURL(string url) { Host.OpenedURLs.Add(url); Debug.Log("[host] OpenURL " + url); }
 		public static void Quit() { Host.Quitted = true; Debug.Log("[host] Quit"); }
 	}
@@ -55,11 +53,8 @@ namespace UnityEngine
 	public static class Debug
 	{
 		public static void Log(object message) { Write(message); }
-		public static void Log(object message, Object context) { Write(message); }
 		public static void LogWarning(object message) { Write("Warning: " + message); }
 		public static void LogError(object message) { Write("Error: " + message); }
-		public static void DrawLine(Vector3 start, Vector3 end) { }
-		public static void DrawLine(Vector3 start, Vector3 end, Color color, float duration = 0f) { }
 		static void Write(object message)
 		{
 			string line = message == null ? "Null" : message.ToString();
@@ -98,7 +93,6 @@ namespace UnityEngine
 	{
 		internal MonoBehaviour owner;
 		internal IEnumerator routine;
-		internal string method;
 		internal object wait;
 		internal float resumeAt;
 		internal int frame;
@@ -113,12 +107,9 @@ namespace UnityEngine
 	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true, Inherited = true)]
 	public sealed class RequireComponent : Attribute
 	{
-		public Type m_Type0, m_Type1, m_Type2;
+		public Type m_Type0;
 		public RequireComponent(Type requiredComponent) { m_Type0 = requiredComponent; }
-		public RequireComponent(Type a, Type b) { m_Type0 = a; m_Type1 = b; }
 	}
 	[AttributeUsage(AttributeTargets.Field)] public sealed class HideInInspector : Attribute { }
 	[AttributeUsage(AttributeTargets.Field)] public sealed class SerializeField : Attribute { }
-	[AttributeUsage(AttributeTargets.Class)] public sealed class AddComponentMenu : Attribute { public AddComponentMenu(string menuName) { } }
-	[AttributeUsage(AttributeTargets.Class)] public sealed class ExecuteInEditMode : Attribute { }
 }

@@ -33,7 +33,6 @@ namespace UnityEngine
 			set { localRotationValue = parentValue == null ? value : Quaternion.Inverse(parentValue.rotation) * value; }
 		}
 		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
-		public Vector3 right { get { return rotation * Vector3.right; } }
 		public Vector3 up { get { return rotation * Vector3.up; } }
 		public Vector3 forward { get { return rotation * Vector3.forward; } set { rotation = Quaternion.LookRotation(value); } }
 
@@ -44,7 +43,6 @@ namespace UnityEngine
 			return new Vector3(s.x == 0 ? 0 : d.x / s.x, s.y == 0 ? 0 : d.y / s.y, s.z == 0 ? 0 : d.z / s.z);
 		}
 		public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
-		public Vector3 InverseTransformDirection(Vector3 d) { return Quaternion.Inverse(rotation) * d; }
 
 		public Transform parent
 		{
@@ -71,8 +69,6 @@ namespace UnityEngine
 		public int childCount { get { return children.Count; } }
 		public Transform GetChild(int index) { return children[index]; }
 		public IEnumerator GetEnumerator() { return children.ToList().GetEnumerator(); }
-		public bool IsChildOf(Transform p) { for (Transform t = this; t != null; t = t.parentValue) if (t == p) return true; return false; }
-		public void DetachChildren() { foreach (Transform c in children.ToList()) c.parent = null; }
 
 		public Transform Find(string path)
 		{
@@ -88,8 +84,6 @@ namespace UnityEngine
 
 		public void Translate(Vector3 t, Space relativeTo = Space.Self) { position += relativeTo == Space.World ? t : TransformDirection(t); }
 		public void Translate(float x, float y, float z, Space relativeTo = Space.Self) { Translate(new Vector3(x, y, z), relativeTo); }
-		public void Translate(Vector3 t, Transform relativeTo) { position += relativeTo == null ? t : relativeTo.TransformDirection(t); }
-		public void Translate(float x, float y, float z, Transform relativeTo) { Translate(new Vector3(x, y, z), relativeTo); }
 
 		public void Rotate(Vector3 eulers, Space relativeTo = Space.Self)
 		{
@@ -97,21 +91,13 @@ namespace UnityEngine
 			if (relativeTo == Space.Self) localRotationValue = localRotationValue * q;
 			else rotation = q * rotation;
 		}
-		public void Rotate(float x, float y, float z, Space relativeTo = Space.Self) { Rotate(new Vector3(x, y, z), relativeTo); }
-		public void Rotate(Vector3 axis, float angle, Space relativeTo = Space.Self)
-		{
-			if (relativeTo == Space.Self) localRotationValue = localRotationValue * Quaternion.AngleAxis(angle, axis);
-			else rotation = Quaternion.AngleAxis(angle, axis) * rotation;
-		}
 		public void RotateAround(Vector3 point, Vector3 axis, float angle)
 		{
 			Quaternion q = Quaternion.AngleAxis(angle, axis);
 			position = point + q * (position - point);
 			rotation = q * rotation;
 		}
-		public void LookAt(Vector3 target) { LookAt(target, Vector3.up); }
 		public void LookAt(Vector3 target, Vector3 worldUp) { Vector3 d = target - position; if (d != Vector3.zero) rotation = Quaternion.LookRotation(d, worldUp); }
 		public void LookAt(Transform target) { LookAt(target.position, Vector3.up); }
-		public void LookAt(Transform target, Vector3 worldUp) { LookAt(target.position, worldUp); }
 	}
 }

@@ -12,8 +12,6 @@ namespace UnityEngine.Events
 	{
 		readonly List<UnityAction> listeners = new List<UnityAction>();
 		public void AddListener(UnityAction call) { listeners.Add(call); }
-		public void RemoveListener(UnityAction call) { listeners.Remove(call); }
-		public void RemoveAllListeners() { listeners.Clear(); }
 		public void Invoke() { foreach (UnityAction call in listeners.ToArray()) call(); }
 		internal void CopyTo(UnityEvent other) { other.listeners.AddRange(listeners); }
 	}
@@ -86,9 +84,7 @@ namespace UnityEngine.UI
 
 	public class Slider : Selectable
 	{
-		float min, max = 1f, current;
-		public float minValue { get { return min; } set { min = value; this.value = current; } }
-		public float maxValue { get { return max; } set { max = value; this.value = current; } }
-		public float value { get { return current; } set { current = Mathf.Clamp(value, min, max); } }
+		float current;
+		public float value { get { return current; } set { current = Mathf.Clamp01(value); } }
 	}
 }

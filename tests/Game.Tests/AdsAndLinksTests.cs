@@ -69,55 +69,5 @@ namespace Game.Tests
 			Host.Step();
 			Assert.True(fb == null);
 		}
-
-		// The final level's end: FinEscena with EstadisticasFinal and the objects it switches, the chrono, camera and score keeper.
-		EstadisticasFinal FinalLevel(int score)
-		{
-			PlayerPrefsX.SetBoolArray("DatosBloqueo", new bool[20]);
-			PlayerPrefsX.SetBoolArray("DatosPlaneta", new bool[20]);
-			EstadisticasFinal fin = null;
-			Host.Build(() =>
-			{
-				Add<ScoreAcumuladoScript>("AcumulacionScore").ScoreAcumulado = score;
-				Obj("Crono", null, typeof(Text), typeof(Cronometro));
-				Obj("Camara", "MainCamera", typeof(Camera), typeof(AudioSource));
-				Add<Image>("Pause");
-				fin = Add<EstadisticasFinal>("FinEscena");
-				fin.CamaraEstadisticas = Obj("CamaraEstadisticas", null, typeof(AnimarMenu));
-				fin.ObjetosResucitar = fin.ObjetosPausa = fin.ObjetosFin = fin.FlechaIzquierda = fin.FlechaDerecha = Obj("Objetos", null);
-				(fin.NewRecord = Add<Text>("NewRecord")).enabled = false;
-				fin.LabelMensajeFinal = Add<Text>("Mensaje");
-				fin.LabelEstadisticas = new[] { Add<Text>("Segundos"), Add<Text>("Score") };
-				fin.LabelEstadisticas[1].gameObject.AddComponent<RandomizeColorLabel>().enabled = false;
-				fin.NivelGuardarDatos = 18;
-				fin.NivelPlaneta = 19;
-			});
-			Host.Step();
-			return fin;
-		}
-
-		[Fact]
-		public void FinalResultsReportANewBestScoreToGameCenter()
-		{
-			PlayerPrefs.SetInt("DatosScore", 4000);
-			EstadisticasFinal fin = FinalLevel(5200);
-			Host.TriggerEnter(fin.gameObject, Obj("Dot", "Player"));
-			Assert.Equal(5200, PlayerPrefs.GetInt("DatosScore"));
-			var report = Assert.Single(Social.Reports);
-			Assert.Equal(("GC_TotalScore", 5200L), (report.leaderboardID, report.value));
-			Assert.True(fin.NewRecord.enabled);
-			Assert.Equal(" 5200", fin.LabelEstadisticas[1].text);
-		}
-
-		[Fact]
-		public void ScoreNotAboveTheBestIsNeitherSavedNorReported()
-		{
-			PlayerPrefs.SetInt("DatosScore", 6000);
-			EstadisticasFinal fin = FinalLevel(5200);
-			fin.HacerEstadistica(1);
-			Assert.Equal(6000, PlayerPrefs.GetInt("DatosScore"));
-			Assert.Empty(Social.Reports);
-			Assert.False(fin.NewRecord.enabled);
-		}
 	}
 }

@@ -9,7 +9,7 @@ namespace Game.Tests
 {
 	public class Boss3FinalTests : BossScene
 	{
-		BossWorld3Final Boss;
+		BossWorld3Final Jefe;
 		HealthBoss3Final Salud;
 		ArtilugioBoss[] Torretas;
 		ManejadorSaludCanyon Canyon;
@@ -35,33 +35,33 @@ namespace Game.Tests
 				Level();
 				Obj("PoolDiamantes", null, typeof(PoolDiamantes)).GetComponent<PoolDiamantes>().Explosion = P("ExplosionDiamante");
 				var go = Boss("BOSS4", typeof(BoneAnimation), typeof(BossWorld3Final), typeof(HealthBoss3Final));
-				Boss = go.GetComponent<BossWorld3Final>();
-				Boss.SpriteBoss = go.GetComponent<BoneAnimation>();
-				Boss.Dot = Dot;
-				Boss.PuntoDisparoCanyon = go.transform;
-				Boss.Proyectil = P("BalaBoss", typeof(Rigidbody), typeof(BoxCollider));
-				Boss.Crono = Crono;
-				Boss.ScriptBar4Diamantes = Bar4 = Bar("Barra4Diamantes");
+				Jefe = go.GetComponent<BossWorld3Final>();
+				Jefe.SpriteBoss = go.GetComponent<BoneAnimation>();
+				Jefe.Dot = Dot;
+				Jefe.PuntoDisparoCanyon = go.transform;
+				Jefe.Proyectil = P("BalaBoss", typeof(Rigidbody), typeof(BoxCollider));
+				Jefe.Crono = Crono;
+				Jefe.ScriptBar4Diamantes = Bar4 = Bar("Barra4Diamantes");
 				Bar4.ValorBajar = 0.125f;
-				Boss.ScriptBarCanyon = BarCanyon = Bar("BarraCanyon");
+				Jefe.ScriptBarCanyon = BarCanyon = Bar("BarraCanyon");
 				BarCanyon.ValorBajar = 0.1f;
-				Boss.ScriptBarBoss = BarBoss = Bar("BarraBoss");
+				Jefe.ScriptBarBoss = BarBoss = Bar("BarraBoss");
 				Torretas = Enumerable.Range(0, 4).Select(i => Diamante("Artilugio" + i, typeof(ArtilugioBoss)).GetComponent<ArtilugioBoss>()).ToArray();
 				foreach (ArtilugioBoss a in Torretas)
 				{
 					a.Delay = 1;
 					a.PosicionDot = Dot.transform;
 					a.Proyectil = P("BalaArtilugio", typeof(Rigidbody));
-					a.ScriptBoss = Boss;
+					a.ScriptBoss = Jefe;
 					a.ScriptHealth = Bar4;
 					a.BrilloArtilugio = Obj("Brillo", null);
 				}
-				Boss.ScriptAlphaDiamante = Torretas.Select(t => t.GetComponent<CambiarAlphaDiamante>()).ToArray();
+				Jefe.ScriptAlphaDiamante = Torretas.Select(t => t.GetComponent<CambiarAlphaDiamante>()).ToArray();
 				var canyon = Obj("Canyon", null, typeof(tk2dSprite), typeof(BoxCollider), typeof(CambiarAlphaDiamante), typeof(ManejadorSaludCanyon), typeof(ApuntarCanyon));
-				Boss.Canyon = canyon;
-				Boss.ScriptCanyon = Canyon = canyon.GetComponent<ManejadorSaludCanyon>();
+				Jefe.Canyon = canyon;
+				Jefe.ScriptCanyon = Canyon = canyon.GetComponent<ManejadorSaludCanyon>();
 				Canyon.Salud = 100;
-				Canyon.ScriptBoss = Boss;
+				Canyon.ScriptBoss = Jefe;
 				Canyon.ScriptBarHealth = BarCanyon;
 				Canyon.Explosion = P("ExplosionCanyon", typeof(ParticleSystem)).GetComponent<ParticleSystem>();
 				canyon.GetComponent<ApuntarCanyon>().Laser = Off(Obj("LaserCanyon", null));
@@ -74,12 +74,12 @@ namespace Game.Tests
 					d.Proyectil = P("BalaRoja", typeof(Rigidbody));
 					d.ClipInmune = Sonido;
 				}
-				Boss.ScriptAlphaDiamanteRojo = Rojos.Select(d => d.GetComponent<CambiarAlphaDiamante>()).ToArray();
-				Boss.ScriptAlphaDiamanteRojoFinal = Finales = new[] { Diamante("RojoFinal0"), Diamante("RojoFinal1") };
+				Jefe.ScriptAlphaDiamanteRojo = Rojos.Select(d => d.GetComponent<CambiarAlphaDiamante>()).ToArray();
+				Jefe.ScriptAlphaDiamanteRojoFinal = Finales = new[] { Diamante("RojoFinal0"), Diamante("RojoFinal1") };
 				var cabeza = Obj("CabezaLaser", null, typeof(tk2dSpriteSync), typeof(CambiarAlphaDiamante)).GetComponent<CambiarAlphaDiamante>();
 				cabeza.CabezaLaser = true;
-				Boss.ScriptAlphaCabezaLaser = cabeza;
-				Boss.Laser = Laser = Off(Obj("Laser", null));
+				Jefe.ScriptAlphaCabezaLaser = cabeza;
+				Jefe.Laser = Laser = Off(Obj("Laser", null));
 				Salud = go.GetComponent<HealthBoss3Final>();
 				Salud.SaludMaxima = Salud.SaludActual = 1250;
 				Salud.ScriptBarBoss = BarBoss;
@@ -96,11 +96,11 @@ namespace Game.Tests
 				Salud.CuboCuerpo = Cuerpo;
 				var cuerpo = Cuerpo.GetComponent<ManejadorCuerpoBossFinal>();
 				cuerpo.IsHide = false;
-				cuerpo.SpriteBoss = Boss.SpriteBoss;
+				cuerpo.SpriteBoss = Jefe.SpriteBoss;
 				cuerpo.ScriptEnemigo = Salud;
-				cuerpo.ScriptBoss = Boss;
-				Boss.CuerpoBossFinal = Cuerpo;
-				Boss.ScriptManejadorCuerpo = cuerpo;
+				cuerpo.ScriptBoss = Jefe;
+				Jefe.CuerpoBossFinal = Cuerpo;
+				Jefe.ScriptManejadorCuerpo = cuerpo;
 				var fin = Add<EstadisticasFinal>("FinEscena");
 				fin.CamaraEstadisticas = Stats;
 				fin.ObjetosResucitar = Obj("ObjetosResucitar", null);
@@ -114,7 +114,7 @@ namespace Game.Tests
 				fin.NivelGuardarDatos = 14;
 				fin.NivelPlaneta = 3;
 				Inicio = Obj("InicioBoss", null, typeof(BoxCollider), typeof(InicioBoss3_2)).GetComponent<InicioBoss3_2>();
-				Inicio.ScriptBoss = Boss;
+				Inicio.ScriptBoss = Jefe;
 				Inicio.ScriptDisparo = Dot.GetComponent<DisparoSelectivoIphone>();
 			});
 		}
@@ -123,7 +123,7 @@ namespace Game.Tests
 		public void FinalBossTurretsCannonDiamondsBodyToStatistics()
 		{
 			Escena();
-			GameObject go = Boss.gameObject;
+			GameObject go = Jefe.gameObject;
 			var control = Dot.GetComponent<ControlDotIphone>();
 			var disparo = Dot.GetComponent<DisparoSelectivoIphone>();
 			Host.Run(5f);
@@ -148,21 +148,21 @@ namespace Game.Tests
 			foreach (ArtilugioBoss a in Torretas) Shoot(a.gameObject, 2);
 			Assert.False(Bar4);
 			Assert.Equal(1000, Score.ScoreAcumulado);
-			Assert.Equal("003Enfado", Boss.SpriteBoss.CurrentAnimation);
+			Assert.Equal("003Enfado", Jefe.SpriteBoss.CurrentAnimation);
 			Host.Run(8f);
 			Assert.True(BarCanyon.gameObject.activeSelf);
-			Assert.Equal("005Diamante", Boss.SpriteBoss.CurrentAnimation);
+			Assert.Equal("005Diamante", Jefe.SpriteBoss.CurrentAnimation);
 			Assert.NotEqual(0, Count("BalaBoss(Clone)"));
 
 			Shoot(Canyon.gameObject, 10);
 			Assert.False(BarCanyon);
-			Assert.Equal(4, Boss.Comportamiento);
-			Assert.Equal("006Diamante_Rompe", Boss.SpriteBoss.CurrentAnimation);
+			Assert.Equal(4, Jefe.Comportamiento);
+			Assert.Equal("006Diamante_Rompe", Jefe.SpriteBoss.CurrentAnimation);
 			Shoot(Cuerpo, 1);
 			Assert.Equal(1250, Salud.SaludActual);
 			Host.Run(1.6f);
 			Assert.True(BarBoss.gameObject.activeSelf);
-			Assert.Equal("007Atacar_Mandibula", Boss.SpriteBoss.CurrentAnimation);
+			Assert.Equal("007Atacar_Mandibula", Jefe.SpriteBoss.CurrentAnimation);
 			int sonidos = AudioSource.PlayedAtPoint.Count(c => c == Sonido);
 			Shoot(Rojos[0].gameObject, 1);
 			Assert.Equal(sonidos + 1, AudioSource.PlayedAtPoint.Count(c => c == Sonido));
@@ -172,13 +172,13 @@ namespace Game.Tests
 			Shoot(Cuerpo, 35);
 			Assert.Equal(900, Salud.SaludActual);
 			Assert.Equal(1 - 35 * 0.008f, Value(BarBoss), 4);
-			Assert.Equal(5, Boss.Comportamiento);
+			Assert.Equal(5, Jefe.Comportamiento);
 			Assert.False(Rojos[0]);
 			Shoot(Cuerpo, 1);
 			Assert.Equal(900, Salud.SaludActual);
 			Host.Run(2.5f);
 			Assert.True(Finales[0].collider.enabled);
-			Assert.Equal("010Cargar_Laser", Boss.SpriteBoss.CurrentAnimation);
+			Assert.Equal("010Cargar_Laser", Jefe.SpriteBoss.CurrentAnimation);
 			Host.Run(2f);
 			Assert.True(Laser.activeSelf);
 

@@ -133,8 +133,8 @@ namespace Game.Tests
 			Assert.Equal("9000", Labels[1].text);
 		}
 
-		[Fact]
-		public void TheFinalLevelsResultsUnlockMarkThePlanetAndReportTheBestScore()
+		/// <summary>The final level's end: FinEscena with EstadisticasFinal, the objects it switches and the clock at 40 s.</summary>
+		void FinalDelJuego()
 		{
 			Nivel(() =>
 			{
@@ -150,6 +150,12 @@ namespace Game.Tests
 				e.NivelPlaneta = 9;
 				Obj("Crono", null, typeof(Text)).AddComponent<Cronometro>().seconds = 40;
 			});
+		}
+
+		[Fact]
+		public void TheFinalLevelsResultsUnlockMarkThePlanetAndReportTheBestScore()
+		{
+			FinalDelJuego();
 			PlayerPrefs.SetInt("DatosScore", 700);
 			Host.Step(5);
 			Acumulado.ScoreAcumulado = 3000;
@@ -166,6 +172,19 @@ namespace Game.Tests
 			Assert.Equal(" 3000", Labels[1].text);
 			Host.Step(30);
 			Assert.Equal(-8f, Panel.transform.localPosition.x, 2);
+		}
+
+		[Fact]
+		public void ScoreNotAboveTheBestIsNeitherSavedNorReported()
+		{
+			FinalDelJuego();
+			PlayerPrefs.SetInt("DatosScore", 6000);
+			Host.Step(5);
+			Acumulado.ScoreAcumulado = 5200;
+			GameObject.Find("FinEscena").GetComponent<EstadisticasFinal>().HacerEstadistica(1);
+			Assert.Equal(6000, PlayerPrefs.GetInt("DatosScore"));
+			Assert.Empty(Social.Reports);
+			Assert.False(GameObject.Find("NewRecord").GetComponent<Text>().enabled);
 		}
 	}
 }

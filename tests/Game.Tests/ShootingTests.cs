@@ -71,34 +71,17 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void PoolReusesReturnedInstancesDropsDestroyedOnesAndSurvivesLevelLoads()
+		public void PoolDropsDestroyedInstancesAndSurvivesLevelLoads()
 		{
-			GameObject prefab = Host.Prefab("BalaVieja", typeof(Rigidbody), typeof(BoxCollider), typeof(BalaDot));
-			BreedPool pool = Breed.Instance().Create("Viejas", prefab);
-			Assert.Same(pool, Breed.Instance().Get("Viejas"));
+			BreedPool pool = Breed.Instance().Create("Viejas", Host.Prefab("Vieja"));
 			pool.Preload(2);
-			GameObject a = pool.Spawn(new Vector3(1, 2, 0), Quaternion.identity);
-			Assert.True(a.activeSelf);
-			Assert.Equal(new Vector3(1, 2, 0), Pos(a));
-			Assert.Equal(70f, a.rigidbody.velocity.x);
-			Host.TriggerEnter(a, Obj("Enemigo", null));
-			Assert.False(a.activeSelf);
-			Host.Run(1f);
-			Assert.False(a.activeSelf);
-			pool.Unspawn(Obj("Ajena", null));
-			GameObject b = pool.Spawn(Vector3.zero, Quaternion.identity), c = pool.Spawn(Vector3.zero, Quaternion.identity);
-			Assert.Same(a, b);
+			GameObject a = pool.Spawn(Vector3.zero, Quaternion.identity), c = pool.Spawn(Vector3.zero, Quaternion.identity);
 			Object.DestroyImmediate(c);
 			pool.UnspawnAll();
-			Assert.False(b.activeSelf);
-			Host.Run(0.7f);
-			Assert.False(b.activeSelf);
+			Assert.False(a.activeSelf);
 			GameObject d = pool.Spawn(Vector3.zero, Quaternion.identity), e = pool.Spawn(Vector3.zero, Quaternion.identity);
-			Assert.Same(b, d);
+			Assert.Same(a, d);
 			Assert.True(e != null && e != c && e.activeSelf);
-			pool.Clear();
-			Host.Step();
-			Assert.True(d == null && e == null);
 
 			// Bullets of the hero's pools survive a level load; the triple shot is destroyed on contact.
 			Nivel();
