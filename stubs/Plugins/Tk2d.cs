@@ -95,14 +95,6 @@ public class tk2dSpriteCollectionData : UnityEngine.Object
 
 public static class tk2dSystem
 {
-	// The asset the host registered under that name in Host.Resources, else a blank placeholder named after it (kept there).
-	public static T LoadResourceByName<T>(string name) where T : UnityEngine.Object
-	{
-		if (Host.Resources.TryGetValue(name, out UnityEngine.Object found) && found is T asset) return asset;
-		if (typeof(Component).IsAssignableFrom(typeof(T))) return null;
-		var blank = (T)Activator.CreateInstance(typeof(T));
-		blank.name = name;
-		Host.Resources[name] = blank;
-		return blank;
-	}
+	// Loaded as Resources.Load loads it: the registered asset, else a blank placeholder named after it.
+	public static T LoadResourceByName<T>(string name) where T : UnityEngine.Object { return Resources.Load(name, typeof(T)) as T; }
 }
