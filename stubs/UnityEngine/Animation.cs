@@ -1,7 +1,8 @@
 // Stand-in for UnityEngine animation and particles: Animation (legacy clip player), AnimationClip, AnimationCurve
-// and ParticleSystem. Nothing is sampled or drawn: players record what plays.
+// with Keyframe, and ParticleSystem. Nothing is drawn: players record what plays; a curve interpolates its keys linearly.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace UnityEngine
 {
@@ -21,11 +22,29 @@ namespace UnityEngine
 		}
 	}
 
-	// No keys can be set on this stand-in's curve, so it is flat at 0, as an empty curve is.
+	public struct Keyframe
+	{
+		public float time, value;
+		public Keyframe(float time, float value) { this.time = time; this.value = value; }
+	}
+
+	// A scene gives the curve its keys. Evaluate holds the first key's value before it and the last key's after it,
+	// and interpolates linearly between the two keys around t; an empty curve is 0.
 	[Serializable]
 	public class AnimationCurve
 	{
-		public float Evaluate(float t) { return 0f; }
+		readonly Keyframe[] keys;
+		public AnimationCurve(params Keyframe[] keys) { this.keys = keys.OrderBy(k => k.time).ToArray(); }
+		public float Evaluate(float t)
+		{
+			if (keys.Length == 0) return 0f;
+			if (t <= keys[0].time) return keys[0].value;
+			int i = 1;
+			while (i < keys.Length && keys[i].time < t) i++;
+			if (i == keys.Length) return keys[i - 1].value;
+			Keyframe a = keys[i - 1], b = keys[i];
+			return Mathf.Lerp(a.value, b.value, (t - a.time) / (b.time - a.time));
+		}
 	}
 
 	public class ParticleSystem : Component

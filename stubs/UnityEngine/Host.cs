@@ -89,6 +89,10 @@ namespace UnityEngine
 		public static void TriggerEnter(GameObject go, GameObject other) { if (Touching(go, other)) Send(go, "OnTriggerEnter", ColliderOf(other)); }
 		public static void TriggerStay(GameObject go, GameObject other) { if (Touching(go, other)) Send(go, "OnTriggerStay", ColliderOf(other)); }
 		public static void TriggerExit(GameObject go, GameObject other) { Send(go, "OnTriggerExit", ColliderOf(other)); }
+		/// <summary>A collision between go and other: go is sent OnCollisionEnter/Stay/Exit with a Collision of other.</summary>
+		public static void CollisionEnter(GameObject go, GameObject other) { if (Touching(go, other)) Send(go, "OnCollisionEnter", new Collision(other)); }
+		public static void CollisionStay(GameObject go, GameObject other) { if (Touching(go, other)) Send(go, "OnCollisionStay", new Collision(other)); }
+		public static void CollisionExit(GameObject go, GameObject other) { Send(go, "OnCollisionExit", new Collision(other)); }
 		static Collider ColliderOf(GameObject go) { return go.collider ?? go.AddComponent<BoxCollider>(); }
 		static bool Touching(GameObject a, GameObject b)
 		{

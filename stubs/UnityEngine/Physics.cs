@@ -1,6 +1,6 @@
 // Stand-in for UnityEngine physics: colliders, Rigidbody, CharacterController, collision data and the Physics queries.
 // Nothing is simulated: bodies hold the velocity scripts set, a controller's Move shifts its transform, and the host delivers
-// trigger and controller-hit messages (Host.TriggerEnter, ControllerHit) as the engine would; no collision is delivered.
+// trigger, collision and controller-hit messages (Host.TriggerEnter, CollisionEnter, ControllerHit) as the engine would.
 namespace UnityEngine
 {
 	public enum ForceMode { Force = 0, Acceleration = 5, Impulse = 1, VelocityChange = 2 }
@@ -48,6 +48,7 @@ namespace UnityEngine
 
 	public class Collision
 	{
+		public Collision(GameObject other) { gameObject = other; }
 		public GameObject gameObject { get; }
 	}
 

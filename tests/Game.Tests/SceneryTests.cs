@@ -120,6 +120,21 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void APingPongFadeFollowsItsCurve()
+		{
+			PingPongUI fade = null;
+			Host.Build(() =>
+			{
+				fade = On<PingPongUI>("Brillo", typeof(Image));
+				fade.curve = new AnimationCurve(new Keyframe(0, 0), new Keyframe(1, 1));
+				fade.valorInicial = 0; fade.valorFinal = 1;
+				fade.tipoMovimiento = PingPongUI.Movimiento.cambiarAlpha;
+			});
+			Host.Run(0.5f);
+			Assert.InRange(fade.GetComponent<Image>().color.a, 0.45f, 0.55f);
+		}
+
+		[Fact]
 		public void ResourcesLoadedByNameAreSpawnedAndShown()
 		{
 			Host.Resources["Enemigos/Bit"] = Host.Prefab("Bit", typeof(MeshRenderer));

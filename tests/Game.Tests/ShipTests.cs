@@ -148,6 +148,26 @@ namespace Game.Tests
 			Assert.Equal(" 30", Labels[0].text);
 		}
 
+		[Fact]
+		public void OnTheFloorADiveTouchLiftsTheShipUntilItLeaves()
+		{
+			Interludio();
+			Host.Run(5.6f);
+			GameObject suelo = Obj("Suelo", "Suelo", typeof(BoxCollider));
+			float y = Nave.transform.position.y;
+			Host.CollisionEnter(Nave, suelo);
+			Input.SetTouches(new Touch { position = new Vector2(1000, 300), phase = TouchPhase.Stationary });
+			Host.Step(2);
+			Assert.Equal(y, Nave.transform.position.y);
+			for (int i = 0; i < 10; i++) { Host.CollisionStay(Nave, suelo); Host.Step(); }
+			Assert.True(Nave.transform.position.y > y);
+			Host.CollisionExit(Nave, suelo);
+			y = Nave.transform.position.y;
+			Host.Run(0.5f);
+			Input.SetTouches();
+			Assert.True(Nave.transform.position.y < y - 3);
+		}
+
 		/// <summary>The laser boss with its three cannons, each holding its (inactive) deadly laser.</summary>
 		ActivarLaserBoss[] Boss()
 		{
