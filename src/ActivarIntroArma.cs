@@ -10,7 +10,7 @@ public class ActivarIntroArma : MonoBehaviour
 	private bool Activo;
 	private ParticleSystem FuegoJetpack;
 	
-	void Start () 
+	void OnEnable () 
 	{
 		FuegoJetpack = GameObject.Find("JetPackAnim").GetComponent<ParticleSystem>();
 		ScriptControl = GameObject.FindGameObjectWithTag("Player").GetComponent<ControlDotIphone>();

@@ -13,14 +13,12 @@ public class DestruirMoneda : MonoBehaviour {
 	
 	}
 	/// <summary>
-	/// The clip is played on this object's own AudioSource, which goes away with the object.
+	/// The clip is played at the coin's position, so it outlives the coin.
 	/// </summary>
 	void OnTriggerEnter(Collider other){
 		if(other.gameObject.tag=="Player"){
 			//Reproduzco el sonido al coger la moneda
-			audio.clip = Sonido;
-			audio.Stop();
-			audio.Play();
+			AudioSource.PlayClipAtPoint(Sonido, transform.position);
 			Destroy(gameObject);
 		}
 	}

@@ -143,8 +143,8 @@ public class Estadisticas : MonoBehaviour{
 		}
 	}
 	/// <summary>
-	/// &lt;20 is SC, 20-39 is B, 40-49 is A and exactly 50 is A+. Counts above 50 match no branch,
-	/// so Clase keeps its previous value. These thresholds do not follow NumStartdustTotal.
+	/// &lt;20 is SC, 20-39 is B, 40-49 is A and 50 or more is A+. These thresholds do not follow
+	/// NumStartdustTotal.
 	/// </summary>
 	IEnumerator HacerClaseRutina(){
 		// This matches the 1.5 s delay in AnimarPanel, so the stars animate once the panel is in.
@@ -158,7 +158,7 @@ public class Estadisticas : MonoBehaviour{
 		if (Stardust >= 40 && Stardust < 50){
 			HacerClaseA();
 		}
-		if (Stardust ==50){
+		if (Stardust >=50){
 			HacerClaseAPlus();
 		}
 		// Saving happens only after Clase is set by one of the branches above.
@@ -289,7 +289,6 @@ public class Estadisticas : MonoBehaviour{
 	IEnumerator ColocarGema(){
 		yield return new WaitForSeconds(3);
 		GemaColor.transform.position = Gema.transform.position;
-		AudioSource.PlayClipAtPoint(SonidoEstrella, MyTransform.position);
 		float Xlocal = Gema.transform.localScale.x;
 		float Ylocal = Gema.transform.localScale.y;
 		AudioSource.PlayClipAtPoint(SonidoEstrella, MyTransform.position);

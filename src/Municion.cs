@@ -26,9 +26,8 @@ public class Municion : MonoBehaviour
 				component.MunicionActual = component.MunicionTotal;
 			}
 			this.GuiMunicion.text = component.MunicionActual.ToString();
+			UnityEngine.Object.Destroy(base.gameObject);
 		}
-		// The pickup is destroyed on any trigger contact, not only the player's.
-		UnityEngine.Object.Destroy(base.gameObject);
 	}
 	
 	private void Update()

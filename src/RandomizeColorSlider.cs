@@ -29,6 +29,6 @@ public class RandomizeColorSlider : MonoBehaviour
 	void OnDisable()
 	{
 	// Resets to red when disabled.
-	me.color=Color.red;
+	if(me!=null) me.color=Color.red;
 	}
 }

@@ -49,9 +49,9 @@ public class RecogerStardust : MonoBehaviour {
 
 			ScriptScore.AcumularScore(Score,MyTransform.position);
 				
-			// Only the renderer is hidden; the collider remains, so the trigger can fire again
-			// while the object exists.
+			// Renderer and collider are switched off, so the pickup can be collected only once.
 			gameObject.renderer.enabled=false;
+			gameObject.collider.enabled=false;
 		}
 		
 	}

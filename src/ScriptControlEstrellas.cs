@@ -27,7 +27,7 @@ public class ScriptControlEstrellas : MonoBehaviour {
 			iTween.ScaleTo(ScriptEstrella,iTween.Hash("x",2,"y",2,"time",0.5f,"easetype", "easeoutback"));
 			// Removes the spawned star after 3 seconds, after its 0.5 second scale finishes.
 			DestroyObject(ScriptEstrella,3);
-			iTween.ScaleAdd(Estrella[0],iTween.Hash("x",1.5f,"y",1.5f,"time",0.8f,"easetype", "easeoutback"));
+			iTween.PunchScale(Estrella[0],iTween.Hash("x",1.5f,"y",1.5f,"time",0.8f));
 			
 			
 		}
@@ -42,7 +42,7 @@ public class ScriptControlEstrellas : MonoBehaviour {
 			iTween.ScaleTo(ScriptEstrella,iTween.Hash("x",2,"y",2,"time",0.5f,"easetype", "easeoutback"));
 			DestroyObject(ScriptEstrella,3);
 			
-			iTween.ScaleAdd(Estrella[1],iTween.Hash("x",1.5f,"y",1.5f,"time",0.8f,"easetype", "easeoutback"));
+			iTween.PunchScale(Estrella[1],iTween.Hash("x",1.5f,"y",1.5f,"time",0.8f));
 			
 			
 			
@@ -58,7 +58,7 @@ public class ScriptControlEstrellas : MonoBehaviour {
 			ScriptEstrella.transform.parent=Dot.transform;
 			iTween.ScaleTo(ScriptEstrella,iTween.Hash("x",2,"y",2,"time",0.5f,"easetype", "easeoutback"));
 			DestroyObject(ScriptEstrella,3);
-			iTween.ScaleAdd(Estrella[2],iTween.Hash("x",1.5f,"y",1.5f,"time",0.8f,"easetype", "easeoutback"));
+			iTween.PunchScale(Estrella[2],iTween.Hash("x",1.5f,"y",1.5f,"time",0.8f));
 			
 			
 		}

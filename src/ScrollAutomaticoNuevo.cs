@@ -13,6 +13,7 @@ public class ScrollAutomaticoNuevo : MonoBehaviour {
 	Transform MyTransform;
 	bool Desacelerar;
 	float tparam=0f;
+	float IzquierdaInicial;
 	// Use this for initialization
 	void Start () 
 	{
@@ -37,13 +38,14 @@ public class ScrollAutomaticoNuevo : MonoBehaviour {
 		MyTransform.position = (Target2+new Vector3(Izquierda, 2f, DistanciaJugador));
 		if(Desacelerar){
 			tparam +=Time.deltaTime * 0.4f;//velocidad de la camara que transiciona a la izquierda. Por defecto 0.4
-		// At 0.4 per second the offset goes from 17 to -30 in 2.5 s, and Lerp holds it at -30.
-		Izquierda=Mathf.Lerp(17.0f,-30.0f,tparam);
+		// At 0.4 per second the offset goes from where it was to -30 in 2.5 s, and Lerp holds it at -30.
+		Izquierda=Mathf.Lerp(IzquierdaInicial,-30.0f,tparam);
 		}
 	}
 	
 	public void CambiarIzquierda(){
 		Desacelerar=true;
+		IzquierdaInicial=Izquierda;
 		tparam=0;
 	}
 }

@@ -29,13 +29,14 @@ public class SliderAmmo : MonoBehaviour {
 	
 	void Update () {
 
-		if(Slider.value <=0){
+		// SonidoFinal stays set until the bar refills, so each emptying starts one lock and one
+		// empty sound.
+		if(Slider.value <=0 && !SonidoFinal){
 			ScriptDisparo.Bloqueo=true;
 			SpriteEmpty.renderer.enabled=true;
-			// Update starts a new coroutine every frame while the bar is at 0; SonidoFinal keeps
-			// the empty sound to a single play.
 			StartCoroutine(RetrasoArma());
 		}	
+		else if(Slider.value >0) SonidoFinal=false;
 	}
 
 	IEnumerator RetrasoArma(){
@@ -47,7 +48,6 @@ public class SliderAmmo : MonoBehaviour {
 		}
 		
 		yield return new WaitForSeconds(1.5f);
-		SonidoFinal=false;
 		ScriptDisparo.Bloqueo=false;
 		SpriteEmpty.renderer.enabled=false;
 		

@@ -11,7 +11,7 @@ public class SplashEstado : MonoBehaviour
 	
 	private Transform MyTransform;
 	
-	private float Velocity = 0.3f;
+	private Vector3 Velocity = new Vector3(0.3f, 0.3f, 0.3f);
 	
 	private Vector3 NewScale;
 	
@@ -26,11 +26,10 @@ public class SplashEstado : MonoBehaviour
 	
 	private void Update()
 	{
-		// All three axes share one Velocity reference, so each axis call changes the speed the
-		// next one uses.
-		this.NewScale.x = Mathf.SmoothDamp(this.NewScale.x, this.ScaleMag.x, ref this.Velocity, this.SmoothTime);
-		this.NewScale.y = Mathf.SmoothDamp(this.NewScale.y, this.ScaleMag.y, ref this.Velocity, this.SmoothTime);
-		this.NewScale.z = Mathf.SmoothDamp(this.NewScale.z, this.ScaleMag.z, ref this.Velocity, this.SmoothTime);
+		// Each axis keeps its own velocity in Velocity.
+		this.NewScale.x = Mathf.SmoothDamp(this.NewScale.x, this.ScaleMag.x, ref this.Velocity.x, this.SmoothTime);
+		this.NewScale.y = Mathf.SmoothDamp(this.NewScale.y, this.ScaleMag.y, ref this.Velocity.y, this.SmoothTime);
+		this.NewScale.z = Mathf.SmoothDamp(this.NewScale.z, this.ScaleMag.z, ref this.Velocity.z, this.SmoothTime);
 		this.MyTransform.localScale = this.NewScale;
 	}
 	

@@ -26,6 +26,7 @@ public class Tormenta : MonoBehaviour
 	float tparamLuz;
 	
 	bool FinTormenta;
+	IEnumerator RutinaDelay;
 	
 	//Script Player
 	public ControlDotIphone ScriptControlDot;
@@ -135,7 +136,7 @@ public class Tormenta : MonoBehaviour
 			
 			alpha = Mathf.Lerp(0.2f,0,tparamLuz);
 			LuzAmarilla.color = new Color(LuzAmarilla.color.r,LuzAmarilla.color.g,LuzAmarilla.color.b,alpha);
-			LuzAmarilla.gameObject.SetActive(false);
+			LuzAmarilla.gameObject.SetActive(alpha > 0);
 			
 			SonidoTormenta.volume = Mathf.Lerp(1,0,tparamLuz);
 			
@@ -213,6 +214,7 @@ public class Tormenta : MonoBehaviour
 		
 		//Activamos para que entre en la condición para que aumente la slider
 		TormentaArena = true;
+		FinTormenta = false;
 		//VelocidadFinal 6 que es lo que debe de ir
 		VelocidadFinal = 6;
 		
@@ -221,7 +223,9 @@ public class Tormenta : MonoBehaviour
 		ArenaArriba.enableEmission=true;
 		
 		
-		StartCoroutine(Delay());
+		if(RutinaDelay != null) StopCoroutine(RutinaDelay);
+		RutinaDelay = Delay();
+		StartCoroutine(RutinaDelay);
 	}
 	
 	//Esperamos 12 segundos para desactivas la tormenta en el player y activar la variable del player para poner los script en false para que nullifiquen la velocidad

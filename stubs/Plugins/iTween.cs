@@ -1,5 +1,5 @@
 // Stand-in for the iTween plugin (iTween, iTweenPath, iTweenEvent): a working replacement written from the game's calls. A tween is
-// a component on the tweened object that moves, scales, rotates or shakes it over frames and then sends its oncomplete message.
+// a component on the tweened object that moves, scales, rotates, shakes or punches it over frames and then sends its oncomplete message.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -16,7 +16,7 @@ public class iTween : MonoBehaviour
 	}
 	public enum LoopType { none, loop, pingPong }
 
-	internal enum Kind { MoveTo, MoveAdd, ScaleTo, ScaleAdd, RotateTo, RotateAdd, ShakeRotation, ShakeScale }
+	internal enum Kind { MoveTo, MoveAdd, ScaleTo, ScaleAdd, RotateTo, RotateAdd, ShakeRotation, ShakeScale, PunchScale }
 
 	static readonly System.Random shakeRandom = new System.Random(12345);
 
@@ -48,6 +48,7 @@ public class iTween : MonoBehaviour
 	public static void RotateAdd(GameObject target, Hashtable args) { Launch(target, args, Kind.RotateAdd); }
 	public static void ShakeRotation(GameObject target, Vector3 amount, float time) { Launch(target, Hash("amount", amount, "time", time), Kind.ShakeRotation); }
 	public static void ShakeScale(GameObject target, Hashtable args) { Launch(target, args, Kind.ShakeScale); }
+	public static void PunchScale(GameObject target, Hashtable args) { Launch(target, args, Kind.PunchScale); }
 
 	internal static void Launch(GameObject target, Hashtable args, Kind kind)
 	{
@@ -192,6 +193,7 @@ public class iTween : MonoBehaviour
 				to = Amount();
 				break;
 			case Kind.ShakeScale:
+			case Kind.PunchScale:
 				from = t.localScale;
 				to = Amount();
 				break;
@@ -226,6 +228,8 @@ public class iTween : MonoBehaviour
 			if (kind == Kind.ShakeRotation) t.localEulerAngles = v; else t.localScale = v;
 			return;
 		}
+		// A punch swings by the amount and settles back, as iTween's punch curve (its easetype is not used).
+		if (kind == Kind.PunchScale) { t.localScale = from + to * (p <= 0f || p >= 1f ? 0f : (float)(Math.Pow(2, -10 * p) * Math.Sin(p * 2 * Math.PI / 0.3))); return; }
 		float e = Ease(ease, p);
 		switch (kind)
 		{

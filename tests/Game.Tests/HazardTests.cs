@@ -201,6 +201,14 @@ namespace Game.Tests
 			Host.Visible(meteor.gameObject, true);
 			Host.TriggerEnter(meteor.gameObject, Dot);
 			Assert.Equal(1, Lost);
+
+			// Entering again while a storm runs starts its twelve seconds anew.
+			Host.TriggerEnter(storm.gameObject, Dot);
+			Host.Run(8);
+			Host.TriggerEnter(storm.gameObject, Dot);
+			Host.Run(5);
+			Assert.True(Control.IsTormenta);
+			Assert.Equal(6f, Control.Velocidad, 1);
 		}
 		[Fact]
 		public void LavaHeadFadesInOnceSeenThenItsRocksShowAndSpikesSwing()

@@ -133,6 +133,16 @@ namespace Game.Tests
 			Assert.Equal("9000", Labels[1].text);
 		}
 
+		[Fact]
+		public void MoreThanFiftyStardustGradesAPlus()
+		{
+			FinDeNivel(3);
+			Niveles.Stardust = 60;
+			Host.TriggerEnter(Est.gameObject, Dot);
+			Host.Run(1.6f);
+			Assert.Equal("A+", PlayerPrefsX.GetStringArray("DatosRanking")[3]);
+		}
+
 		/// <summary>The final level's end: FinEscena with EstadisticasFinal, the objects it switches and the clock at 40 s.</summary>
 		void FinalDelJuego()
 		{

@@ -54,6 +54,7 @@ namespace Game.Tests
 			Assert.Equal("Score \n0", Shown("GuiScore"));
 			Host.Visible(dust, true);
 			Host.TriggerEnter(dust, Dot);
+			Host.TriggerEnter(dust, Dot);
 			Assert.Equal(1, niveles.Stardust);
 			Assert.Equal("1", Shown("GuiStardust"));
 			Assert.Equal(1, PlayerPrefs.GetInt("TotalStardusts"));
@@ -139,7 +140,7 @@ namespace Game.Tests
 			Host.TriggerEnter(ring, Dot);
 			Assert.False(group.activeSelf || group.transform.GetChild(0).gameObject.activeSelf);
 			Host.TriggerEnter(coin, Dot);
-			Assert.True(coin.audio.isPlaying);
+			Assert.Contains(coin.GetComponent<DestruirMoneda>().Sonido, AudioSource.PlayedAtPoint);
 			Host.Step();
 			Assert.True(coin == null);
 			Host.Run(2);

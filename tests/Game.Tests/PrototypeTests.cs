@@ -61,6 +61,23 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void ADraggedObjectKeepsItsDepthBeforeADistantCamera()
+		{
+			GameObject caja = null;
+			Host.Build(() =>
+			{
+				Obj("Main Camera", "MainCamera", typeof(Camera)).transform.position = new Vector3(0f, 0f, -10f);
+				caja = On<ArrastrarObjeto>("Caja", typeof(BoxCollider)).gameObject;
+			});
+			Input.mousePosition = new Vector3(1000f, 360f, 0f);
+			Input.Press("mouse 0");
+			Host.Send(caja, "OnMouseOver");
+			Host.Send(caja, "OnMouseOver");
+			Assert.Equal(5f, caja.transform.position.x, 3);
+			Assert.Equal(0f, caja.transform.position.z);
+		}
+
+		[Fact]
 		public void EnemyAttackHurtsPlayerOnlyInFrontWithinReachEveryTwoSeconds()
 		{
 			PlayerHealth dot = null;

@@ -146,6 +146,7 @@ namespace Game.Tests
 			Assert.True(Acumulado.ScoreAcumulado > 0);
 			Assert.Equal(Acumulado.ScoreAcumulado, PlayerPrefs.GetInt("DatosScore"));
 			Assert.Equal(" 30", Labels[0].text);
+			Assert.Equal(Vector3.one, GameObject.Find("E2").transform.localScale);
 		}
 
 		[Fact]

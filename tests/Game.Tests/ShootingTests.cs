@@ -130,7 +130,7 @@ namespace Game.Tests
 		public void PickUpsChangeTheWeaponWithItsIntroAndAddMuzzlesAndAmmo()
 		{
 			PlayerPrefs.SetString("TrajeDot", "Normal");
-			GameObject pildora = null, intro = null, compl = null, municion = null;
+			GameObject pildora = null, pildora2 = null, intro = null, compl = null, municion = null;
 			Nivel(() =>
 			{
 				intro = Obj("IntroArma", null, typeof(Image), typeof(ActivarIntroArma));
@@ -139,6 +139,8 @@ namespace Game.Tests
 				intro.SetActive(false);
 				pildora = Obj("Pildora", null, typeof(BoxCollider), typeof(ActivarArmaIphone));
 				pildora.GetComponent<ActivarArmaIphone>().ScriptArmaCamara = intro.GetComponent<ActivarIntroArma>();
+				pildora2 = Obj("Pildora2", null, typeof(BoxCollider), typeof(ActivarArmaIphone));
+				pildora2.GetComponent<ActivarArmaIphone>().ScriptArmaCamara = intro.GetComponent<ActivarIntroArma>();
 				Add<PoolStardust>("PoolMuerteStardust").Explosion = Host.Prefab("ExplosionStardust");
 				compl = Obj("Complemento", null, typeof(BoxCollider), typeof(AddCompl));
 				municion = Obj("Municion", null, typeof(BoxCollider), typeof(Municion));
@@ -169,6 +171,28 @@ namespace Game.Tests
 			Assert.False(intro.activeSelf);
 			Assert.Equal(1f, Time.timeScale);
 			Assert.True(Control.ActivarTactil);
+
+			// A second pick-up plays the intro again.
+			Host.TriggerEnter(pildora2, Dot);
+			Host.Step(2);
+			Assert.True(intro.activeSelf);
+			Assert.Equal(0f, Time.timeScale);
+		}
+
+		[Fact]
+		public void AnAmmoBarThatStaysEmptyLocksAndSoundsOnlyOnce()
+		{
+			Nivel();
+			Empezar();
+			SliderAmmo slider = Barra.GetComponent<SliderAmmo>();
+			slider.ClipAmmoFinal = new AudioClip();
+			slider.ArmaEspecial = true;
+			Barra.value = 0;
+			Host.Step();
+			Assert.True(Disparo.Bloqueo);
+			Host.Run(3.2f);
+			Assert.Single(AudioSource.PlayedAtPoint, slider.ClipAmmoFinal);
+			Assert.False(Disparo.Bloqueo);
 		}
 	}
 }
