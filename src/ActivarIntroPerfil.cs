@@ -50,7 +50,7 @@ public class ActivarIntroPerfil : MonoBehaviour,IPointerClickHandler
 						Fundido = true;
 			
 						// The scene load is timed separately in Update, not by this fade.
-						FundidoNegro.CrossFadeAlpha (0, 1, true);
+						FundidoNegro.CrossFadeAlpha (1, 1, true);
 				}
 		}
 

@@ -11,12 +11,11 @@ public class BackAndroidManager : MonoBehaviour
 
     void Awake()
     {
-        // A second instance destroys its own object but still takes the static reference, so
-        // instance ends up pointing at the destroyed copy.
+        // A second instance destroys its own object and leaves the static reference alone.
         if (instance)
         {
             Destroy(gameObject);
-            instance = this;
+            return;
         }
         else
         {

@@ -46,8 +46,7 @@ public class CargarEscenaDelay : MonoBehaviour {
 			alpha = Mathf.Lerp (1.0f, 0.0f, tparam);
 			FundidoNegro.color = new Color (FundidoNegro.color.r, FundidoNegro.color.g, FundidoNegro.color.b, alpha);
 			if(tparam >= 1){
-				// Reset so the fade-out starts from zero; if TiempoDelay ends first, both fades
-				// share tparam.
+				// Reset so the fade-out, which waits for this fade, starts from zero.
 				tparam=0;
 				Fundido=false;
 			}
@@ -55,7 +54,7 @@ public class CargarEscenaDelay : MonoBehaviour {
 
 
 
-		if (Apagado) {
+		else if (Apagado) {
 			tparam+=Time.deltaTime * 1.2f;
 			alpha = Mathf.Lerp (0.0f, 1.0f, tparam);
 			FundidoNegro.color = new Color (FundidoNegro.color.r, FundidoNegro.color.g, FundidoNegro.color.b, alpha);

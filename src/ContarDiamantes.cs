@@ -14,10 +14,9 @@ public class ContarDiamantes : MonoBehaviour {
 
 		ListaNivelCompletado = PlayerPrefsX. GetBoolArray ("DatosNivelCompletado");
 
-		for (int i=0; i< 20; i++) {
+		for (int i=0; i< ListaNivelCompletado.Length; i++) {
 		
-			// Counts completed levels among the first 20 stored; fewer stored entries would
-			// overflow.
+			// Counts completed levels among the stored entries.
 			if (ListaNivelCompletado[i])
 					ContadorDiamantes++;
 		

@@ -129,13 +129,12 @@ public class GAdsLibBindingAndroid : MonoBehaviour {
     }
 
     /// <summary>
-    /// Java receives only the activity here. x, y, bannerSize and _universal are not part of the
-    /// call.
+    /// Java receives the activity, x, y and bannerSize here. _universal is not part of the call.
     /// </summary>
     private static void _startServingAds (int x, int y, int bannerSize, bool _universal) {
         AndroidJavaObject activity = GetContext ();
         AndroidJavaClass adsLibBinding = GetAdsLibBinding ();
-        adsLibBinding.CallStatic ("startServingAds", new object[]{ activity});
+        adsLibBinding.CallStatic ("startServingAds", new object[]{ activity, x, y, bannerSize});
     }
 
     private static void _stopServingAds () {
@@ -184,9 +183,8 @@ public class GAdsLibBindingAndroid : MonoBehaviour {
         AndroidJavaObject activity = GetContext ();
         AndroidJavaClass adsLibBinding = GetAdsLibBinding ();
         bool isLocalJson = false;
-        // Java receives the activity and this fixed false flag, and configUrl is not among the
-        // arguments.
-        adsLibBinding.CallStatic ("loadAdsConfig", activity, isLocalJson);
+        // Java receives the activity, the config URL and this fixed false flag.
+        adsLibBinding.CallStatic ("loadAdsConfig", activity, configUrl, isLocalJson);
     }
 
     /// <summary>

@@ -55,7 +55,7 @@ public class GAdsLibManager : MonoBehaviour {
         if (_instance == null) {
             // _instance is assigned only here and never in Awake, so a component placed in a scene
             // is not the object Instance returns.
-            _instance = new GAdsLibManager();
+            _instance = new GameObject ("GAdsLibManager").AddComponent<GAdsLibManager> ();
         }
         return _instance;
     }

@@ -56,8 +56,7 @@ public class LimpiarEscena : MonoBehaviour {
 		System.GC.Collect();
 		Resources.UnloadUnusedAssets();
 		
-		// Fundido is set in the same frame as Started, so both branches advance the shared tparam
-		// each frame and the two fades run at once.
+		// Fundido is set in the same frame as Started; Update runs its fade only once Started ends.
 		Fundido=true;
 	
 		
@@ -77,7 +76,7 @@ public class LimpiarEscena : MonoBehaviour {
 			}
 		}
 
-		if(Fundido){
+		else if(Fundido){
 			
 			tparam += Time.deltaTime * 1.2f;
 			alpha=Mathf.Lerp(0,1f,tparam );

@@ -22,6 +22,8 @@ public class LoadScene : MonoBehaviour,IPointerClickHandler  {
 	public Image FundidoNegro;
 	private Image SpritePanel;
 	public Image SpriteGema;
+	public Sprite SpritePanelCompletado;
+	public Sprite SpriteGemaConseguida;
 	private bool Fundido;
 	public EscenaIntro Intro;
 	private float tparam;
@@ -96,9 +98,8 @@ public class LoadScene : MonoBehaviour,IPointerClickHandler  {
 
 		if(NivelCompletado[NivelDatos]){
 			
-			// Only the sprite asset's name is changed, not the sprite shown.
-			SpritePanel.sprite.name ="panel_NUEVO_colores";
-			SpriteGema.sprite.name="gema_conseguida";
+			SpritePanel.sprite =SpritePanelCompletado;
+			SpriteGema.sprite=SpriteGemaConseguida;
 			
 			
 		}

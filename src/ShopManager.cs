@@ -176,7 +176,7 @@ public class ShopManager : MonoBehaviour {
         this.gameObject.tag="Traje";
       }else if(PlayerPrefs.HasKey("TrajeComprado")){
         bool[] TrajeComprado=PlayerPrefsX.GetBoolArray("TrajeComprado");
-        if(TrajeComprado[1]==true){
+        if(TrajeComprado[0]==true || TrajeComprado[1]==true){
           SpriteBoton.enabled=true;
           LabelStardust.text="EQUIP?";
           SpriteBoton.gameObject.GetComponent<Button>().interactable = true;
@@ -239,6 +239,7 @@ public class ShopManager : MonoBehaviour {
    // the bullet row from BalasAux.
    if(!isStart && Accion==AccionEnum.Bullet){
      if(PlayerPrefs.HasKey("ShopBullet")){
+       ClicksBullets=0;
        for(int i=0;i<BalasAux;i++){
          ExtraBullet[i].enabled=true;
          ClicksBullets++;
@@ -492,12 +493,13 @@ public class ShopManager : MonoBehaviour {
               PlayerPrefs.SetString("TrajeDot","Robot");
               GameObject[] Botones;
               Botones=GameObject.FindGameObjectsWithTag("Traje");
-              if(Botones[0]){
+              if(Botones.Length>0){
                 for(int i=0;i<Botones.Length;i++){
                   Botones[i].tag="Untagged";
                   GameObject Bloquear=Botones[i];
                   Bloquear.GetComponent<Button>().interactable = true;
                 }
+              }
                 if(LabelTraje1.text=="SELECTED"){
                   LabelTraje1.text="EQUIP?";
                 }
@@ -505,7 +507,6 @@ public class ShopManager : MonoBehaviour {
                   LabelTraje2.text="EQUIP?";
                 }
                 this.gameObject.tag="Traje";
-              }
             }
         }
         if(HayStardust){
@@ -527,7 +528,7 @@ public class ShopManager : MonoBehaviour {
           StardustSolo.enabled=false;
           GameObject[] Botones;
           Botones=GameObject.FindGameObjectsWithTag("Traje");
-          if(Botones[0]){
+          if(Botones.Length>0){
             for(int i=0;i<Botones.Length;i++){
               // This button keeps its "Traje" tag, and only the others are released.
               if(Botones[i]!=this.gameObject){
@@ -561,12 +562,13 @@ public class ShopManager : MonoBehaviour {
           PlayerPrefs.SetString("TrajeDot","Mosca");
           GameObject[] Botones;
           Botones=GameObject.FindGameObjectsWithTag("Traje");
-          if(Botones[0]){
+          if(Botones.Length>0){
             for(int i=0;i<Botones.Length;i++){
               Botones[i].tag="Untagged";
               Button Bloquear=Botones[i].GetComponent<Button>();
               Bloquear.interactable=true;
             }
+          }
             if(LabelTraje1.text=="SELECTED"){
               LabelTraje1.text="EQUIP?";
             }
@@ -574,7 +576,6 @@ public class ShopManager : MonoBehaviour {
               LabelTraje2.text="EQUIP?";
             }
             this.gameObject.tag="Traje";
-          }
         }
         if(HayStardust){
           Dictionary<string,string> dimensions = new Dictionary<string, string>();
@@ -594,7 +595,7 @@ public class ShopManager : MonoBehaviour {
           StardustSolo.enabled=false;
           GameObject[] Botones;
           Botones=GameObject.FindGameObjectsWithTag("Traje");
-          if(Botones[0]){
+          if(Botones.Length>0){
             for(int i=0;i<Botones.Length;i++){
               if(Botones[i]!=this.gameObject){
                 Botones[i].tag="Untagged";
@@ -624,7 +625,7 @@ public class ShopManager : MonoBehaviour {
         PlayerPrefs.SetString("TrajeDot","Normal");
         GameObject[] Botones1;
         Botones1=GameObject.FindGameObjectsWithTag("Traje");
-        if(Botones1[0]){
+        if(Botones1.Length>0){
           for(int i=0;i<Botones1.Length;i++){
             if(Botones1[i]!=this.gameObject){
               Botones1[i].tag="Untagged";
@@ -632,6 +633,7 @@ public class ShopManager : MonoBehaviour {
               Bloquear.interactable=true;
             }
           }
+        }
           if(LabelTraje1.text=="SELECTED"){
             LabelTraje1.text="EQUIP?";
           }
@@ -639,7 +641,6 @@ public class ShopManager : MonoBehaviour {
             LabelTraje2.text="EQUIP?";
           }
           this.gameObject.tag="Traje";
-        }
         break;
       default:
         break;

@@ -294,9 +294,7 @@ public class ShopWeaponPowerUp : MonoBehaviour,IPointerClickHandler
 			if(ArticuloBloqueado!=Arma)
 			{
 				LabelStardust.enabled=true;
-				// The label and the charged price differ here: the label shows 150 but 140 is
-				// charged.
-				LabelStardust.text="150";
+				LabelStardust.text="140";
 				PrecioStardust=140;
 				Locked=false;
 				SpriteBoton.sprite=boton_comprar_peque;

@@ -1,4 +1,5 @@
-// Stand-in for UnityEngine.Object: name, instance id, Destroy/DestroyObject/DestroyImmediate (a destroyed object equals null),
+// Stand-in for UnityEngine.Object: name, instance id, Destroy/DestroyObject/DestroyImmediate (a destroyed object, or a component made with new
+// and on no GameObject, equals null),
 // Instantiate (clones a GameObject tree and points references inside it at the clones), DontDestroyOnLoad, FindObjectOfType.
 using System;
 using System.Collections;
@@ -21,7 +22,7 @@ namespace UnityEngine
 		public override bool Equals(object o) { return o is Object other ? this == other : (o == null && destroyed); }
 		public override int GetHashCode() { return id; }
 
-		static bool IsNull(Object o) { return (object)o == null || o.destroyed; }
+		static bool IsNull(Object o) { return (object)o == null || o.destroyed || o is Component c && (object)c.owner == null; }
 		public static bool operator ==(Object a, Object b) { return IsNull(a) || IsNull(b) ? IsNull(a) && IsNull(b) : ReferenceEquals(a, b); }
 		public static bool operator !=(Object a, Object b) { return !(a == b); }
 		public static implicit operator bool(Object o) { return !IsNull(o); }

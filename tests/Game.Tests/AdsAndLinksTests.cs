@@ -33,6 +33,19 @@ namespace Game.Tests
 			Assert.Single(Object.FindObjectsOfType(typeof(GAdsLibManager)));
 		}
 
+		// The config URL and a banner's point and size reach the library; Instance is one manager that stays.
+		[Fact]
+		public void ConfigUrlAndBannerPointReachTheLibraryAndInstanceStaysOne()
+		{
+			GAdsLibManager.LoadAdsConfig("http://ads.test/config.json");
+			GAdsLibManager.StartServingAds(10, 20, GAdsLibManager.AdSize.Android, false);
+			Assert.Equal(new[] { "CallStatic loadAdsConfig", "CallStatic startServingAds" }, AdsCalls());
+			var args = AndroidJavaObject.Calls.Where(c => c.className == "com.gi.adslibrary.AdsLibBinding").Select(c => c.args.Skip(1).ToArray()).ToArray();
+			Assert.Equal(new object[] { "http://ads.test/config.json", false }, args[0]);
+			Assert.Equal(new object[] { 10, 20, 4 }, args[1]);
+			Assert.Same(GAdsLibManager.Instance, GAdsLibManager.Instance);
+		}
+
 		[Fact]
 		public void AdButtonShowsTheCachedInterstitialAndCachesTheNextLater()
 		{

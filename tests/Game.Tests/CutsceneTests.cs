@@ -83,6 +83,25 @@ namespace Game.Tests
 			Assert.Equal("MainMenu", Host.LevelsLoaded[^1]);
 		}
 
+		// A last frame that swaps in a second sprite still ends the intro and loads the next scene.
+		[Fact]
+		public void IntroEndingOnASpecialSpriteLoadsTheNextScene()
+		{
+			Sprite ojos = new Sprite { name = "f3" };
+			Host.SceneBuilders["IntroBoss01"] = () =>
+			{
+				Intro();
+				EstructuraCutScene ultimo = GameObject.Find("Intro").GetComponent<ManagerCameraIntro>().spritesEscena[1];
+				ultimo.tipoComportamiento = EstructuraCutScene.Comportamientos.SpecialSprite;
+				ultimo.spriteEspecial = ojos;
+			};
+			Application.LoadLevel("IntroBoss01");
+			Host.Run(8.5f);
+			Assert.Same(ojos, Principal().sprite);
+			Host.Run(4f);
+			Assert.Equal("Boss1", Host.LevelsLoaded[^1]);
+		}
+
 		// Skip ends the intro at once: the music fades and the next scene loads; the intro counts as seen.
 		[Fact]
 		public void SkipLoadsTheNextSceneAtOnce()

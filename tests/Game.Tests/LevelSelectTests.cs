@@ -18,6 +18,7 @@ namespace Game.Tests
 
 		Image fade;
 		AudioSource music;
+		readonly Sprite panelHecho = new Sprite(), gemaHecha = new Sprite();
 		// The level-select scene's shared objects, and what the test adds to it.
 		void Escena(System.Action more)
 		{
@@ -41,6 +42,8 @@ namespace Game.Tests
 			b.LabelLevel = Add<Text>(name + "Label");
 			b.SpriteGema = Add<Image>(name + "Gema");
 			b.SpriteGema.sprite = new Sprite();
+			b.SpritePanelCompletado = panelHecho;
+			b.SpriteGemaConseguida = gemaHecha;
 			b.FundidoNegro = fade;
 			b.AudioJuego = music;
 			return b;
@@ -82,12 +85,13 @@ namespace Game.Tests
 			Assert.False(uno.Candado.enabled);
 			Assert.True(uno.LabelLevel.enabled);
 			Assert.True(uno.Corona.enabled);
-			Assert.Equal("gema_conseguida", uno.SpriteGema.sprite.name);
+			Assert.Same(panelHecho, uno.GetComponent<Image>().sprite);
+			Assert.Same(gemaHecha, uno.SpriteGema.sprite);
 			Assert.Equal(new[] { color, color, grey }, stars.Select(s => s.sprite));
 			Assert.True(dos.Candado.enabled);
 			Assert.False(dos.LabelLevel.enabled);
 			Assert.False(dos.Corona.enabled);
-			Assert.NotEqual("gema_conseguida", dos.SpriteGema.sprite.name);
+			Assert.NotSame(gemaHecha, dos.SpriteGema.sprite);
 			Assert.Equal("8", Text("Estrellas"));
 			Assert.Equal("1", Text("Diamantes"));
 			Assert.Equal("BEST SCORE \n1234", Text("Score"));
@@ -132,6 +136,14 @@ namespace Game.Tests
 			Host.Run(1f);
 			Assert.Equal("10", Loaded());
 			Assert.Equal(11, PlayerPrefs.GetInt("NivelACargar"));
+		}
+
+		// On a first launch no level flags are stored yet: the diamond count shows 0.
+		[Fact]
+		public void DiamondCountIsZeroBeforeAnyLevelIsStored()
+		{
+			Escena(() => Obj("Diamantes", null, typeof(Text), typeof(ContarDiamantes)));
+			Assert.Equal("0", Text("Diamantes"));
 		}
 
 		// CargarEscenaBoton: a bonus level needs TotalEstrellas (else the menu, 2), a seen boss-4 intro jumps to 29,

@@ -283,6 +283,18 @@ namespace Game.Tests
 			Assert.True(Host.Quitted);
 		}
 
+		// Scenes that hold their own back-key manager leave the kept one alone, however many of them load.
+		[Fact]
+		public void BackKeyManagerStaysOneAcrossScenesThatHoldOne()
+		{
+			Host.Build(() => Add<BackAndroidManager>("BackAndroidManager"));
+			Host.SceneBuilders["4"] = () => Add<BackAndroidManager>("BackAndroidManager");
+			Back(4);
+			Back(4);
+			Assert.Single(Object.FindObjectsOfType(typeof(BackAndroidManager)));
+			Assert.Equal(new[] { "4", "MainMenu", "4", "MainMenu" }, Host.LevelsLoaded);
+		}
+
 		// Menu panels slide in and out on unscaled time: a final results panel freezes the game and still slides.
 		[Fact]
 		public void PanelsSlideInAndOutWhileTimeIsFrozen()

@@ -131,6 +131,40 @@ namespace Game.Tests
 			Assert.Equal(700, PlayerPrefs.GetInt("TotalStardusts"));
 		}
 
+		// The pause menu checks the shop button again: one extra bullet bought stays one, and a second can be bought.
+		[Fact]
+		public void BulletButtonCheckedAgainKeepsItsCount()
+		{
+			PlayerPrefs.SetInt("ShopBullet", 1);
+			ShopManager b = Tienda(1000, () => Boton(ShopManager.AccionEnum.Bullet, 100));
+			b.ComprobarHeart(true);
+			Assert.Equal("100", b.LabelStardust.text);
+			Host.Click(b.gameObject);
+			Assert.Equal((2, 900), (PlayerPrefs.GetInt("ShopBullet"), PlayerPrefs.GetInt("TotalStardusts")));
+		}
+
+		// On a save where no suit is selected yet no button holds the suit tag: a suit chosen then (the free one, or
+		// one bought) takes the tag, and buying another frees it again.
+		[Fact]
+		public void SuitChosenWhenNoButtonHoldsTheSuitTag()
+		{
+			foreach (int primero in new[] { 2, 1 })
+			{
+				Application.LoadLevel("Tienda");
+				Host.Step();
+				PlayerPrefs.SetString("TrajeDot", "");
+				PlayerPrefsX.SetBoolArray("TrajeComprado", new bool[2]);
+				ShopManager[] t = Tienda(1000, () => new[] { Boton(ShopManager.AccionEnum.TrajeMosca, 300), Boton(ShopManager.AccionEnum.TrajeRobot, 400), Boton(ShopManager.AccionEnum.TrajeNormal, 0) });
+				for (int i = 0; i < 3; i++) { t[i].LabelTraje1 = t[(i + 1) % 3].LabelStardust; t[i].LabelTraje2 = t[(i + 2) % 3].LabelStardust; }
+				Host.Click(t[primero].gameObject);
+				Assert.Equal(("SELECTED", "Traje"), (t[primero].LabelStardust.text, t[primero].tag));
+				Host.Click(t[0].gameObject);
+				Assert.Equal("Mosca", PlayerPrefs.GetString("TrajeDot"));
+				Assert.Equal("EQUIP?", t[primero].LabelStardust.text);
+				Assert.True(t[primero].GetComponent<Button>().interactable);
+			}
+		}
+
 		// A shop tab: its window image, the highlight child and its own buy button, wired as the shop scene holds them.
 		GameObject Pestana(string name, out GameObject comprar)
 		{
@@ -253,7 +287,7 @@ namespace Game.Tests
 			Host.Click(boton);
 			Host.Step();
 			Host.Click(izq);
-			Assert.Equal("150", arma.LabelStardust.text);
+			Assert.Equal("140", arma.LabelStardust.text);
 			Assert.Equal(ShopWeaponPowerUp.AccionEnum.Spike, arma.Accion);
 			Host.Click(arma.gameObject);
 			Assert.Equal(120, PlayerPrefs.GetInt("TotalStardusts"));

@@ -72,7 +72,7 @@ namespace Game.Tests
 			Assert.Equal(1, AdsSetUps());
 		}
 
-		// The loader scene: fades, then loads the level stored in NivelACargar (the intro, 3, on the very first pass).
+		// The loader scene: fades in from black, then fades out and loads the level stored in NivelACargar (the intro, 3, on the very first pass).
 		[Fact]
 		public void LoaderFadesAndLoadsTheStoredLevel()
 		{
@@ -90,15 +90,18 @@ namespace Game.Tests
 			Image f = Loader();
 			Host.Step();
 			Assert.Equal(0f, GameObject.Find("FundidoNivel").GetComponent<Image>().color.a);
-			Host.Run(1.5f);
+			Assert.True(f.color.a > 0.9f);
+			Host.Run(0.8f);
+			Assert.True(f.color.a < 0.1f);
+			Host.Run(1f);
 			Assert.Equal(new[] { "3" }, Host.LevelsLoaded);
 			Assert.Equal(2, PlayerPrefs.GetInt("NivelACargar"));
 
 			PlayerPrefs.SetInt("NivelACargar", 8);
 			f = Loader();
-			Host.Run(0.5f);
+			Host.Run(1.5f);
 			Assert.Single(Host.LevelsLoaded);
-			Host.Run(1f);
+			Host.Run(0.5f);
 			Assert.Equal(1f, f.color.a);
 			Assert.Equal("8", Host.LevelsLoaded.Last());
 			Assert.Equal("Nivel103", PlayerPrefs.GetString("NivelActual"));
