@@ -68,6 +68,8 @@ public class ArtilugioBoss : MonoBehaviour {
 				ScriptHealth.gameObject.SetActiveRecursively(true);
 			}
 			IsActivo=true;
+			// A later sight starts this again, so the earlier schedule is replaced rather than doubled.
+			CancelInvoke("DispararProyectil");
 			InvokeRepeating("DispararProyectil", 0.5f, 5f);
 		}	
 	

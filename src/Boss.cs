@@ -246,9 +246,9 @@ public class Boss : MonoBehaviour {
 			
 		}
 		
-		// Exact float equality with the timestamp rarely holds, so this clone step may never run
-		// on a given cycle.
-		if(Time.timeSinceLevelLoad == TiempoArmaClonada)
+		// Once the split time is reached, the charged projectile is cloned into three, once: the
+		// step destroys it.
+		if(Time.timeSinceLevelLoad >= TiempoArmaClonada && Proyectile1)
 		{	
 			//Disparar armas
 			Proyectile2 = Instantiate(proyectile,Proyectile1.transform.position,Camera.main.transform.rotation) as GameObject;
@@ -289,6 +289,7 @@ public class Boss : MonoBehaviour {
 		{
 			DestroyObject(Proyectile2);
 			DestroyObject(Proyectile3);
+			DestroyObject(Proyectile);
 			DestroyObject(Proyectile1);
 			
 			Proyectile1 = Instantiate(proyectile,PuntoDisparo.transform.position,Camera.main.transform.rotation) as GameObject;

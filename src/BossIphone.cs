@@ -199,9 +199,9 @@ public class BossIphone : MonoBehaviour {
 			Proyectile1.rigidbody.velocity= new Vector3(-proyectilevelocity,relativePos.y,0);
 			Physics.IgnoreCollision(transform.root.collider, Proyectile1.collider);
 			}
-		// Exact float equality on level time, so the split into three shots only happens when the
-		// time matches to the last bit.
-		if(Time.timeSinceLevelLoad ==TiempoArmaClonada){
+		// Once the split time is reached, the charged shot splits into three, once: the split
+		// destroys it.
+		if(Time.timeSinceLevelLoad >=TiempoArmaClonada && Proyectile1){
 			Proyectile2 = Instantiate(proyectile, Proyectile1.transform.position, Camera.main.transform.rotation) as GameObject;
 			Proyectile3 = Instantiate(proyectile, Proyectile1.transform.position, Camera.main.transform.rotation) as GameObject;
 			Proyectile = Instantiate(proyectile, Proyectile1.transform.position, Camera.main.transform.rotation) as GameObject;
@@ -229,6 +229,7 @@ public class BossIphone : MonoBehaviour {
 		if(Time.timeSinceLevelLoad > TiempoRecarga){
 			DestroyObject(Proyectile2);
 			DestroyObject(Proyectile3);
+			DestroyObject(Proyectile);
 			DestroyObject(Proyectile1);
 			Proyectile1 = Instantiate(proyectile, PuntoDisparo.transform.position, Camera.main.transform.rotation) as GameObject;
 			Physics.IgnoreCollision(transform.root.collider, Proyectile1.collider);

@@ -361,15 +361,15 @@ public class BossSmooth : MonoBehaviour {
 		yield return new WaitForSeconds(1.4f);
 		DestroyObject(Proyectile4);
 		// The ball is only re-armed while the boss stays in behavior 2. If the behavior changed
-		// during the 1.4 s flight, it is left to the new behavior.
+		// during the 1.4 s flight, it is left to the new behavior, which charges again.
 		if(Comportamiento==2)
 		{
 			Proyectile4=Instantiate(proyectile,PuntoDisparo.position,Camera.main.transform.rotation)as GameObject;
 			Proyectile4.name="Proyectile4";
 			Physics.IgnoreCollision(MyTransform.root.GetComponent<Collider>(),Proyectile4.GetComponent<Collider>());
 			Proyectile4.transform.position=proyectile.transform.position;
-			HaciendoBala=true;
 		}
+		HaciendoBala=true;
 	}
 	
 	

@@ -77,6 +77,7 @@ public class BossWorld2 : MonoBehaviour {
 	void Awake()
 	{
 		ScriptScore = GameObject.Find("AcumulacionScore").GetComponent<ScoreAcumuladoScript>();
+		MyTransform = transform;
 	}
 
 	void DispararMosca()
@@ -379,6 +380,12 @@ public class BossWorld2 : MonoBehaviour {
 
 	void OnBecameVisible()
 	{
+		// The fight is set up on the first sight only; a later one just turns Update back on.
+		if(AudioJuego)
+		{
+			enabled = true;
+			return;
+		}
 		Esfera.gameObject.active = false;
 		// Fetched here rather than in Awake; ProtegerEscudo and Update use AudioJuego, so the boss
 		// must become visible before a shield starts.
@@ -393,7 +400,7 @@ public class BossWorld2 : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// MyTransform, PosicionDot and ScriptHealthBoss are set only here, one second after the boss
+	/// PosicionDot and ScriptHealthBoss are set only here, one second after the boss first
 	/// appears; code that uses them before this runs has nothing to work with.
 	/// </summary>
 	IEnumerator Delay()

@@ -51,15 +51,20 @@ public class BossWorld3 : MonoBehaviour {
 	void Awake()
 	{
 		ScriptScore = GameObject.Find("AcumulacionScore").GetComponent<ScoreAcumuladoScript>();
+		MyTransform = transform;
 	}
 
 	/// <summary>
-	/// This runs every time the renderer comes into view, so Delay and its InvokeRepeating can be
-	/// started again.
+	/// This runs every time the renderer comes into view; the fight and Delay are set up on the
+	/// first sight only (AudioJuego not fetched yet), a later one just turns Update back on.
 	/// </summary>
 	void OnBecameVisible()
 	{
 		enabled = true;
+		if (AudioJuego)
+		{
+			return;
+		}
 		MyTransform = transform;
 		ScriptEnemigo = GetComponent<HealthBoss3>();
 		Esfera.gameObject.active = false;

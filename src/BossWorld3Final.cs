@@ -67,6 +67,11 @@ public class BossWorld3Final : MonoBehaviour {
 	
 	
 	void OnBecameVisible () {
+		enabled = true;
+		// Once the taunt is over, a later sight does not replay it.
+		if ( Enabled ){
+			return;
+		}
 		SpriteBoss.CrossFade("00Espera");
 		StartCoroutine(Delay ());
 	}
@@ -93,8 +98,8 @@ public class BossWorld3Final : MonoBehaviour {
 		timingOffset	=314.15927f;
 	}
 	void OnBecameInvisible(){
-		// This only stops Update. Coroutines and InvokeRepeating started on this component keep
-		// running.
+		// This only stops Update, until the boss is seen again. Coroutines and InvokeRepeating
+		// started on this component keep running.
 		enabled = false;
 	}
 	

@@ -67,11 +67,14 @@ public class BossWorld4 : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// All setup happens on first visibility rather than in Start. Comportamiento restarts at 1
-	/// each time this runs.
+	/// All setup happens on first visibility rather than in Start, once (AudioJuego not fetched
+	/// yet); a later sight only turns Update back on.
 	/// </summary>
 	void OnBecameVisible() {
 		this.enabled = true;
+		if(AudioJuego) {
+			return;
+		}
 		TamanyoInicial = transform.localScale;
 		SpriteBoss = GetComponent<tk2dSprite>();
 		GetComponent<tk2dSpriteAnimator>().Play();
@@ -533,16 +536,16 @@ public class BossWorld4 : MonoBehaviour {
 			// PararBlanco runs before the explosions, so all four blasts land on the same spot.
 			ScriptBlanco1.PararBlanco();
 			AudioSource.PlayClipAtPoint(ClipExplosion, MyTransform.position);
-			Instantiate(Explosion, Blanco1.transform.position, Camera.mainCamera.transform.rotation);
+			Destroy((Instantiate(Explosion, Blanco1.transform.position, Camera.mainCamera.transform.rotation) as ParticleSystem).gameObject, 2);
 			yield return new WaitForSeconds(0.2f);
 			AudioSource.PlayClipAtPoint(ClipExplosion, MyTransform.position);
-			Instantiate(Explosion, Blanco1.transform.position, Camera.mainCamera.transform.rotation);
+			Destroy((Instantiate(Explosion, Blanco1.transform.position, Camera.mainCamera.transform.rotation) as ParticleSystem).gameObject, 2);
 			yield return new WaitForSeconds(0.2f);
 			AudioSource.PlayClipAtPoint(ClipExplosion, MyTransform.position);
-			Instantiate(Explosion, Blanco1.transform.position, Camera.mainCamera.transform.rotation);
+			Destroy((Instantiate(Explosion, Blanco1.transform.position, Camera.mainCamera.transform.rotation) as ParticleSystem).gameObject, 2);
 			yield return new WaitForSeconds(0.2f);
 			AudioSource.PlayClipAtPoint(ClipExplosion, MyTransform.position);
-			Instantiate(Explosion, Blanco1.transform.position, Camera.mainCamera.transform.rotation);
+			Destroy((Instantiate(Explosion, Blanco1.transform.position, Camera.mainCamera.transform.rotation) as ParticleSystem).gameObject, 2);
 			// From here on the shield threshold drops to 24 hits.
 			UltimoComportamiento = true;
 			DisparoCancelado = false;
@@ -568,7 +571,9 @@ public class BossWorld4 : MonoBehaviour {
 		IsInvisible = false;
 		Hide = true;
 		yield return new WaitForSeconds(1);
-		Hide = false;
+		if(!DisparoCancelado) {
+			Hide = false;
+		}
 		MyTransform.position = new Vector3(MyTransform.position.x, PosYBoss[Random.Range(0, 4)]);
 		IsVisible = true;
 		tparam = 0;

@@ -47,6 +47,8 @@ public class HealthBoss3 : MonoBehaviour
 	
 	private bool Activo;
 	
+	private bool Golpe;
+	
 	private void Awake()
 	{
 		this.ScriptScore = GameObject.Find("AcumulacionScore").GetComponent<ScoreAcumuladoScript>();
@@ -67,10 +69,10 @@ public class HealthBoss3 : MonoBehaviour
 		{
 			this.SaludMaxima = 1;
 		}
-		// No once-only guard: any hit while health is below 1 restarts the whole sequence, only
-		// the bonus is protected by Activo.
-		if (this.SaludActual < 1)
+		// Golpe keeps the death sequence single even if hits continue.
+		if (this.SaludActual < 1 && !this.Golpe)
 		{
+			this.Golpe = true;
 			this.SaludActual = 0;
 			base.StartCoroutine(this.MoverTexto());
 			AudioSource audioSource = Camera.mainCamera.GetComponent<AudioSource>();

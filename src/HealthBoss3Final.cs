@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections;
 
 /// <summary>
-/// Boss health for this fight. At zero it runs the death sequence once per call: it awards score,
+/// Boss health for this fight. At zero it runs the death sequence once: it awards score,
 /// stops player input and the timer, sets off explosions and then shows the end statistics.
 /// </summary>
 public class HealthBoss3Final : MonoBehaviour {
@@ -40,6 +40,7 @@ public class HealthBoss3Final : MonoBehaviour {
 
 	ScoreAcumuladoScript ScriptScore;
 	bool Activo=false;
+	bool Golpe=false;
 	
 	public HealthBarBoss ScriptBarBoss;
 	void Awake() {
@@ -64,7 +65,7 @@ public class HealthBoss3Final : MonoBehaviour {
 		
 		ContadorSalud++;
 		AudioSource.PlayClipAtPoint(ImpactoBoss, MyTransform.position);
-		ScriptBarBoss.ChangeHealthBoss();
+		if(!Golpe) ScriptBarBoss.ChangeHealthBoss();
 		SaludActual -=QuitarSalud;
 		// A negative QuitarSalud heals, so health is clamped to SaludMaxima.
 		if (SaludActual>SaludMaxima){
@@ -74,8 +75,10 @@ public class HealthBoss3Final : MonoBehaviour {
 			SaludMaxima=(int)1;
 		}
 		
-	 	 // Anything below 1 counts as dead, and health is then pinned to 0.
-	 	 if (SaludActual <1 ){
+	 	 // Anything below 1 counts as dead, and health is then pinned to 0. Golpe runs the death
+	 	 // sequence once; later hits skip the bar it destroys.
+	 	 if (SaludActual <1 && !Golpe){
+		Golpe=true;
 		for(int i=0;i<ScriptDiamanteRojoFinal.Length;i++){
 				Destroy(ScriptDiamanteRojoFinal[i]);
 		}
@@ -113,14 +116,14 @@ public class HealthBoss3Final : MonoBehaviour {
 			New.Play();
 			Laser.SetActiveRecursively(false);
 			AudioSource.PlayClipAtPoint(SonidoExplosionBoss, MyTransform.position);
-			Destroy(New,0.3f);
+			Destroy(New.gameObject,0.3f);
 		
 		
 	}
 	
 	/// <summary>
 	/// Timeline: the light turns on at 2.5 s, explosions stop and the boss hides at 4 s, and the
-	/// light turns off at 5.5 s.
+	/// light turns off at 5.5 s. Update then ramps the time scale back and shows the statistics.
 	/// </summary>
 	IEnumerator Resplandor(){
 		yield return new WaitForSeconds(2.5f);
@@ -132,17 +135,18 @@ public class HealthBoss3Final : MonoBehaviour {
 		
 		LuzAmarilla.SetActiveRecursively(false);
 		ActivarTimeScale=true;
-	    Time.timeScale=0;
-	    ScriptEstadisticas.HacerEstadistica(0);
 	}
 	
 	void Update() {
 		if(ActivarTimeScale){
-		// tparam grows at twice deltaTime, so timeScale goes from 0.5 to 1 over half a second.
+		// tparam grows at twice deltaTime, so timeScale goes from 0.5 to 1 over half a second;
+		// then time stops under the statistics.
 		tparam +=Time.deltaTime * 2;
 		Time.timeScale=Mathf.Lerp(0.5f,1.0f,tparam);
 		if(tparam>= 1.0f){
 			ActivarTimeScale=false;
+			Time.timeScale=0;
+			ScriptEstadisticas.HacerEstadistica(0);
 			}
 		}
 	}

@@ -109,7 +109,7 @@ public class ManejadorBlancoBoss4 : MonoBehaviour
         }
     }
 
-    void OnTriggerExit()
+    void OnTriggerExit(Collider collider)
     {
         if (collider.gameObject.tag == "Player")
         {

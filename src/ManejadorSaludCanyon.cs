@@ -51,7 +51,7 @@ public class ManejadorSaludCanyon : MonoBehaviour {
 		}
 		// IsLanzallamas limits flamethrower damage to one hit until ColorEnemy clears it, about
 		// 0.079 s later.
-		if(collision.gameObject.tag == "Lanzallamas" && !IsLanzallamas){
+		if(collision.gameObject.tag == "Lanzallamas" && !IsLanzallamas && IsEnabled){
 			IsLanzallamas = true;
 			StartCoroutine(ColorEnemy());
 			DecrementaSalud(Danyo,false);
@@ -101,7 +101,7 @@ public class ManejadorSaludCanyon : MonoBehaviour {
 
 			ParticleSystem Clon = Instantiate(Explosion,MyTransform.position,Quaternion.identity) as ParticleSystem;
 			Clon.Play();
-			DestroyObject(Clon,0.8f);
+			DestroyObject(Clon.gameObject,0.8f);
 			AudioSource.PlayClipAtPoint(SoundEnemyDie,MyTransform.position);
 			Destroy(gameObject.collider);
 			gameObject.renderer.enabled = false;

@@ -117,6 +117,8 @@ public class PruebaBoss : MonoBehaviour {
 	IEnumerator Delay()
 	{
 		yield return new WaitForSeconds(1.3f);
+		// A later sight starts this again, so the earlier repeat is replaced rather than doubled.
+		CancelInvoke("CambiarSentido");
 		InvokeRepeating("CambiarSentido",0.5f,0.5f);
 		this.enabled = true;
 		MyTransform = transform;

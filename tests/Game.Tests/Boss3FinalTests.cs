@@ -139,9 +139,12 @@ namespace Game.Tests
 			Assert.Equal(15f, control.Velocidad);
 			Assert.True(Crono.activeSelf);
 			Assert.True(Bar4.gameObject.activeSelf);
+			Host.Visible(go, false);
+			Host.Visible(go, true);
 			float x = go.transform.position.x;
 			Host.Run(1f);
 			Assert.True(go.transform.position.x > x);
+			Assert.Equal("001Stand", Jefe.SpriteBoss.CurrentAnimation);
 			Assert.Equal(1f, Torretas[0].GetComponent<tk2dSprite>().color.a);
 			Assert.Equal(-15f, Find("BalaArtilugio(Clone)").rigidbody.velocity.x);
 
@@ -194,10 +197,23 @@ namespace Game.Tests
 			Host.Run(12f);
 			Assert.Equal(segundos, Crono.GetComponent<Cronometro>().seconds);
 			Assert.True(Stats.activeSelf);
+			Assert.Equal(0f, Time.timeScale);
 			Assert.True(PlayerPrefsX.GetBoolArray("DatosBloqueo")[15]);
 			Assert.True(PlayerPrefsX.GetBoolArray("DatosPlaneta")[3]);
 			Assert.Equal(21250, PlayerPrefs.GetInt("DatosScore"));
 			Assert.Equal(21250, Social.Reports.Single().value);
+		}
+
+		[Fact]
+		public void BeforeTheFightATurretSeenTwiceFiresOnceAndTheCannonIgnoresFlame()
+		{
+			Escena();
+			Host.Visible(Torretas[0].gameObject, true);
+			Host.Visible(Torretas[0].gameObject, true);
+			Host.TriggerEnter(Canyon.gameObject, Obj("Llama", "Lanzallamas", typeof(BoxCollider)));
+			Host.Run(2f);
+			Assert.Equal(1, Count("BalaArtilugio(Clone)"));
+			Assert.Equal(100, Canyon.Salud);
 		}
 
 		[Fact]

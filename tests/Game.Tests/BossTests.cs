@@ -174,7 +174,19 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void OlderBossIphoneFromFirstHitToDeath()
+		public void Mundo1BossHitIntoItsBallPhaseDuringAShieldFiresAgainAfterIt()
+		{
+			GameObject go = Mundo1(out _, out _).gameObject;
+			Host.Visible(go, true);
+			Host.Run(1.1f);
+			Shoot(go, 100);
+			Host.Run(6f);
+			int i = 0;
+			while (i++ < 300 && Count("Proyectile2") == 0) Host.Step();
+			Assert.Equal(1, Count("Proyectile2"));
+		}
+
+		BossIphone Iphone(out EnemyHealthIphone h, out GameObject e)
 		{
 			BossIphone boss = null; EnemyHealthIphone salud = null; GameObject esfera = null;
 			Host.Build(() =>
@@ -194,6 +206,22 @@ namespace Game.Tests
 				salud.Jefe = go;
 				salud.Explosion = P("Explosion");
 			});
+			h = salud; e = esfera;
+			return boss;
+		}
+
+		[Fact]
+		public void OlderBossIphoneSplitsItsShotInThree()
+		{
+			Iphone(out _, out _);
+			Host.Run(2.6f);
+			Assert.Equal(3, Count("BalaBoss(Clone)"));
+		}
+
+		[Fact]
+		public void OlderBossIphoneFromFirstHitToDeath()
+		{
+			BossIphone boss = Iphone(out EnemyHealthIphone salud, out GameObject esfera);
 			GameObject go = boss.gameObject;
 			Host.Run(2.1f);
 			Assert.Equal(new Vector3(15, -3, 0), go.rigidbody.velocity);
@@ -239,6 +267,8 @@ namespace Game.Tests
 			Shoot(go, 4);
 			Assert.Equal(260, go.GetComponent<EnemyHealth>().SaludActual);
 			Assert.Equal(1 - 4 * 0.008f, Value(bar), 4);
+			Host.Run(2.4f);
+			Assert.Equal(3, Count("BalaBoss(Clone)"));
 		}
 
 		BossWorld2 Mundo2(int vida, out HealthBoss2 salud, out HealthBarBoss barra, out CambiarAlphaDiamante cabezaLaser)
@@ -311,6 +341,7 @@ namespace Game.Tests
 				Shoot(go, 25);
 				Assert.True(boss.Esfera.gameObject.activeSelf);
 				Assert.Equal(1500 * (i + 1), Score.ScoreAcumulado);
+				if (i == 0) { Host.Visible(go, false); Host.Visible(go, true); }
 				Host.Run(1.5f);
 				Assert.True(control.IsTormenta);
 				GameObject grupo = Find("Meteoritos" + i + "(Clone)");
@@ -378,7 +409,6 @@ namespace Game.Tests
 				var go = Boss("BOSS3", typeof(BoneAnimation), typeof(BossWorld3), typeof(HealthBoss3));
 				go.transform.position = new Vector3(40, 2, 0);
 				boss = go.GetComponent<BossWorld3>();
-				boss.enabled = false;
 				boss.SpriteBoss = go.GetComponent<BoneAnimation>();
 				boss.Dot = Dot;
 				boss.Esfera = Add<tk2dSprite>("Esfera");
@@ -395,6 +425,7 @@ namespace Game.Tests
 				salud.ScriptSuelo = Suelo;
 			});
 			GameObject go = boss.gameObject;
+			Host.Step();
 			Host.Visible(go, true);
 			Host.Run(2f);
 			Assert.True(bar.gameObject.activeSelf);
@@ -405,6 +436,7 @@ namespace Game.Tests
 				Shoot(go, 25);
 				Assert.True(boss.Esfera.gameObject.activeSelf);
 				Assert.Equal(1500 * (i + 1), Score.ScoreAcumulado);
+				if (i == 0) { Host.Visible(go, false); Host.Visible(go, true); }
 				Host.Run(1.1f);
 				Assert.Equal(1, Count("Rayo" + i + "(Clone)"));
 				Assert.Equal("Protegido", boss.SpriteBoss.CurrentAnimation);
@@ -412,6 +444,7 @@ namespace Game.Tests
 				Assert.Equal(1000 - 250 * i, salud.SaludActual);
 				Host.Run(9f);
 				if (i < 2) Assert.True(boss.IsInvoking(ataque[i]));
+				Assert.False(boss.IsInvoking("DispararBala"));
 			}
 			Assert.Equal(3, boss.Comportamiento);
 			Assert.Equal("Recargarse", boss.SpriteBoss.CurrentAnimation);
@@ -428,7 +461,7 @@ namespace Game.Tests
 			Assert.Equal(4500 + 5000, Score.ScoreAcumulado);
 			Assert.Equal(0f, Value(bar), 3);
 			float segundos = Crono.GetComponent<Cronometro>().seconds;
-			Host.Run(4.5f);
+			ShootUntil(go, () => !go);
 			Assert.Equal(segundos, Crono.GetComponent<Cronometro>().seconds);
 			Assert.Equal(0f, Dot.GetComponent<ControlDotIphone>().Velocidad);
 			Assert.False(go);
@@ -476,12 +509,16 @@ namespace Game.Tests
 			Assert.Equal(-10f, Find("BalaBoss(Clone)").rigidbody.velocity.x);
 			for (int ronda = 0; ronda < 4; ronda++)
 			{
+				if (ronda == 3) Host.Run(3.6f);
 				ShootUntil(go, () => salud.SaludActual == 1000 - 250 * ronda);
 				Assert.True(boss.Esfera.gameObject.activeSelf);
 				Assert.Equal(1500 * (ronda + 1), Score.ScoreAcumulado);
 				Shoot(go, 1);
 				Assert.Equal(1000 - 250 * ronda, salud.SaludActual);
+				if (ronda == 1) { Host.Visible(go, false); Host.Visible(go, true); }
 				Host.Run(2.1f);
+				Shoot(go, 1);
+				Assert.Equal(1000 - 250 * ronda, salud.SaludActual);
 				GameObject blanco = Find("Blanco(Clone)");
 				Assert.Equal(15f, blanco.rigidbody.velocity.x);
 				Host.Run(3.3f);

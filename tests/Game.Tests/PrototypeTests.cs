@@ -161,6 +161,8 @@ namespace Game.Tests
 			Assert.Equal(new Vector3(15f, -2f, 0f), jefe.rigidbody.velocity);
 
 			Host.Visible(prueba.gameObject, true);
+			Host.Visible(prueba.gameObject, false);
+			Host.Visible(prueba.gameObject, true);
 			Host.Step(75);
 			Assert.Equal(Vector3.zero, prueba.transform.position);
 			Host.Step(30);
