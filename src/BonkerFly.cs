@@ -55,6 +55,7 @@ public class BonkerFly : MonoBehaviour
 	
 	void OnBecameInvisible()
 	{
+		CancelInvoke("Disparo");
 		Animacion.Stop();
 		enabled = false;
 	}

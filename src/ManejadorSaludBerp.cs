@@ -41,6 +41,7 @@ public class ManejadorSaludBerp : MonoBehaviour {
 	{
 		ScriptPool = GameObject.Find("PoolMuerteEnemigo").GetComponent<PoolEnemigos>();
 		ScriptScore = GameObject.Find("AcumulacionScore").GetComponent<ScoreAcumuladoScript>();
+		MyTransform = transform;
 	}
 
     /// <summary>
@@ -90,7 +91,7 @@ public class ManejadorSaludBerp : MonoBehaviour {
 	void OnTriggerStay ( Collider collision  )
 	{
 		// IsLanzallamas limits flame damage to once per ColorEnemy cycle, about 0.08 seconds.
-		if ((collision.gameObject.tag == "Lanzallamas") && (IsLanzallamas == false))
+		if ((collision.gameObject.tag == "Lanzallamas") && (IsLanzallamas == false) && (IsEnabled == true))
 		{
 			IsLanzallamas = true;
 			

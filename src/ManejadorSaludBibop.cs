@@ -38,6 +38,7 @@ public class ManejadorSaludBibop : MonoBehaviour {
 	{
 		ScriptPool = GameObject.Find("PoolMuerteEnemigo").GetComponent<PoolEnemigos>();
 		ScriptScore = GameObject.Find("AcumulacionScore").GetComponent<ScoreAcumuladoScript>();
+		MyTransform = transform;
 	}
 
     void LateUpdate()
@@ -81,7 +82,7 @@ public class ManejadorSaludBibop : MonoBehaviour {
 	
 	void  OnTriggerStay (  Collider collision  )
 	{
-		if (collision.gameObject.tag == "Lanzallamas" && IsLanzallamas == false)
+		if (collision.gameObject.tag == "Lanzallamas" && IsLanzallamas == false && IsEnabled == true)
 		{   
 			IsLanzallamas = true;
 			

@@ -31,11 +31,13 @@ public class ManejadorSaludBonkerFly : MonoBehaviour {
 	int Danyo = 10;
 	bool Golpe;
 	bool IsEnabled;
+	bool IsLanzallamas;
 
 	void Awake()
 	{
 		ScriptPool = GameObject.Find ("PoolMuerteEnemigo").GetComponent<PoolEnemigos> ();
 		ScriptScore = GameObject.Find ("AcumulacionScore").GetComponent<ScoreAcumuladoScript> ();
+		MyTransform = transform;
 	}
 	/// <summary>
 	/// Golpe is cleared each frame, so score is awarded at most once per frame even if several hits
@@ -74,14 +76,16 @@ public class ManejadorSaludBonkerFly : MonoBehaviour {
 	}
 	void OnTriggerStay(Collider collision)
 	{
-		if(collision.gameObject.tag == "Lanzallamas" ){
+		if(collision.gameObject.tag == "Lanzallamas" && IsEnabled && !IsLanzallamas){
+			IsLanzallamas = true;
+			iTween.ScaleAdd(gameObject, iTween.Hash("x",0.2f,"y",0.2f,"time", 0.039f,"easetype", "linear"));
 			StartCoroutine(ColorEnemy());
 			DecrementaSalud(Danyo,false);
 		}
 	}
 	/// <summary>
-	/// References are gathered on first visibility, so a Player contact or hit before then finds
-	/// Anim or SpriteEnemigo unset.
+	/// References are gathered on first visibility, so a Player contact before then finds Anim
+	/// unset; weapon and flame hits wait for IsEnabled.
 	/// </summary>
 	void OnBecameVisible() 
 	{
@@ -108,6 +112,7 @@ public class ManejadorSaludBonkerFly : MonoBehaviour {
 		yield return new WaitForSeconds(0.04f);
 
 		SpriteEnemigo.color = ColorInicial;
+		IsLanzallamas = false;
 	}
 	void TerminarBonkerFly()
 	{

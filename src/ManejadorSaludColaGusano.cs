@@ -122,7 +122,6 @@ public class ManejadorSaludColaGusano : MonoBehaviour {
 			Destroy(collider);
 			renderer.enabled = false;
 		}
-		IsLanzallamas = false;
 		}
 	
 	private void ActivarSiguienteCola(){

@@ -30,6 +30,7 @@ public class ManejadorSaludFloaBit : MonoBehaviour {
 	{
 		ScriptPool = GameObject.Find ("PoolMuerteEnemigo").GetComponent<PoolEnemigos> ();
 		ScriptScore = GameObject.Find ("AcumulacionScore").GetComponent<ScoreAcumuladoScript> ();
+		MyTransform = transform;
 	}
 	void LateUpdate()
 	{
@@ -65,7 +66,7 @@ public class ManejadorSaludFloaBit : MonoBehaviour {
 	}
 	void OnTriggerStay(Collider collision)
 	{
-		if(collision.gameObject.tag == "Lanzallamas" && !IsLanzallamas){
+		if(collision.gameObject.tag == "Lanzallamas" && !IsLanzallamas && IsEnabled){
 			IsLanzallamas = true;
 			StartCoroutine(ColorEnemy());
 			DecrementaSalud(Danyo,false);

@@ -49,6 +49,7 @@ public class ManejadorSaludGigabit : MonoBehaviour {
 			ScriptPoolDiamantes = GameObject.Find ("PoolDiamantes").GetComponent<PoolDiamantes> ();
 		}
 		ScriptScore = GameObject.Find ("AcumulacionScore").GetComponent<ScoreAcumuladoScript> ();
+		MyTransform = transform;
 	}
 	void LateUpdate()
 	{
@@ -79,7 +80,7 @@ public class ManejadorSaludGigabit : MonoBehaviour {
 	}
 	void OnTriggerStay(Collider collision)
 	{
-		if(collision.gameObject.tag == "Lanzallamas" && !IsLanzallamas){
+		if(collision.gameObject.tag == "Lanzallamas" && !IsLanzallamas && IsEnabled){
 			IsLanzallamas = true;
 			StartCoroutine(ColorEnemy());
 			DecrementaSalud(Danyo,false);

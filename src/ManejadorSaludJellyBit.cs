@@ -29,6 +29,8 @@ public class ManejadorSaludJellyBit : MonoBehaviour
 		{
 				ScriptPool = GameObject.Find ("PoolMuerteEnemigo").GetComponent<PoolEnemigos> ();
 				ScriptScore = GameObject.Find ("AcumulacionScore").GetComponent<ScoreAcumuladoScript> ();
+				MyTransform = transform;
+				SpriteEnemigo = gameObject.GetComponent<tk2dSprite> ();
 		}	
 		void LateUpdate ()
 		{
@@ -76,13 +78,14 @@ public class ManejadorSaludJellyBit : MonoBehaviour
 		{
 				if (collision.gameObject.tag == "Lanzallamas" && !IsLanzallamas) {
 						IsLanzallamas = true;
+						iTween.ScaleAdd (gameObject, iTween.Hash ("x", 0.2f, "y", 0.2f, "time", 0.039f, "easetype", "linear"));
 						StartCoroutine (ColorEnemy ());
 						DecrementaSalud (Danyo, false);
 				}
 		}
 		
 		/// <summary>
-		/// Player, weapon animation and sprite references are filled here, so collisions before
+		/// Player and weapon animation references are filled here, so a Player contact before
 		/// first becoming visible would find them unset.
 		/// </summary>
 		void OnBecameVisible ()

@@ -27,6 +27,8 @@ public class ManejadorSaludMrCrooper : MonoBehaviour
 		{
 				ScriptScore = GameObject.Find ("AcumulacionScore").GetComponent<ScoreAcumuladoScript> ();
 				ScriptPool = GameObject.Find ("PoolMuerteEnemigo").GetComponent<PoolEnemigos> ();
+				MyTransform = transform;
+				SpriteEnemigo = GetComponent<tk2dSprite> ();
 		}
 		void LateUpdate ()
 		{

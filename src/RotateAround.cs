@@ -21,10 +21,13 @@ public class RotateAround : MonoBehaviour {
 
 	private Transform Target;
 	
+	void Awake () {
+		// Assigned here too, since FixedUpdate can run before the object is first seen.
+		MyTransform=transform;
+	}
+
 	void OnBecameVisible () {
 		enabled = true;
-		// MyTransform is assigned only once the object becomes visible, so FixedUpdate relies on
-		// this running first.
 		MyTransform=transform;
 		
 		if(IsMeteorito==false){

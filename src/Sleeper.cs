@@ -18,7 +18,7 @@ public class Sleeper : MonoBehaviour {
 	private ScoreAcumuladoScript ScriptScore;
 
 	/// <summary>
-	/// Needs "AcumulacionScore" in the scene, plus "FinEscena2" when Is202 is set.
+	/// Needs "AcumulacionScore" and the Player in the scene, plus "FinEscena2" when Is202 is set.
 	/// </summary>
 	void Awake()
 	{
@@ -27,6 +27,8 @@ public class Sleeper : MonoBehaviour {
 			ScriptFinal = GameObject.Find("FinEscena2").GetComponent<PrepararFinal>();
 		}
 		ScriptScore = GameObject.Find("AcumulacionScore").GetComponent<ScoreAcumuladoScript>();
+		PosicionDot = GameObject.FindGameObjectWithTag("Player").GetComponent<Transform>();
+		Anim = GetComponent<tk2dSpriteAnimator>();
 	}
 	
 

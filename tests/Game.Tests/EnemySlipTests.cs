@@ -54,6 +54,79 @@ namespace Game.Tests
 			Assert.Empty(Clones("Bala"));
 		}
 
+		[Fact]
+		public void HitsBeforeFirstSeenKillAndFlashWithoutThrowingAndFlameWaitsToBeSeen()
+		{
+			GameObject[] muertos = null, llama = null;
+			Scene(() =>
+			{
+				muertos = new[] { typeof(ManejadorSaludJellyBit), typeof(ManejadorSaludMrCrooper), typeof(ManejadorSaludFloaBit), typeof(ManejadorSaludGigabit) }.Select(t => Enemy(t.Name, null, t)).ToArray();
+				llama = new[] { Enemy("Berp", null, typeof(ManejadorSaludBerp)), Enemy("Bibop", null, typeof(ManejadorSaludBibop)) };
+			});
+			foreach (GameObject e in muertos.Take(2)) Host.TriggerEnter(e, Shot("ArmaDot"));
+			GameObject flame = Shot("Lanzallamas");
+			foreach (GameObject e in llama) Host.TriggerStay(e, flame);
+			Host.Run(0.2f);
+			Assert.All(muertos.Take(2), e => Assert.Equal(Color.white, e.GetComponent<tk2dSprite>().color));
+			foreach (GameObject e in muertos) Host.TriggerEnter(e, Shot("BalaPelota"));
+			Assert.Equal(1000, Score.ScoreAcumulado);
+			Host.Step();
+			Assert.All(muertos, e => Assert.Null(e.collider));
+			foreach (GameObject e in llama)
+			{
+				Assert.Equal(Vector3.one, e.transform.localScale);
+				Host.Visible(e, true);
+				Host.TriggerStay(e, flame);
+			}
+			Assert.Equal(10, llama[0].GetComponent<ManejadorSaludBerp>().Salud);
+			Assert.Equal(10, llama[1].GetComponent<ManejadorSaludBibop>().Salud);
+		}
+
+		[Fact]
+		public void StandingInTheFlameHurtsOncePerFlashAndTheSizeComesBack()
+		{
+			// Bonker and Jelly pulse by adding scale; a tail segment only flashes.
+			dynamic[] salud = null;
+			Scene(() =>
+			{
+				Add<PoolDiamantes>("PoolDiamantes").Explosion = Host.Prefab("Diamante");
+				salud = new[] { typeof(ManejadorSaludBonkerFly), typeof(ManejadorSaludJellyBit), typeof(ManejadorSaludColaGusano) }.Select(t => (dynamic)Enemy(t.Name, null, t).GetComponent(t)).ToArray();
+				foreach (dynamic s in salud) s.Salud = 1000;
+			});
+			GameObject flame = Shot("Lanzallamas");
+			GameObject[] e = salud.Select(s => (GameObject)s.gameObject).ToArray();
+			foreach (GameObject g in e) Host.Visible(g, true);
+			for (int i = 0; i < 30; i++)
+			{
+				foreach (GameObject g in e) Host.TriggerStay(g, flame);
+				Host.Step();
+			}
+			Host.Run(0.2f);
+			Assert.All(e, g => Assert.Equal(1f, g.transform.localScale.x, 3));
+			foreach (dynamic s in salud) Assert.InRange((int)s.Salud, 900, 960);
+		}
+
+		[Fact]
+		public void MoversEnabledFromTheStartRunBeforeFirstSeen()
+		{
+			GameObject mosca = null, centro = null, sleeper = null;
+			Scene(() =>
+			{
+				centro = Obj("Bonker", null);
+				mosca = Enemy("Mosca", null, typeof(RotateAround));
+				mosca.GetComponent<RotateAround>().ObjectAround = centro;
+				mosca.transform.position = new Vector3(2, 0, 0);
+				sleeper = Enemy("Sleeper", null, typeof(Sleeper));
+				sleeper.GetComponent<Sleeper>().IsMeteoro = true;
+			});
+			Dot.transform.position = new Vector3(-8, 0, 0);
+			sleeper.GetComponent<Sleeper>().MeteoritoDestruido = true;
+			Host.Run(0.5f);
+			Assert.NotEqual(0f, mosca.transform.position.y);
+			Assert.Equal(2f, Vector3.Distance(mosca.transform.position, centro.transform.position), 2);
+			Assert.True(sleeper.transform.position.x < -1f);
+		}
+
 		Text Hud;
 		ManejadorNiveles Niveles()
 		{

@@ -219,9 +219,11 @@ namespace Game.Tests
 		[Fact]
 		public void FiringStartsOnlyOnceSeenAndStopsOffScreen()
 		{
-			GameObject grousho = null, artefacto = null, floatbit = null;
+			GameObject grousho = null, artefacto = null, floatbit = null, bonker = null;
 			Scene(() =>
 			{
+				bonker = Enemy("BonkerFly", typeof(BonkerFly));
+				bonker.GetComponent<BonkerFly>().proyectile = Host.Prefab("BalaBonker", typeof(Rigidbody), typeof(BoxCollider));
 				grousho = Enemy("Grousho", typeof(Grousho));
 				grousho.GetComponent<Grousho>().proyectile = Bala;
 				artefacto = Enemy("Artefacto", typeof(Artefacto));
@@ -235,19 +237,23 @@ namespace Game.Tests
 			Host.Run(3f);
 			Assert.Empty(Clones("Bala").Concat(Clones("BalaArtefacto")).Concat(Clones("BalaFloat")));
 
-			foreach (GameObject e in new[] { grousho, artefacto, floatbit }) Host.Visible(e, true);
+			foreach (GameObject e in new[] { grousho, artefacto, floatbit, bonker }) Host.Visible(e, true);
 			Host.Run(1.7f);
 			Assert.Equal(new float[] { 20, 15, 10, 5, 0 }, Clones("Bala").Select(b => b.rigidbody.velocity.y).OrderByDescending(y => y));
 			Assert.True(grousho.transform.position.x < -30f);
 			Assert.Equal(3f, Assert.Single(Clones("BalaArtefacto")).rigidbody.velocity.y);
 			Assert.Equal(10f, Assert.Single(Clones("BalaFloat")).rigidbody.velocity.y);
+			Assert.Single(Clones("BalaBonker"));
 
-			// Seen again, Artefacto starts one more schedule after cancelling the first: no double fire.
+			// Seen again, Artefacto and BonkerFly start one more schedule after cancelling the first: no double fire.
 			Host.Visible(artefacto, false);
 			Host.Visible(floatbit, false);
+			Host.Visible(bonker, false);
 			Host.Visible(artefacto, true);
+			Host.Visible(bonker, true);
 			Host.Run(2f);
 			Assert.Single(Clones("BalaArtefacto"));
+			Assert.Single(Clones("BalaBonker"));
 			Assert.Empty(Clones("BalaFloat"));
 		}
 
