@@ -65,6 +65,10 @@ public class ExplosionRevivir : MonoBehaviour {
 				ManejadorSaludGigabit ScriptEnemyGigabit=GetComponent<ManejadorSaludGigabit>();
 				ScriptEnemyGigabit.DecrementaSalud(100,false);
 				break;
+			case(ScriptAdjuntoEnum.ManejadorSaludMeteorito):
+				ManejadorSaludMeteorito ScriptEnemyMeteorito=GetComponent<ManejadorSaludMeteorito>();
+				ScriptEnemyMeteorito.DecrementaSalud(100,false);
+				break;
 			case(ScriptAdjuntoEnum.ManejadorSaludBerp):
 				ManejadorSaludBerp ScriptEnemyBerp=GetComponent< ManejadorSaludBerp>();
 				ScriptEnemyBerp.DecrementaSalud(100,false);

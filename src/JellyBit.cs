@@ -22,8 +22,8 @@ public class JellyBit : MonoBehaviour {
 	
 	private void Start () {
 		MyTransform = transform;
-		// Firing starts in Start even before the object is seen; only OnBecameInvisible cancels
-		// it, and becoming visible again does not restart it.
+		// Firing starts in Start even before the object is seen; OnBecameInvisible cancels it,
+		// and becoming visible again restarts it.
 		InvokeRepeating(("Disparo"),TimeShoot,TimeShoot);
 	}
 	
@@ -43,6 +43,9 @@ public class JellyBit : MonoBehaviour {
 	private void OnBecameVisible (){
 		SpriteEnemigo = GetComponent<tk2dSpriteAnimator>();
 		enabled = true;
+		if(!IsInvoking("Disparo")){
+			InvokeRepeating(("Disparo"),TimeShoot,TimeShoot);
+		}
 		SpriteEnemigo.Play();	
 		// Bosses play their animation but never move along the path.
 		if(!IsBoss){

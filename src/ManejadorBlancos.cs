@@ -54,9 +54,9 @@ public class ManejadorBlancos : MonoBehaviour
 		// Fetched on every hit; ManejadorNivelesArmas must be assigned before the first hit.
 		this.Niveles = this.ManejadorNivelesArmas.GetComponent<ManejadorNiveles>();
 		this.Salud -= Damage;
-		// Score is awarded once per destroy, but further hits in the same frame can reach here
-		// again before destruction.
-		if (this.Salud <= 0)
+		// Only the hit that takes health to zero scores; further hits in the same frame, before
+		// destruction, do not.
+		if (this.Salud <= 0 && this.Salud + Damage > 0)
 		{
 			this.Niveles.SubirPuntuacion(GameObject.Find("AcumulacionScore").GetComponent<ScoreAcumuladoScript>().ScoreAcumulado += this.Score);
 			UnityEngine.Object.Instantiate(this.Explosion, base.transform.position, Quaternion.identity);

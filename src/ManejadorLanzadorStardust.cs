@@ -155,6 +155,7 @@ public class ManejadorLanzadorStardust : MonoBehaviour {
 	
 	void  TerminarFloaBit ()
 	{
+	    DestroyObject(ObjetoScore);
 	    DestroyObject(gameObject);
 	}
 	
@@ -165,8 +166,8 @@ public class ManejadorLanzadorStardust : MonoBehaviour {
 		{
 		    AudioSource.PlayClipAtPoint(SoundEnemyHurt, transform.position);
 		}
-		// Every hit at zero or below repeats the death steps and starts another score label.
-		if (Salud <= 0)
+		// Only the hit that takes health to zero runs the death steps and starts the score label.
+		if (Salud <= 0 && Salud + Damage > 0)
 		{
 			FloatBit ScriptMovimiento = GetComponent<FloatBit>();
 		    Destroy(ScriptMovimiento);

@@ -70,6 +70,9 @@ public class ManejadorSaludEnemigoIphone : MonoBehaviour {
 				SpriteEnemigo.color = ManoRoja;
 
 			}
+			if(SpriteMeteorito){
+				SpriteMeteorito.color = ManoRoja;
+			}
 			
 			StartCoroutine(ColorEnemy());
 			DecrementaSalud(Danyo,false);

@@ -36,6 +36,7 @@ public class ManejadorSaludMeteorito : MonoBehaviour
 		{
 				ScriptPool = GameObject.Find ("PoolMuerteMeteorito").GetComponent<PoolMeteorito> ();
 				ScriptScore = GameObject.Find ("AcumulacionScore").GetComponent<ScoreAcumuladoScript> ();
+				MyTransform = transform;
 				Anim = GameObject.FindGameObjectWithTag ("Player").animation;
 				AnimArma = GameObject.Find ("ArmaDotMano").animation;
 				ScriptCorazones = GameObject.Find ("DibujadorCorazones").GetComponent<DibujadorCorazones> ();
@@ -83,6 +84,7 @@ public class ManejadorSaludMeteorito : MonoBehaviour
 		{
 				if (collision.gameObject.tag == "Lanzallamas" && !IsLanzallamas) {
 						IsLanzallamas = true;
+						iTween.ScaleAdd (gameObject, iTween.Hash ("x", 0.1f, "y", 0.1f, "time", 0.039f, "easetype", "linear"));
 						StartCoroutine (ColorEnemy ());
 						DecrementaSalud (Danyo, false);
 				}
@@ -149,7 +151,7 @@ public class ManejadorSaludMeteorito : MonoBehaviour
 						AudioSource.PlayClipAtPoint (SoundEnemyHurt, transform.position);
 				}
 		
-				if (Salud <= 0) {
+				if (Salud <= 0 && Salud + Damage > 0) {
 						if (!Golpe) {
 								Golpe = true;
 								StartCoroutine (MoverTexto ());

@@ -77,6 +77,7 @@ public class Mosquito : MonoBehaviour
 	
 	void OnBecameInvisible()
 	{
+		CancelInvoke("CambiarSentido");
 		AnimacionSprite.Stop();
 		this.enabled = false;
 	}

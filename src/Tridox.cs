@@ -123,9 +123,10 @@ public class Tridox : MonoBehaviour {
 	
 	void OnBecameInvisible()
 	{
-		// Zeroing SpeedAux stops horizontal drift. It is restored when the object becomes visible
-		// again.
+		// Zeroing SpeedAux stops horizontal drift and the shots stop. Both start again when the
+		// object becomes visible again.
 		SpeedAux = 0;
+		CancelInvoke("DisparoTridox");
 		SpriteAnimacion.Stop();
 		this.enabled = false;
 	}
