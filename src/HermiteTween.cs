@@ -29,7 +29,7 @@ public class HermiteTween : MonoBehaviour
 		if(Started && !IsPause && Time.timeScale > 0 && !IsRevivir)
 		{
 			tparam += Time.deltaTime*TiempoAnimacion;
-			ValorY = MathFx.Hermite(ValorYAux,ValorYMax+Altura,tparam);
+			ValorY = MathFx.Hermite(ValorYAux,ValorYMax,tparam);
 			MyTransform.position = new Vector2(MyTransform.position.x+Velocidad,ValorY);
 
 			if(tparam >= 2)
