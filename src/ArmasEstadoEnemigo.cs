@@ -26,14 +26,14 @@ public class ArmasEstadoEnemigo : MonoBehaviour
 		{
 			this.Activo = true;
 			this.ScriptCorazones = GameObject.Find("DibujadorCorazones").GetComponent<DibujadorCorazones>();
-			Animation animation = collider.gameObject.animation;
-			Animation animation2 = GameObject.Find("ArmaDotMano").animation;
+			Animation AnimDot = collider.gameObject.animation;
+			Animation AnimArma = GameObject.Find("ArmaDotMano").animation;
 			// Destruction is deferred to frame end, so the heart removal and animations below
 			// still run.
 			UnityEngine.Object.DestroyObject(base.gameObject);
 			this.ScriptCorazones.QuitarCorazon(true);
-			animation.Play();
-			animation2.Play();
+			AnimDot.Play();
+			AnimArma.Play();
 		}
 	}
 	

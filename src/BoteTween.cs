@@ -34,11 +34,11 @@ public class BoteTween : MonoBehaviour
 	void Disparar()
 	{
 		AudioSource.PlayClipAtPoint(AudioDisparo,MyTransform.position);
-		Vector3 PosicionMio = MyTransform.position - Dot.position;
+		Vector3 DireccionDisparo = MyTransform.position - Dot.position;
 		GameObject Proyectil = Instantiate(Proyectile,MyTransform.position,Camera.main.transform.rotation)as GameObject;
 		// The vertical speed is Dot.y minus this y, so the shot rises or falls toward Dot's
 		// height. For example, an enemy at y 3 with Dot at y 1 gives a vertical speed of -2.
-		Proyectil.rigidbody.velocity = new Vector2(-ProyectileVelocity,-PosicionMio.y);
+		Proyectil.rigidbody.velocity = new Vector2(-ProyectileVelocity,-DireccionDisparo.y);
 		DestroyObject(Proyectil,2);
 	}
 

@@ -81,7 +81,7 @@ public class Enemigos : MonoBehaviour
 	void EvaluarDisparo(Transform PosicionDot)
 	{
 		// This points from Dot to the enemy, so the shots negate its y to aim at the player.
-		Vector3 PosicionMio = transform.position - PosicionDot.transform.position;
+		Vector3 DireccionDisparo = transform.position - PosicionDot.transform.position;
 		//First condition is for enemies which stop when they shoot, and the second one its for the ones to dont stop
 		if(stopswhenshoot)
 		{
@@ -90,7 +90,7 @@ public class Enemigos : MonoBehaviour
 			if(timestoppedwhenshoot == 0 && (Vector3.Distance(PosicionDot.transform.position,transform.position) <= shootingdistance) )
 			{
 				if(directionaloraccurateshot){
-					Disparo (PosicionMio);
+					Disparo (DireccionDisparo);
 				}
 				else
 				{
@@ -121,7 +121,7 @@ public class Enemigos : MonoBehaviour
 			{
 				if(directionaloraccurateshot)
 				{
-					Disparo(PosicionMio);
+					Disparo(DireccionDisparo);
 				}
 				else
 				{
@@ -162,11 +162,11 @@ public class Enemigos : MonoBehaviour
 
 	void Chasing (Transform target)
 	{
-		Vector3 Aux = transform.position - target.position;
+		Vector3 Distancia = transform.position - target.position;
 
 		// Translate is in local space. The vertical rate equals the height gap: a gap of 3 moves 3
 		// units per second toward the target.
-		transform.Translate(new Vector3(-speed,-Aux.y,0)*Time.deltaTime);
+		transform.Translate(new Vector3(-speed,-Distancia.y,0)*Time.deltaTime);
 	}
 
 	void MoverPath()

@@ -93,8 +93,8 @@ public class ManejadorLanzadorStardust : MonoBehaviour {
 	
 	void  LanzaBola ()
 	{
-		GameObject Laser = Instantiate(StardustLanzar, new Vector2(MyTransform.position.x, MyTransform.position.y), Camera.mainCamera.transform.rotation) as GameObject;
-		ScriptBert = Laser.GetComponent<BerpTween>();
+		GameObject StardustLanzado = Instantiate(StardustLanzar, new Vector2(MyTransform.position.x, MyTransform.position.y), Camera.mainCamera.transform.rotation) as GameObject;
+		ScriptBert = StardustLanzado.GetComponent<BerpTween>();
 		// Each throw arcs higher than the last: the first adds 2, the second 4, the third 6.
 		ScriptBert.Altura+=AlturaAuxiliar;
 		AlturaAuxiliar+=2;

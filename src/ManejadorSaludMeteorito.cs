@@ -142,8 +142,8 @@ public class ManejadorSaludMeteorito : MonoBehaviour
 		public void DecrementaSalud (int Damage, bool Boss)
 		{
 				// Both flags are fresh locals set true on every call.
-				bool Instanciado = true;
-				bool SF = true;
+				bool EnemigoPendiente = true;
+				bool StardustPendiente = true;
 		
 				Salud -= Damage;
 		
@@ -166,12 +166,12 @@ public class ManejadorSaludMeteorito : MonoBehaviour
 						AudioSource.PlayClipAtPoint (SoundEnemyDie, MyTransform.position);
 						// At most one reward per death: stardust or an enemy, oriented to the main
 						// camera.
-						if (Regalo == InstanciarRegalo.Stardust && SF) {
+						if (Regalo == InstanciarRegalo.Stardust && StardustPendiente) {
 								Instantiate (Stardust, MyTransform.position, Camera.main.transform.rotation);
-								SF = false;
-						} else if (Regalo == InstanciarRegalo.Enemigo && Instanciado) {
+								StardustPendiente = false;
+						} else if (Regalo == InstanciarRegalo.Enemigo && EnemigoPendiente) {
 								Instantiate (EnemigoInstanciado, MyTransform.position, Camera.main.transform.rotation);
-								Instanciado = false;
+								EnemigoPendiente = false;
 						}
 						Destroy (gameObject.collider);
 						gameObject.renderer.enabled = false;

@@ -50,11 +50,11 @@ public class MeteoritoMove : MonoBehaviour {
 	
 		
 	private void Disparar (){
-		Vector3 ResultadoRestas = MyTransform.position - Dot.position;
+		Vector3 DireccionDisparo = MyTransform.position - Dot.position;
 		GameObject Shoot = Instantiate(Proyectile,MyTransform.position,Camera.main.transform.rotation)as GameObject;
 		// The vertical speed equals the height difference to the player, so a target 4 units lower
 		// gets -4 on y.
-		Shoot.rigidbody.velocity = new Vector2(-ProyectileVelocity,-ResultadoRestas.y);
+		Shoot.rigidbody.velocity = new Vector2(-ProyectileVelocity,-DireccionDisparo.y);
 		// Ignoring the collision keeps the meteor from hitting its own projectile as it spawns.
 		Physics.IgnoreCollision(MyTransform.collider,Shoot.collider);
 		DestroyObject(Shoot,1.5f);

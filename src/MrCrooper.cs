@@ -68,19 +68,19 @@ public class MrCrooper : MonoBehaviour {
 		// Points from the player to this enemy.
 		Vector3 Distancia = MyTransform.position - PosicionDot.transform.position;
 		
-		GameObject nuevo = Instantiate(proyectile,
+		GameObject ProyectilInstanciado = Instantiate(proyectile,
 		                               MyTransform.position,
 		                               Camera.main.transform.rotation) as GameObject;
 		// A player 3 units below gives y velocity -3, so the shot drifts toward the player's
 		// height.
-		nuevo.rigidbody.velocity = new Vector3(-ProyectileVelocity, -Distancia.y,0);
+		ProyectilInstanciado.rigidbody.velocity = new Vector3(-ProyectileVelocity, -Distancia.y,0);
 		// Adds a unit velocity change along Distancia, in the projectile's local axes.
-		nuevo.rigidbody.AddRelativeForce(Distancia.normalized, ForceMode.VelocityChange);
+		ProyectilInstanciado.rigidbody.AddRelativeForce(Distancia.normalized, ForceMode.VelocityChange);
 		
 		// The shot cannot hit its own shooter.
-		Physics.IgnoreCollision(collider, nuevo.collider);
+		Physics.IgnoreCollision(collider, ProyectilInstanciado.collider);
 		// The shot is removed after 2 s whether it hit or not.
-		DestroyObject(nuevo, 2.0f);
+		DestroyObject(ProyectilInstanciado, 2.0f);
 	}
 
 	void OnBecameVisible()

@@ -16,9 +16,9 @@ public class PoolMuerteEnemigo : MonoBehaviour {
 	/// <summary>
 	/// Keeps the owning pool so the instance can return itself 0.8 s after spawning.
 	/// </summary>
-	void OnSpawn (BreedPool pmp)
+	void OnSpawn (BreedPool poolOrigen)
 	{
-		pool = pmp;
+		pool = poolOrigen;
 		StartCoroutine (HacerOnUnspawn());
 
 	}

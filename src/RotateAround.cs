@@ -68,16 +68,16 @@ public class RotateAround : MonoBehaviour {
 				
 			//Jugador apuntando a donde esté el jugador	
 		
-			Vector3 vec, destiny=new Vector2(MyTransform.position.x,MyTransform.position.y);
+			Vector3 Distancia, PosicionMosca=new Vector2(MyTransform.position.x,MyTransform.position.y);
 			
 		
-			// Translate by -vec.y closes the vertical gap in proportion to its size, while X moves
+			// Translate by -Distancia.y closes the vertical gap in proportion to its size, while X moves
 			// at a fixed 5 × VelocidadMosca.
-			vec=destiny-Target.position;
+			Distancia=PosicionMosca-Target.position;
 			
 		
 			//Acercarse la mosca al jugador en Y
-			MyTransform.Translate(new Vector2(VelocidadMosca*5,-vec.y)*Time.deltaTime);
+			MyTransform.Translate(new Vector2(VelocidadMosca*5,-Distancia.y)*Time.deltaTime);
 			
 			
 		}

@@ -85,26 +85,26 @@ public class Tridox : MonoBehaviour {
 	void DisparoTridox()
 	{
 		AudioSource.PlayClipAtPoint(AudioDisparo, MyTransform.position);
-			GameObject nuevo = Instantiate(Proyectile,
+			GameObject ProyectilRecto = Instantiate(Proyectile,
 			                               MyTransform.position,
 			                               Camera.main.transform.rotation) as GameObject;
-			GameObject nuevo2 = Instantiate(Proyectile,
+			GameObject ProyectilArriba = Instantiate(Proyectile,
 			                                MyTransform.position,
 			                                Camera.main.transform.rotation) as GameObject;
 		
 		
-			GameObject nuevo3 = Instantiate(Proyectile,
+			GameObject ProyectilAbajo = Instantiate(Proyectile,
 			                                MyTransform.position,
 			                                Camera.main.transform.rotation) as GameObject;
 			// Three shots go straight left, up-left and down-left: 10 units per second left, ±7
 			// vertical.
-			nuevo.rigidbody.AddForce(new Vector2(-10,0), ForceMode.VelocityChange);
-			nuevo2.rigidbody.AddForce(new Vector2(-10,7), ForceMode.VelocityChange);
-			nuevo3.rigidbody.AddForce(new Vector2(-10,-7), ForceMode.VelocityChange);
+			ProyectilRecto.rigidbody.AddForce(new Vector2(-10,0), ForceMode.VelocityChange);
+			ProyectilArriba.rigidbody.AddForce(new Vector2(-10,7), ForceMode.VelocityChange);
+			ProyectilAbajo.rigidbody.AddForce(new Vector2(-10,-7), ForceMode.VelocityChange);
 		
-		Destroy(nuevo,2.0f);
-		Destroy(nuevo2,2.0f);
-		Destroy(nuevo3,2.0f);
+		Destroy(ProyectilRecto,2.0f);
+		Destroy(ProyectilArriba,2.0f);
+		Destroy(ProyectilAbajo,2.0f);
 	}
 	
 	void OnBecameVisible()
