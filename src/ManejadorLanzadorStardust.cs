@@ -30,7 +30,7 @@ public class ManejadorLanzadorStardust : MonoBehaviour {
 	private Animation AnimArma;
 	private int AlturaAuxiliar;
 	
-	private BerpTween ScriptBert;
+	private BerpTween ScriptBerp;
 	public GameObject StardustLanzar;
 	
 	void  Start ()
@@ -94,11 +94,11 @@ public class ManejadorLanzadorStardust : MonoBehaviour {
 	void  LanzaBola ()
 	{
 		GameObject StardustLanzado = Instantiate(StardustLanzar, new Vector2(MyTransform.position.x, MyTransform.position.y), Camera.mainCamera.transform.rotation) as GameObject;
-		ScriptBert = StardustLanzado.GetComponent<BerpTween>();
+		ScriptBerp = StardustLanzado.GetComponent<BerpTween>();
 		// Each throw arcs higher than the last: the first adds 2, the second 4, the third 6.
-		ScriptBert.Altura+=AlturaAuxiliar;
+		ScriptBerp.Altura+=AlturaAuxiliar;
 		AlturaAuxiliar+=2;
-		ScriptBert.enabled = true;
+		ScriptBerp.enabled = true;
 	}
 	
 	void  OnTriggerStay ( Collider collision  )

@@ -13,14 +13,14 @@ public class MoverGusano : MonoBehaviour {
 	public GameObject Gusano; 		
 	
 	private float _startYposition;   
-	private Transform _t;            
+	private Transform _transform;            
 	private bool Started;
 	public Transform DotTransform;
 	
 	
 	void Awake()
 	{
-		_t = transform; 
+		_transform = transform; 
 	}
 	
 	/// <summary>
@@ -38,12 +38,12 @@ public class MoverGusano : MonoBehaviour {
 		if(Started)
 		{
 			// Y is rebuilt from the base each frame, so no vertical drift accumulates.
-			_t.position = new Vector3(
-				_t.position.x,
+			_transform.position = new Vector3(
+				_transform.position.x,
 				_startYposition + Mathf.PingPong(Time.time * zigZagSpeed, zigZagDistance),
 				0);
 			
-			_t.Translate(Time.deltaTime * movementSpeed, 0, 0);
+			_transform.Translate(Time.deltaTime * movementSpeed, 0, 0);
 		}
 	}	
 	
