@@ -29,49 +29,38 @@ public class ExplosionRevivir : MonoBehaviour {
 			switch(ScriptAdjunto)
 			{
 			case(ScriptAdjuntoEnum.ManejadorSaludBit):
-				ManejadorSaludBit ScriptEnemyBit=GetComponent<ManejadorSaludBit>();
 				// 100 damage with false as the second argument, the same for every health type.
-				ScriptEnemyBit.DecrementaSalud(100,false);
+				GetComponent<ManejadorSaludBit>().DecrementaSalud(100,false);
 				break;
 			case(ScriptAdjuntoEnum.ManejadorSaludBibit):
-				ManejadorSaludBibit ScriptEnemyBibit=GetComponent<ManejadorSaludBibit>();
-				ScriptEnemyBibit.DecrementaSalud(100,false);
+				GetComponent<ManejadorSaludBibit>().DecrementaSalud(100,false);
 				break;
 			case(ScriptAdjuntoEnum.ManejadorSaludFloabit):
-				ManejadorSaludFloaBit ScriptEnemyFloabit=GetComponent<ManejadorSaludFloaBit>();
-				ScriptEnemyFloabit.DecrementaSalud(100,false);
+				GetComponent<ManejadorSaludFloaBit>().DecrementaSalud(100,false);
 				break;
 			case(ScriptAdjuntoEnum.ManejadorSaludBonkerFly):
-				ManejadorSaludBonkerFly ScriptEnemyBonkerFly=GetComponent<ManejadorSaludBonkerFly>();
-				ScriptEnemyBonkerFly.DecrementaSalud(100,false);
+				GetComponent<ManejadorSaludBonkerFly>().DecrementaSalud(100,false);
 				break;
 			case(ScriptAdjuntoEnum.ManejadorSaludEnemigoIphone):
-				ManejadorSaludEnemigoIphone ScriptEnemyIphone=GetComponent< ManejadorSaludEnemigoIphone>();
-				ScriptEnemyIphone.DecrementaSalud(100,false);
+				GetComponent< ManejadorSaludEnemigoIphone>().DecrementaSalud(100,false);
 				break;
 			case(ScriptAdjuntoEnum.ManejadorSaludMrCrooper):
-				ManejadorSaludMrCrooper ScriptEnemyMrCrooper=GetComponent< ManejadorSaludMrCrooper>();
-				ScriptEnemyMrCrooper.DecrementaSalud(100,false);
+				GetComponent< ManejadorSaludMrCrooper>().DecrementaSalud(100,false);
 				break;
 			case(ScriptAdjuntoEnum.ManejadorSaludEnemigo_C):
-				ManejadorSaludEnemigoC ScriptEnemyC=GetComponent< ManejadorSaludEnemigoC>();
-				ScriptEnemyC.DecrementaSalud(100,false);
+				GetComponent< ManejadorSaludEnemigoC>().DecrementaSalud(100,false);
 				break;
 			case(ScriptAdjuntoEnum.ManejadorSaludBibop):
-				ManejadorSaludBibop ScriptEnemyBibop=GetComponent<ManejadorSaludBibop>();
-				ScriptEnemyBibop.DecrementaSalud(100,false);
+				GetComponent<ManejadorSaludBibop>().DecrementaSalud(100,false);
 				break;
 			case(ScriptAdjuntoEnum.ManejadorSaludGigabit):
-				ManejadorSaludGigabit ScriptEnemyGigabit=GetComponent<ManejadorSaludGigabit>();
-				ScriptEnemyGigabit.DecrementaSalud(100,false);
+				GetComponent<ManejadorSaludGigabit>().DecrementaSalud(100,false);
 				break;
 			case(ScriptAdjuntoEnum.ManejadorSaludMeteorito):
-				ManejadorSaludMeteorito ScriptEnemyMeteorito=GetComponent<ManejadorSaludMeteorito>();
-				ScriptEnemyMeteorito.DecrementaSalud(100,false);
+				GetComponent<ManejadorSaludMeteorito>().DecrementaSalud(100,false);
 				break;
 			case(ScriptAdjuntoEnum.ManejadorSaludBerp):
-				ManejadorSaludBerp ScriptEnemyBerp=GetComponent< ManejadorSaludBerp>();
-				ScriptEnemyBerp.DecrementaSalud(100,false);
+				GetComponent< ManejadorSaludBerp>().DecrementaSalud(100,false);
 				break;
 			// Meteors are paused instead of damaged.
 			case(ScriptAdjuntoEnum.Meteorito):
