@@ -43,8 +43,7 @@ public class HermiteTween : MonoBehaviour
 	{
 		enabled = true;
 		// Requires an ExplosionRevivir component on the same object.
-		ExplosionRevivir ScriptExplosion = GetComponent<ExplosionRevivir>();
-		ScriptExplosion.EnPantalla = true;
+		GetComponent<ExplosionRevivir>().EnPantalla = true;
 		StartCoroutine(Delay());
 	}
 	IEnumerator Delay()

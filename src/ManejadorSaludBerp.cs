@@ -102,8 +102,7 @@ public class ManejadorSaludBerp : MonoBehaviour {
 	
 	void  OnBecameVisible ()
 	{
-		ExplosionRevivir ExpScript = GetComponent<ExplosionRevivir>();
-	    ExpScript.EnPantalla = true;
+	    GetComponent<ExplosionRevivir>().EnPantalla = true;
 		enabled = true;
 		
 		IsEnabled = true;

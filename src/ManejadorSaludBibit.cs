@@ -122,8 +122,7 @@ public class ManejadorSaludBibit : MonoBehaviour {
 	{
 		IsEnabled = true;
 		
-		ExplosionRevivir ExpScript = GetComponent<ExplosionRevivir>();
-	    ExpScript.EnPantalla = true;
+	    GetComponent<ExplosionRevivir>().EnPantalla = true;
 	}
 	
 	void  OnBecameInvisible ()

@@ -96,8 +96,7 @@ public class ManejadorSaludBibop : MonoBehaviour {
 		enabled = true;
 		IsEnabled = true;
 		
-	    ExplosionRevivir ExpScript = GetComponent<ExplosionRevivir>();
-	    ExpScript.EnPantalla = true;
+	    GetComponent<ExplosionRevivir>().EnPantalla = true;
 	
 		MyTransform = transform;
 		Dot = GameObject.FindGameObjectWithTag("Player");

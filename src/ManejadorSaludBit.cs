@@ -79,8 +79,7 @@ public class ManejadorSaludBit : MonoBehaviour {
 	
 	void  OnBecameVisible ()
 	{
-	    ExplosionRevivir ExpScript = GetComponent<ExplosionRevivir>();
-	    ExpScript.EnPantalla = true;
+	    GetComponent<ExplosionRevivir>().EnPantalla = true;
 	}
 	
 	void  OnBecameInvisible ()

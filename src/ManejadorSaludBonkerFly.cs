@@ -90,8 +90,7 @@ public class ManejadorSaludBonkerFly : MonoBehaviour {
 	void OnBecameVisible() 
 	{
 		enabled = true;
-		ExplosionRevivir ScriptRevivir = GetComponent<ExplosionRevivir>();
-		ScriptRevivir.EnPantalla = true;
+		GetComponent<ExplosionRevivir>().EnPantalla = true;
 		IsEnabled = true;
 		MyTransform = transform;
 		Dot = GameObject.FindGameObjectWithTag("Player");

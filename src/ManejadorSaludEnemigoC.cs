@@ -80,8 +80,7 @@ public class ManejadorSaludEnemigoC : MonoBehaviour {
 	void OnBecameVisible() 
 	{
 		enabled = true;
-		ExplosionRevivir ScriptRevivir = GetComponent<ExplosionRevivir>();
-		ScriptRevivir.EnPantalla = true;
+		GetComponent<ExplosionRevivir>().EnPantalla = true;
 		MyTransform = transform;
 		Dot = GameObject.FindGameObjectWithTag("Player");
 		Anim = Dot.GetComponent<Animation>();

@@ -93,8 +93,7 @@ public class ManejadorSaludEnemigoIphone : MonoBehaviour {
 	{
 		enabled = true;
 		IsEnabled = true;
-		ExplosionRevivir ScriptRevivir = GetComponent<ExplosionRevivir>();
-		ScriptRevivir.EnPantalla = true;
+		GetComponent<ExplosionRevivir>().EnPantalla = true;
 		AnimArma = GameObject.Find ("ArmaDotMano").GetComponent<Animation> ();
 		Dot = GameObject.FindGameObjectWithTag("Player");
 		Anim = Dot.GetComponent<Animation>();

@@ -76,8 +76,7 @@ public class ManejadorSaludFloaBit : MonoBehaviour {
 	{
 		enabled = true;
 		AnimArma = GameObject.Find ("ArmaDotMano").GetComponent<Animation> ();
-		ExplosionRevivir ScriptRevivir = GetComponent<ExplosionRevivir>();
-		ScriptRevivir.EnPantalla = true;
+		GetComponent<ExplosionRevivir>().EnPantalla = true;
 
 		MyTransform = transform;
 		Dot = GameObject.FindGameObjectWithTag("Player");

@@ -90,8 +90,7 @@ public class ManejadorSaludGigabit : MonoBehaviour {
 	{
 		enabled = true;
 		IsEnabled = true;
-		ExplosionRevivir ScriptRevivir = GetComponent<ExplosionRevivir>();
-		ScriptRevivir.EnPantalla = true;
+		GetComponent<ExplosionRevivir>().EnPantalla = true;
 		AnimArma = GameObject.Find ("ArmaDotMano").GetComponent<Animation> ();
 		MyTransform = transform;
 		Dot = GameObject.FindGameObjectWithTag("Player");

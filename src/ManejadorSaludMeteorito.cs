@@ -94,8 +94,7 @@ public class ManejadorSaludMeteorito : MonoBehaviour
 		{
 				enabled = true;
 				IsEnabled = true;
-				ExplosionRevivir ScriptExplosion = GetComponent<ExplosionRevivir> ();
-				ScriptExplosion.EnPantalla = true;
+				GetComponent<ExplosionRevivir> ().EnPantalla = true;
 				MyTransform = transform;
 				Dot = GameObject.FindGameObjectWithTag ("Player");	
 				SpriteMeteorito = GetComponent<tk2dSprite> ();

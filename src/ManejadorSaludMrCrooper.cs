@@ -77,8 +77,7 @@ public class ManejadorSaludMrCrooper : MonoBehaviour
 		void OnBecameVisible ()
 		{
 				enabled = true;
-				ExplosionRevivir ScriptExplosion = GetComponent<ExplosionRevivir> ();
-				ScriptExplosion.EnPantalla = true;
+				GetComponent<ExplosionRevivir> ().EnPantalla = true;
 				SpriteEnemigo = GetComponent<tk2dSprite> ();
 				AnimArma = GameObject.Find ("ArmaDotMano").GetComponent<Animation> ();
 				MyTransform = transform;
