@@ -135,10 +135,9 @@ public class Enemigos : MonoBehaviour
 
 	void MoverEspejo(Transform PosicionDot)
 	{
-		Vector3 PosicionMio = PosicionDot.position;
-		Vector3 PosicionRestar = transform.position - PosicionMio;
+		Vector3 Distancia = transform.position - PosicionDot.position;
 		// Move right at speed while steering vertically toward Dot's height.
-		rigidbody.velocity = new Vector3(speed,-PosicionRestar.y,0);
+		rigidbody.velocity = new Vector3(speed,-Distancia.y,0);
 	}
 
 	void Disparo()
@@ -193,8 +192,7 @@ public class Enemigos : MonoBehaviour
 		}
 		else
 		{
-			tk2dAnimatedSprite AnimacionSprite = GetComponent<tk2dAnimatedSprite>();
-			AnimacionSprite.Play();
+			GetComponent<tk2dAnimatedSprite>().Play();
 		}
 	}
 	void OnBecameInvisible()
@@ -202,8 +200,7 @@ public class Enemigos : MonoBehaviour
 		// Meteor sprites are never paused here.
 		if(!MeteoritoActivo)
 		{
-			tk2dAnimatedSprite AnimacionSprite = GetComponent<tk2dAnimatedSprite>();
-			AnimacionSprite.Pause();
+			GetComponent<tk2dAnimatedSprite>().Pause();
 		}
 		enabled = false;
 	}

@@ -169,8 +169,7 @@ public class ManejadorLanzadorStardust : MonoBehaviour {
 		// Only the hit that takes health to zero runs the death steps and starts the score label.
 		if (Salud <= 0 && Salud + Damage > 0)
 		{
-			FloatBit ScriptMovimiento = GetComponent<FloatBit>();
-		    Destroy(ScriptMovimiento);
+		    Destroy(GetComponent<FloatBit>());
             StartCoroutine(MoverTexto(Score.ToString()));
 		    Niveles.SubirPuntuacion(GameObject.Find("AcumulacionScore").GetComponent<ScoreAcumuladoScript>().ScoreAcumulado += Score);
             ParticleSystem ClonExplosion = Instantiate(Explosion, MyTransform.position - new Vector3(0, 0, 0), Quaternion.identity) as ParticleSystem;

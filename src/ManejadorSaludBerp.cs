@@ -159,8 +159,7 @@ public class ManejadorSaludBerp : MonoBehaviour {
 			
 			// Movement script removed so the hidden body stops moving during the one-second score
 			// delay.
-			BerpTween ScriptMovimiento = GetComponent<BerpTween>();
-		    Destroy(ScriptMovimiento);
+		    Destroy(GetComponent<BerpTween>());
 
             if (!Golpe)
             {

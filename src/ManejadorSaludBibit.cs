@@ -176,8 +176,7 @@ public class ManejadorSaludBibit : MonoBehaviour {
 			// Stops the Grousho behaviour so it no longer acts after death.
 			if (IsGrousho == true)
 			{
-				Grousho ScriptGr = GetComponent<Grousho>();
-				ScriptGr.Activo = false;
+				GetComponent<Grousho>().Activo = false;
 			}
 			
 			if (!IsDiamante)

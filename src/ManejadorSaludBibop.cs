@@ -143,8 +143,7 @@ public class ManejadorSaludBibop : MonoBehaviour {
 		if (Salud <= 0)
 		{
 			
-			Bibop ScriptMovimiento = GetComponent<Bibop>();
-		    Destroy(ScriptMovimiento);
+		    Destroy(GetComponent<Bibop>());
 
             if (!Golpe)
             {

@@ -138,8 +138,7 @@ public class ManejadorSaludBonkerFly : MonoBehaviour {
 			for(int i=0; i<MosquisBonker.Length; i++){
 				// Entries already destroyed are skipped by Unity's null check.
 				if(MosquisBonker[i]){
-					RotateAround ScriptTarget = MosquisBonker[i].GetComponent<RotateAround>();
-					ScriptTarget.ActivarAtaque();
+					MosquisBonker[i].GetComponent<RotateAround>().ActivarAtaque();
 				}
 			}
 			if(IsCorona){

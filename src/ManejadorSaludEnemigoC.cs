@@ -125,8 +125,7 @@ public class ManejadorSaludEnemigoC : MonoBehaviour {
 		// BoteTween is removed so the hidden, colliderless object stops moving during its
 		// one-second wait.
 		if (Salud<=0) {
-			BoteTween ScriptBote = GetComponent<BoteTween>();
-			Destroy(ScriptBote);
+			Destroy(GetComponent<BoteTween>());
 			// Golpe stops a second lethal hit in the same frame from starting another score
 			// coroutine.
 			if(!Golpe){

@@ -121,11 +121,9 @@ public class ManejadorSaludFloaBit : MonoBehaviour {
 			// Destroying the mover freezes the body in place while MoverTexto waits before
 			// removing the object.
 			if(IsTridox){
-				Tridox ScriptMovTridox = GetComponent<Tridox>();
-				Destroy(ScriptMovTridox);
+				Destroy(GetComponent<Tridox>());
 			}else{
-				FloatBit ScriptMovFloaBit = GetComponent<FloatBit>();
-				Destroy(ScriptMovFloaBit);
+				Destroy(GetComponent<FloatBit>());
 			}
 			// Score and its coroutine start once per frame; the explosion and sound below still
 			// repeat on each lethal hit.

@@ -156,11 +156,9 @@ public class ManejadorSaludGrousho : MonoBehaviour
 						// Removes the movement script for this enemy type so the corpse stops
 						// acting.
 						if (IsTridox) {
-								Tridox ScriptEnemy = GetComponent<Tridox> ();
-								Destroy (ScriptEnemy);
+								Destroy (GetComponent<Tridox> ());
 						} else {
-								Grousho SG = GetComponent<Grousho> ();
-								Destroy (SG);
+								Destroy (GetComponent<Grousho> ());
 						}
 						if (!Golpe) {
 								Golpe = true;

@@ -141,8 +141,7 @@ public class ManejadorSaludJellyBit : MonoBehaviour
 				// Health can go negative; only the first lethal hit in a frame starts the score
 				// coroutine.
 				if (Salud <= 0) {
-						JellyBit ScriptJellyBit = GetComponent<JellyBit> ();
-						DestroyObject (ScriptJellyBit);
+						DestroyObject (GetComponent<JellyBit> ());
 						if (!Golpe) {
 								Golpe = true;
 								StartCoroutine (MoverTexto ());

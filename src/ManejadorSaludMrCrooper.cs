@@ -127,8 +127,7 @@ public class ManejadorSaludMrCrooper : MonoBehaviour
 				// Removes the MrCrooper behaviour so the dying enemy stops moving before it is
 				// destroyed one second later.
 				if (Salud <= 0) {
-						MrCrooper ScriptEnemy = GetComponent<MrCrooper> ();
-						Destroy (ScriptEnemy);
+						Destroy (GetComponent<MrCrooper> ());
 						if (!Golpe) {
 								Golpe = true;
 								StartCoroutine (MoverTexto ());
