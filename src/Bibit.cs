@@ -36,7 +36,7 @@ public class Bibit : MonoBehaviour
 
         // Random phase between 0 and π/2 keeps copies spawned together from bobbing in step;
         // VariableTiming scales it.
-        timingOffset = Random.value * 1.5707964f;
+        timingOffset = Random.value * Mathf.PI / 2;
 		if(DirectionalShoot)
 		{
 			InvokeRepeating("DisparoDirigido", TimeShoot,TimeShoot); 			
