@@ -13,7 +13,7 @@ public class Gusano : MonoBehaviour
 	public float VariableTiming = 0.15f;
 	private bool Arriba;
 	private bool Started;
-	private Posicion PosicionNave = Posicion.Centro;
+	private Posicion PosicionGusano = Posicion.Centro;
 	
 	
 	
@@ -34,7 +34,7 @@ public class Gusano : MonoBehaviour
 	{
 		if(Started)
 		{
-			if(PosicionNave == Posicion.Centro)
+			if(PosicionGusano == Posicion.Centro)
 			{
 				MyTransform.Translate(new Vector2(speed, 0)*Time.deltaTime);
 			}
@@ -57,16 +57,16 @@ public class Gusano : MonoBehaviour
 		switch(Indice)
 		{
 		case 1:
-			PosicionNave = Posicion.Arriba;
+			PosicionGusano = Posicion.Arriba;
 			iTween.RotateTo(gameObject,iTween.Hash("z",20,"time",0.2f,"easetype","easeinoutsine"));
 			ValorY = 11;
 			break;
 		case 2:
 			iTween.RotateTo(gameObject,iTween.Hash("z",0,"time",0.3f,"easetype","easeinoutsine"));
-			PosicionNave = Posicion.Centro;
+			PosicionGusano = Posicion.Centro;
 			break;
 		case 3:
-			PosicionNave = Posicion.Abajo;
+			PosicionGusano = Posicion.Abajo;
 			iTween.RotateTo(gameObject,iTween.Hash("z",-20,"time",0.2f,"easetype","easeinoutsine"));
 			ValorY = -11;
 			break;
