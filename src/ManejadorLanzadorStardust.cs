@@ -30,7 +30,7 @@ public class ManejadorLanzadorStardust : MonoBehaviour {
 	private Animation AnimArma;
 	private int AlturaAuxiliar;
 	
-	private BerpTween ScriptBert;
+	private BerpTween ScriptBerp;
 	public GameObject StardustLanzar;
 	
 	void  Start ()
@@ -93,12 +93,12 @@ public class ManejadorLanzadorStardust : MonoBehaviour {
 	
 	void  LanzaBola ()
 	{
-		GameObject Laser = Instantiate(StardustLanzar, new Vector2(MyTransform.position.x, MyTransform.position.y), Camera.mainCamera.transform.rotation) as GameObject;
-		ScriptBert = Laser.GetComponent<BerpTween>();
+		GameObject StardustLanzado = Instantiate(StardustLanzar, new Vector2(MyTransform.position.x, MyTransform.position.y), Camera.mainCamera.transform.rotation) as GameObject;
+		ScriptBerp = StardustLanzado.GetComponent<BerpTween>();
 		// Each throw arcs higher than the last: the first adds 2, the second 4, the third 6.
-		ScriptBert.Altura+=AlturaAuxiliar;
+		ScriptBerp.Altura+=AlturaAuxiliar;
 		AlturaAuxiliar+=2;
-		ScriptBert.enabled = true;
+		ScriptBerp.enabled = true;
 	}
 	
 	void  OnTriggerStay ( Collider collision  )
@@ -169,8 +169,7 @@ public class ManejadorLanzadorStardust : MonoBehaviour {
 		// Only the hit that takes health to zero runs the death steps and starts the score label.
 		if (Salud <= 0 && Salud + Damage > 0)
 		{
-			FloatBit ScriptMovimiento = GetComponent<FloatBit>();
-		    Destroy(ScriptMovimiento);
+		    Destroy(GetComponent<FloatBit>());
             StartCoroutine(MoverTexto(Score.ToString()));
 		    Niveles.SubirPuntuacion(GameObject.Find("AcumulacionScore").GetComponent<ScoreAcumuladoScript>().ScoreAcumulado += Score);
             ParticleSystem ClonExplosion = Instantiate(Explosion, MyTransform.position - new Vector3(0, 0, 0), Quaternion.identity) as ParticleSystem;

@@ -102,8 +102,7 @@ public class ManejadorSaludBerp : MonoBehaviour {
 	
 	void  OnBecameVisible ()
 	{
-		ExplosionRevivir ExpScript = GetComponent<ExplosionRevivir>();
-	    ExpScript.EnPantalla = true;
+	    GetComponent<ExplosionRevivir>().EnPantalla = true;
 		enabled = true;
 		
 		IsEnabled = true;
@@ -160,8 +159,7 @@ public class ManejadorSaludBerp : MonoBehaviour {
 			
 			// Movement script removed so the hidden body stops moving during the one-second score
 			// delay.
-			BerpTween ScriptMovimiento = GetComponent<BerpTween>();
-		    Destroy(ScriptMovimiento);
+		    Destroy(GetComponent<BerpTween>());
 
             if (!Golpe)
             {

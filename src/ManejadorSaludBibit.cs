@@ -122,8 +122,7 @@ public class ManejadorSaludBibit : MonoBehaviour {
 	{
 		IsEnabled = true;
 		
-		ExplosionRevivir ExpScript = GetComponent<ExplosionRevivir>();
-	    ExpScript.EnPantalla = true;
+	    GetComponent<ExplosionRevivir>().EnPantalla = true;
 	}
 	
 	void  OnBecameInvisible ()
@@ -177,8 +176,7 @@ public class ManejadorSaludBibit : MonoBehaviour {
 			// Stops the Grousho behaviour so it no longer acts after death.
 			if (IsGrousho == true)
 			{
-				Grousho ScriptGr = GetComponent<Grousho>();
-				ScriptGr.Activo = false;
+				GetComponent<Grousho>().Activo = false;
 			}
 			
 			if (!IsDiamante)

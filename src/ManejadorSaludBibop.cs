@@ -96,8 +96,7 @@ public class ManejadorSaludBibop : MonoBehaviour {
 		enabled = true;
 		IsEnabled = true;
 		
-	    ExplosionRevivir ExpScript = GetComponent<ExplosionRevivir>();
-	    ExpScript.EnPantalla = true;
+	    GetComponent<ExplosionRevivir>().EnPantalla = true;
 	
 		MyTransform = transform;
 		Dot = GameObject.FindGameObjectWithTag("Player");
@@ -144,8 +143,7 @@ public class ManejadorSaludBibop : MonoBehaviour {
 		if (Salud <= 0)
 		{
 			
-			Bibop ScriptMovimiento = GetComponent<Bibop>();
-		    Destroy(ScriptMovimiento);
+		    Destroy(GetComponent<Bibop>());
 
             if (!Golpe)
             {

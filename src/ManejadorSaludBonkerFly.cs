@@ -90,8 +90,7 @@ public class ManejadorSaludBonkerFly : MonoBehaviour {
 	void OnBecameVisible() 
 	{
 		enabled = true;
-		ExplosionRevivir ScriptRevivir = GetComponent<ExplosionRevivir>();
-		ScriptRevivir.EnPantalla = true;
+		GetComponent<ExplosionRevivir>().EnPantalla = true;
 		IsEnabled = true;
 		MyTransform = transform;
 		Dot = GameObject.FindGameObjectWithTag("Player");
@@ -139,8 +138,7 @@ public class ManejadorSaludBonkerFly : MonoBehaviour {
 			for(int i=0; i<MosquisBonker.Length; i++){
 				// Entries already destroyed are skipped by Unity's null check.
 				if(MosquisBonker[i]){
-					RotateAround ScriptTarget = MosquisBonker[i].GetComponent<RotateAround>();
-					ScriptTarget.ActivarAtaque();
+					MosquisBonker[i].GetComponent<RotateAround>().ActivarAtaque();
 				}
 			}
 			if(IsCorona){

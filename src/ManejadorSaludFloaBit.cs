@@ -76,8 +76,7 @@ public class ManejadorSaludFloaBit : MonoBehaviour {
 	{
 		enabled = true;
 		AnimArma = GameObject.Find ("ArmaDotMano").GetComponent<Animation> ();
-		ExplosionRevivir ScriptRevivir = GetComponent<ExplosionRevivir>();
-		ScriptRevivir.EnPantalla = true;
+		GetComponent<ExplosionRevivir>().EnPantalla = true;
 
 		MyTransform = transform;
 		Dot = GameObject.FindGameObjectWithTag("Player");
@@ -122,11 +121,9 @@ public class ManejadorSaludFloaBit : MonoBehaviour {
 			// Destroying the mover freezes the body in place while MoverTexto waits before
 			// removing the object.
 			if(IsTridox){
-				Tridox ScriptMovTridox = GetComponent<Tridox>();
-				Destroy(ScriptMovTridox);
+				Destroy(GetComponent<Tridox>());
 			}else{
-				FloatBit ScriptMovFloaBit = GetComponent<FloatBit>();
-				Destroy(ScriptMovFloaBit);
+				Destroy(GetComponent<FloatBit>());
 			}
 			// Score and its coroutine start once per frame; the explosion and sound below still
 			// repeat on each lethal hit.

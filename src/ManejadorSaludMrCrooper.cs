@@ -77,8 +77,7 @@ public class ManejadorSaludMrCrooper : MonoBehaviour
 		void OnBecameVisible ()
 		{
 				enabled = true;
-				ExplosionRevivir ScriptExplosion = GetComponent<ExplosionRevivir> ();
-				ScriptExplosion.EnPantalla = true;
+				GetComponent<ExplosionRevivir> ().EnPantalla = true;
 				SpriteEnemigo = GetComponent<tk2dSprite> ();
 				AnimArma = GameObject.Find ("ArmaDotMano").GetComponent<Animation> ();
 				MyTransform = transform;
@@ -128,8 +127,7 @@ public class ManejadorSaludMrCrooper : MonoBehaviour
 				// Removes the MrCrooper behaviour so the dying enemy stops moving before it is
 				// destroyed one second later.
 				if (Salud <= 0) {
-						MrCrooper ScriptEnemy = GetComponent<MrCrooper> ();
-						Destroy (ScriptEnemy);
+						Destroy (GetComponent<MrCrooper> ());
 						if (!Golpe) {
 								Golpe = true;
 								StartCoroutine (MoverTexto ());
