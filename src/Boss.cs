@@ -235,7 +235,7 @@ public class Boss : MonoBehaviour {
 	void RealizarDisparo(Transform PosicionDot)
 	{
 		HaciendoBala = false;
-			Vector3 aRelative =((Component) PosicionDot).transform.position - PuntoDisparo.transform.position;
+			Vector3 aRelative =PosicionDot.transform.position - PuntoDisparo.transform.position;
 		
 		// Before the split the single projectile heads left with the player's vertical offset as
 		// its vertical speed.
@@ -390,7 +390,7 @@ public class Boss : MonoBehaviour {
 		{
 		
 			Esfera.active = false;
-			Vector3 aRelative =((Component) PosicionDot).transform.position - PuntoDisparo.transform.position;
+			Vector3 aRelative =PosicionDot.transform.position - PuntoDisparo.transform.position;
 		
 			if(Proyectile1)
 			{

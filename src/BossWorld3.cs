@@ -8,7 +8,7 @@ public class BossWorld3 : MonoBehaviour {
 	public float height = 6.0f;
 	public float speed = -15.0f;
 	
-	public float AuxSpeed = (float)0;
+	public float AuxSpeed = 0f;
 	private bool Recto = true;
 	private Transform MyTransform;
 	private Transform PosicionDot;
@@ -18,9 +18,9 @@ public class BossWorld3 : MonoBehaviour {
 	public GameObject Crono;
 	public bool Lock = false;
 	public Transform PuntoDisparo;
-	public float proyectilevelocity = (float)10;
+	public float proyectilevelocity = 10f;
 	public GameObject [] GrupoRayo;
-	private float ValorY = (float)0;
+	private float ValorY = 0f;
 	private int ContadorSentido = 0;
 	public SmoothMoves.BoneAnimation SpriteBoss;
 	private float VariableTiming = 0.15f;
@@ -43,7 +43,7 @@ public class BossWorld3 : MonoBehaviour {
 	public bool Die = false;
 	private bool IsShield = false;
 	public AudioClip ShieldDurante;
-	private float tparam = (float)0;
+	private float tparam = 0f;
 	private AudioSource AudioJuego;
 	private float Alpha;
 	private ScoreAcumuladoScript ScriptScore;
@@ -273,12 +273,12 @@ public class BossWorld3 : MonoBehaviour {
 			// then the fade stops.
 			tparam += (Time.deltaTime * 0.4f);
 			AudioJuego.volume = Mathf.Lerp(0f, 1f, tparam);
-			Alpha = Mathf.Lerp((float)(0), (float)(1), tparam);
-			Esfera.color = new Color((float)1, (float)1, (float)1, Alpha);
-			if(tparam >= (float)1)
+			Alpha = Mathf.Lerp(0f, 1f, tparam);
+			Esfera.color = new Color(1f, 1f, 1f, Alpha);
+			if(tparam >= 1f)
 			{
 				IsShield = false;
-				tparam = (float)0;
+				tparam = 0f;
 			}
 		}
 
@@ -428,14 +428,14 @@ public class BossWorld3 : MonoBehaviour {
 	{
 		Esfera.gameObject.active = true;
 		StartCoroutine(MoverTexto());
-		Esfera.color = new Color((float)1, (float)1, (float)1, (float)0);
+		Esfera.color = new Color(1f, 1f, 1f, 0f);
 		AudioJuego.clip = ShieldDurante;
 		AudioJuego.loop = true;
 		IsShield = true;
 		if (!Lock)
 		{
 			// While Lock is set, tparam is not reset, so the fade does not restart.
-			tparam = (float)0;
+			tparam = 0f;
 		}
 		// This avoids restarting the shield loop if it is already playing.
 		if (!AudioJuego.isPlaying)

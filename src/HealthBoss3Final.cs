@@ -72,7 +72,7 @@ public class HealthBoss3Final : MonoBehaviour {
 			SaludActual=SaludMaxima;
 		}
 		if(SaludMaxima<1){
-			SaludMaxima=(int)1;
+			SaludMaxima=1;
 		}
 		
 	 	 // Anything below 1 counts as dead, and health is then pinned to 0. Golpe runs the death

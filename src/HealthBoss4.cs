@@ -50,7 +50,7 @@ public class HealthBoss4 : MonoBehaviour {
 			SaludActual=SaludMaxima;
 		}
 		if(SaludMaxima<1){
-			SaludMaxima=(int)1;
+			SaludMaxima=1;
 		}
 		
 	 	 // Golpe lets the death sequence run only once. Later hits still play the impact sound and
