@@ -99,36 +99,34 @@ public class EnemyHealth : MonoBehaviour
 		{
 			this.Golpe = true;
 			this.SaludActual = 0;
-			AudioSource audioSource = Camera.mainCamera.GetComponent<AudioSource>();
-			audioSource.Pause();
+			Camera.mainCamera.GetComponent<AudioSource>().Pause();
 			this.ScriptBoss = base.GetComponent<BossSmooth>();
 			this.ScriptBoss.SpriteBoss.CrossFade("die");
 			this.ScriptBoss.Comportamiento = 0;
 			base.StartCoroutine(this.MoverTexto());
-			GameObject[] array = GameObject.FindGameObjectsWithTag("Enemigo");
-			GameObject[] array2 = GameObject.FindGameObjectsWithTag("ArmaEnemigo");
-			GameObject[] array3 = GameObject.FindGameObjectsWithTag("Stardust");
-			for (int i = 0; i < array.Length; i++)
+			GameObject[] enemigos = GameObject.FindGameObjectsWithTag("Enemigo");
+			GameObject[] armasEnemigas = GameObject.FindGameObjectsWithTag("ArmaEnemigo");
+			GameObject[] stardust = GameObject.FindGameObjectsWithTag("Stardust");
+			for (int i = 0; i < enemigos.Length; i++)
 			{
-				ManejadorSaludEnemigoIphone component = array[i].GetComponent<ManejadorSaludEnemigoIphone>();
-				if (component)
+				ManejadorSaludEnemigoIphone saludEnemigo = enemigos[i].GetComponent<ManejadorSaludEnemigoIphone>();
+				if (saludEnemigo)
 				{
 					// Other enemies get 200 damage through their own health handler; the true flag
 					// is passed on to it.
-					component.DecrementaSalud(200, true);
+					saludEnemigo.DecrementaSalud(200, true);
 				}
 			}
-			for (int j = 0; j < array2.Length; j++)
+			for (int j = 0; j < armasEnemigas.Length; j++)
 			{
-				UnityEngine.Object.DestroyObject(array2[j]);
+				UnityEngine.Object.DestroyObject(armasEnemigas[j]);
 			}
-			for (int k = 0; k < array3.Length; k++)
+			for (int k = 0; k < stardust.Length; k++)
 			{
-				UnityEngine.Object.DestroyObject(array3[k]);
+				UnityEngine.Object.DestroyObject(stardust[k]);
 			}
 			// Touch input is disabled for the death sequence and re-enabled in DestruirBoss.
-			DisparoSelectivoIphone component2 = this.Dot.GetComponent<DisparoSelectivoIphone>();
-			component2.ActivarTactil = false;
+			this.Dot.GetComponent<DisparoSelectivoIphone>().ActivarTactil = false;
 			AudioSource.PlayClipAtPoint(this.SonidoExplosionBoss, this.MyTransform.position);
 			this.ScriptCronometro = GameObject.Find("Crono").GetComponent<Cronometro>();
 			// Stops the countdown so the stage timer cannot end the level during the sequence.
@@ -184,13 +182,13 @@ public class EnemyHealth : MonoBehaviour
 	
 	private void DestruirBoss()
 	{
-		DisparoSelectivoIphone component = this.Dot.GetComponent<DisparoSelectivoIphone>();
-		ControlDotIphone component2 = this.Dot.GetComponent<ControlDotIphone>();
+		DisparoSelectivoIphone disparo = this.Dot.GetComponent<DisparoSelectivoIphone>();
+		ControlDotIphone controlDot = this.Dot.GetComponent<ControlDotIphone>();
 		// Player movement is zeroed before the bubble is activated for the scene end.
-		component2.MoverDireccion = Vector3.zero;
-		component2.Velocidad = 0f;
-		component.ActivarTactil = true;
-		component2.ActivarBurbuja(true);
+		controlDot.MoverDireccion = Vector3.zero;
+		controlDot.Velocidad = 0f;
+		disparo.ActivarTactil = true;
+		controlDot.ActivarBurbuja(true);
 		this.ScriptSuelo.FinEscena = true;
 		// Spawns the bubble at the boss's x on the ground line y = 0.
 		UnityEngine.Object.Instantiate(this.Burbuja, new Vector2(this.MyTransform.position.x, 0f), Camera.mainCamera.transform.rotation);

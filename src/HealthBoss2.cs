@@ -93,43 +93,40 @@ public class HealthBoss2 : MonoBehaviour
 			this.SaludActual = 0;
 			// Adds the 5000 bonus once, guarded by Activo.
 			base.StartCoroutine(this.MoverTexto());
-			AudioSource audioSource = Camera.mainCamera.GetComponent<AudioSource>();
-			audioSource.Pause();
+			Camera.mainCamera.GetComponent<AudioSource>().Pause();
 			this.ScriptBoss = base.GetComponent<BossWorld2>();
 			this.ScriptBoss.SpriteBoss.CrossFade("die");
 			this.ScriptBoss.CancelarDisparo();
-			GameObject[] array = GameObject.FindGameObjectsWithTag("Enemigo");
+			GameObject[] enemigos = GameObject.FindGameObjectsWithTag("Enemigo");
 			// Meteors are killed through their health handler like enemies rather than destroyed
 			// directly.
-			GameObject[] array2 = GameObject.FindGameObjectsWithTag("Meteorito");
-			GameObject[] array3 = GameObject.FindGameObjectsWithTag("Stardust");
-			for (int i = 0; i < array.Length; i++)
+			GameObject[] meteoritos = GameObject.FindGameObjectsWithTag("Meteorito");
+			GameObject[] stardust = GameObject.FindGameObjectsWithTag("Stardust");
+			for (int i = 0; i < enemigos.Length; i++)
 			{
-				ManejadorSaludEnemigoIphone component = array[i].GetComponent<ManejadorSaludEnemigoIphone>();
-				if (component)
+				ManejadorSaludEnemigoIphone saludEnemigo = enemigos[i].GetComponent<ManejadorSaludEnemigoIphone>();
+				if (saludEnemigo)
 				{
-					component.DecrementaSalud(200, true);
+					saludEnemigo.DecrementaSalud(200, true);
 				}
 			}
-			for (int j = 0; j < array2.Length; j++)
+			for (int j = 0; j < meteoritos.Length; j++)
 			{
-				ManejadorSaludEnemigoIphone component2 = array2[j].GetComponent<ManejadorSaludEnemigoIphone>();
-				if (component2)
+				ManejadorSaludEnemigoIphone saludMeteorito = meteoritos[j].GetComponent<ManejadorSaludEnemigoIphone>();
+				if (saludMeteorito)
 				{
-					component2.DecrementaSalud(200, true);
+					saludMeteorito.DecrementaSalud(200, true);
 				}
 			}
-			for (int k = 0; k < array3.Length; k++)
+			for (int k = 0; k < stardust.Length; k++)
 			{
-				UnityEngine.Object.DestroyObject(array3[k]);
+				UnityEngine.Object.DestroyObject(stardust[k]);
 			}
 			// The boss laser is removed so it cannot hurt the player after death.
 			UnityEngine.Object.DestroyObject(this.Laser);
-			DisparoSelectivoIphone component3 = this.Dot.GetComponent<DisparoSelectivoIphone>();
-			component3.ActivarTactil = false;
+			this.Dot.GetComponent<DisparoSelectivoIphone>().ActivarTactil = false;
 			AudioSource.PlayClipAtPoint(this.SonidoExplosionBoss, this.MyTransform.position);
-			Cronometro component4 = GameObject.Find("Crono").GetComponent<Cronometro>();
-			component4.CancelarCuentaAtras();
+			GameObject.Find("Crono").GetComponent<Cronometro>().CancelarCuentaAtras();
 			// iTween moves the boss along WaypointBoss over TiempoPath seconds, then calls
 			// DestruirBoss on this object by name; renaming that method breaks the scene end.
 			object[] args = new object[]
@@ -174,12 +171,12 @@ public class HealthBoss2 : MonoBehaviour
 	
 	private void DestruirBoss()
 	{
-		DisparoSelectivoIphone component = this.Dot.GetComponent<DisparoSelectivoIphone>();
-		ControlDotIphone component2 = this.Dot.GetComponent<ControlDotIphone>();
-		component.ActivarTactil = true;
-		component2.Velocidad = 0f;
-		component2.MoverDireccion = Vector3.zero;
-		component2.ActivarBurbuja(true);
+		DisparoSelectivoIphone disparo = this.Dot.GetComponent<DisparoSelectivoIphone>();
+		ControlDotIphone controlDot = this.Dot.GetComponent<ControlDotIphone>();
+		disparo.ActivarTactil = true;
+		controlDot.Velocidad = 0f;
+		controlDot.MoverDireccion = Vector3.zero;
+		controlDot.ActivarBurbuja(true);
 		this.ScriptSuelo.FinEscena = true;
 		// The bubble appears 15 units ahead of the boss, on y = 0.
 		UnityEngine.Object.Instantiate(this.Burbuja, new Vector2(this.MyTransform.position.x + 15f, 0f), Camera.mainCamera.transform.rotation);

@@ -75,41 +75,38 @@ public class HealthBoss3 : MonoBehaviour
 			this.Golpe = true;
 			this.SaludActual = 0;
 			base.StartCoroutine(this.MoverTexto());
-			AudioSource audioSource = Camera.mainCamera.GetComponent<AudioSource>();
-			audioSource.Pause();
+			Camera.mainCamera.GetComponent<AudioSource>().Pause();
 			this.ScriptBoss = base.GetComponent<BossWorld3>();
 			this.ScriptBoss.SpriteBoss.CrossFade("Die");
 			this.ScriptBoss.CancelarDisparo();
 			// Cached here because Update uses it once Muerte becomes true.
 			this.ScriptControlDot = this.Dot.GetComponent<ControlDotIphone>();
-			GameObject[] array = GameObject.FindGameObjectsWithTag("Enemigo");
-			GameObject[] array2 = GameObject.FindGameObjectsWithTag("Meteorito");
-			GameObject[] array3 = GameObject.FindGameObjectsWithTag("Stardust");
-			for (int i = 0; i < array.Length; i++)
+			GameObject[] enemigos = GameObject.FindGameObjectsWithTag("Enemigo");
+			GameObject[] meteoritos = GameObject.FindGameObjectsWithTag("Meteorito");
+			GameObject[] stardust = GameObject.FindGameObjectsWithTag("Stardust");
+			for (int i = 0; i < enemigos.Length; i++)
 			{
-				ManejadorSaludEnemigoIphone component = array[i].GetComponent<ManejadorSaludEnemigoIphone>();
-				if (component)
+				ManejadorSaludEnemigoIphone saludEnemigo = enemigos[i].GetComponent<ManejadorSaludEnemigoIphone>();
+				if (saludEnemigo)
 				{
-					component.DecrementaSalud(200, true);
+					saludEnemigo.DecrementaSalud(200, true);
 				}
 			}
-			for (int j = 0; j < array2.Length; j++)
+			for (int j = 0; j < meteoritos.Length; j++)
 			{
-				ManejadorSaludEnemigoIphone component2 = array2[j].GetComponent<ManejadorSaludEnemigoIphone>();
-				if (component2)
+				ManejadorSaludEnemigoIphone saludMeteorito = meteoritos[j].GetComponent<ManejadorSaludEnemigoIphone>();
+				if (saludMeteorito)
 				{
-					component2.DecrementaSalud(200, true);
+					saludMeteorito.DecrementaSalud(200, true);
 				}
 			}
-			for (int k = 0; k < array3.Length; k++)
+			for (int k = 0; k < stardust.Length; k++)
 			{
-				UnityEngine.Object.DestroyObject(array3[k]);
+				UnityEngine.Object.DestroyObject(stardust[k]);
 			}
-			DisparoSelectivoIphone component3 = this.Dot.GetComponent<DisparoSelectivoIphone>();
-			component3.ActivarTactil = false;
+			this.Dot.GetComponent<DisparoSelectivoIphone>().ActivarTactil = false;
 			AudioSource.PlayClipAtPoint(this.SonidoExplosionBoss, this.MyTransform.position);
-			Cronometro component4 = GameObject.Find("Crono").GetComponent<Cronometro>();
-			component4.CancelarCuentaAtras();
+			GameObject.Find("Crono").GetComponent<Cronometro>().CancelarCuentaAtras();
 			base.StartCoroutine(this.PrepararMuerte());
 		}
 	}
@@ -148,9 +145,9 @@ public class HealthBoss3 : MonoBehaviour
 			if (this.tparam >= 1f)
 			{
 				this.Muerte = false;
-				ControlDotIphone component = this.Dot.GetComponent<ControlDotIphone>();
-				component.ActivarBurbuja(true);
-				component.MoverDireccion = Vector3.zero;
+				ControlDotIphone controlDot = this.Dot.GetComponent<ControlDotIphone>();
+				controlDot.ActivarBurbuja(true);
+				controlDot.MoverDireccion = Vector3.zero;
 				this.ScriptSuelo.FinEscena = true;
 				this.DestruirBoss();
 			}
@@ -159,8 +156,7 @@ public class HealthBoss3 : MonoBehaviour
 	
 	private void DestruirBoss()
 	{
-		DisparoSelectivoIphone component = this.Dot.GetComponent<DisparoSelectivoIphone>();
-		component.ActivarTactil = true;
+		this.Dot.GetComponent<DisparoSelectivoIphone>().ActivarTactil = true;
 		// The bubble appears 15 units behind the boss, on y = 0.
 		UnityEngine.Object.Instantiate(this.Burbuja, new Vector2(this.MyTransform.position.x - 15f, 0f), Camera.mainCamera.transform.rotation);
 		UnityEngine.Object.DestroyObject(base.gameObject, 0.3f);
