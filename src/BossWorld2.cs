@@ -371,8 +371,7 @@ public class BossWorld2 : MonoBehaviour {
 			{
 				ScriptHealthBoss.ChangeHealthBoss();	
 				SpriteBoss.FlashBoneColor("body", Color.white, 12, Color.red, 1f, 0.2f, 1, true);
-				HealthBoss2 script = (HealthBoss2)this.GetComponent("HealthBoss2");
-				script.ControlarSaludBoss(10);
+				((HealthBoss2)this.GetComponent("HealthBoss2")).ControlarSaludBoss(10);
 				ContadorToques ++;
 			}
 		}

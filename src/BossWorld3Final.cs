@@ -122,8 +122,7 @@ public class BossWorld3Final : MonoBehaviour {
 			ScriptCanyon.ActivarCanyon();
 		}
 		yield return new WaitForSeconds(2);
-		CambiarAlphaDiamante ScriptAlphaDiamante =  Canyon.GetComponent<CambiarAlphaDiamante>();
-		ScriptAlphaDiamante.ActivarDiamante();
+		Canyon.GetComponent<CambiarAlphaDiamante>().ActivarDiamante();
 		ScriptBarCanyon.gameObject.SetActiveRecursively(true);
 		if ( Canyon ){
 			iTween.MoveAdd(Canyon, iTween.Hash("y", 5, "time", 1.9f, "easetype", "easeinoutsine", "islocal", true));

@@ -94,8 +94,7 @@ public class HealthBoss3Final : MonoBehaviour {
 		Destroy(CuerpoMetal);
 		Destroy(CuboCuerpo);
 			JetPack.active=false;
-			ControlDotIphone Script=Dot.GetComponent<ControlDotIphone>();
-			Script.enabled=false;
+			Dot.GetComponent<ControlDotIphone>().enabled=false;
 			// Explosions start after 0.2 s and repeat every 0.2 s until Resplandor cancels them 4
 			// s later (2.5 + 1.5).
 			InvokeRepeating("ExplosionBoss", 0.2f, 0.2f);

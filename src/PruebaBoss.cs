@@ -48,9 +48,7 @@ public class PruebaBoss : MonoBehaviour {
 					Valor++;
 				}
 			}
-			float Valor2;
-			Valor2 = ArrayValores[Valor];
-			ArrayFinal[j] = Valor2;
+			ArrayFinal[j] = ArrayValores[Valor];
 			j++;
 			AuxValor = Valor;
 		}
