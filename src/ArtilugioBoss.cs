@@ -91,13 +91,13 @@ public class ArtilugioBoss : MonoBehaviour {
 				if(!Locked){
 				Vector3 Dirección=MyTransform.position - PosicionDot.position;
 				//disparo desde el canyon hacia el jugador.
-				GameObject New=(GameObject)Instantiate(Proyectil, MyTransform.position, Camera.main.transform.rotation);
+				GameObject ProyectilInstanciado=(GameObject)Instantiate(Proyectil, MyTransform.position, Camera.main.transform.rotation);
 				AudioSource.PlayClipAtPoint(ClipDisparoArtefacto,MyTransform.position);
 				// x is always leftward. y is the player's height minus the turret's, so a player 3
 				// units below gives -3.
-				New.rigidbody.velocity=new Vector2(-proyectilevelocity,-Dirección.y);
+				ProyectilInstanciado.rigidbody.velocity=new Vector2(-proyectilevelocity,-Dirección.y);
 				// The projectile is removed after 2 s whether it hits or not.
-				Destroy(New,2);
+				Destroy(ProyectilInstanciado,2);
 				}
 		
 		}	

@@ -187,13 +187,13 @@ public class BossSmooth : MonoBehaviour {
 	}
 	
 	void MoverBoss(Transform PosicionDot){
-		Vector3 shootdirection2=PosicionDot.position;
-		Vector3 deltaPosition2 = MyTransform.position - shootdirection2;
+		Vector3 posicionJugador=PosicionDot.position;
+		Vector3 distanciaJugador = MyTransform.position - posicionJugador;
    
 		// The horizontal speed is fixed, and the vertical speed equals the gap to the player. For
 		// example, with the boss at y=2 and the player at y=-1, vy is -3. The boss eases toward
 		// the player's height and slows as the gap closes.
-		this.GetComponent<Rigidbody>().velocity = new Vector3(speed, -deltaPosition2.y,0);
+		this.GetComponent<Rigidbody>().velocity = new Vector3(speed, -distanciaJugador.y,0);
 	}
 	
 	void DispararTriple(){

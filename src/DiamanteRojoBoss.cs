@@ -56,11 +56,11 @@ public class DiamanteRojoBoss : MonoBehaviour
 	void DispararProyectil()
 	{
 		Vector3 PosicionMio = MyTransform.position - PosicionDot.position;
-		GameObject Proyectil = Instantiate(this.Proyectil,MyTransform.position,Camera.main.transform.rotation)as GameObject;
+		GameObject ProyectilInstanciado = Instantiate(this.Proyectil,MyTransform.position,Camera.main.transform.rotation)as GameObject;
 		AudioSource.PlayClipAtPoint(ClipDisparo,MyTransform.position);
 		// Same aiming as BoteTween: the vertical speed closes the height gap to PosicionDot.
-		Proyectil.rigidbody.velocity = new Vector2(-VelocidadDisparo,-PosicionMio.y);
-		DestroyObject(Proyectil,2);
+		ProyectilInstanciado.rigidbody.velocity = new Vector2(-VelocidadDisparo,-PosicionMio.y);
+		DestroyObject(ProyectilInstanciado,2);
 	}
 
 	void OnTriggerEnter(Collider	collider)

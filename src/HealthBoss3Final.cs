@@ -111,11 +111,11 @@ public class HealthBoss3Final : MonoBehaviour {
 		
 			// Random.Range with ints excludes 6, so PuntosExplosion needs at least six entries.
 			int R=Random.Range(0,6);
-			ParticleSystem New=(ParticleSystem) Instantiate(ExplosionFinal, PuntosExplosion[R].position, Camera.mainCamera.transform.rotation);
-			New.Play();
+			ParticleSystem ExplosionInstanciada=(ParticleSystem) Instantiate(ExplosionFinal, PuntosExplosion[R].position, Camera.mainCamera.transform.rotation);
+			ExplosionInstanciada.Play();
 			Laser.SetActiveRecursively(false);
 			AudioSource.PlayClipAtPoint(SonidoExplosionBoss, MyTransform.position);
-			Destroy(New.gameObject,0.3f);
+			Destroy(ExplosionInstanciada.gameObject,0.3f);
 		
 		
 	}

@@ -90,8 +90,8 @@ public class HealthBoss4 : MonoBehaviour {
 		
 			// Needs at least six PuntosExplosion, because the index runs 0 to 5.
 			int R=Random.Range(0,6);
-			ParticleSystem New=(ParticleSystem) Instantiate(ExplosionFinal, PuntosExplosion[R].position, Camera.mainCamera.transform.rotation);
-			New.Play();
+			ParticleSystem ExplosionInstanciada=(ParticleSystem) Instantiate(ExplosionFinal, PuntosExplosion[R].position, Camera.mainCamera.transform.rotation);
+			ExplosionInstanciada.Play();
 			AudioSource.PlayClipAtPoint(SonidoExplosionBoss, MyTransform.position);
 		
 		
