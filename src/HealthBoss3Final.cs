@@ -72,7 +72,7 @@ public class HealthBoss3Final : MonoBehaviour {
 			SaludActual=SaludMaxima;
 		}
 		if(SaludMaxima<1){
-			SaludMaxima=(int)1;
+			SaludMaxima=1;
 		}
 		
 	 	 // Anything below 1 counts as dead, and health is then pinned to 0. Golpe runs the death
@@ -94,8 +94,7 @@ public class HealthBoss3Final : MonoBehaviour {
 		Destroy(CuerpoMetal);
 		Destroy(CuboCuerpo);
 			JetPack.active=false;
-			ControlDotIphone Script=Dot.GetComponent<ControlDotIphone>();
-			Script.enabled=false;
+			Dot.GetComponent<ControlDotIphone>().enabled=false;
 			// Explosions start after 0.2 s and repeat every 0.2 s until Resplandor cancels them 4
 			// s later (2.5 + 1.5).
 			InvokeRepeating("ExplosionBoss", 0.2f, 0.2f);
@@ -112,11 +111,11 @@ public class HealthBoss3Final : MonoBehaviour {
 		
 			// Random.Range with ints excludes 6, so PuntosExplosion needs at least six entries.
 			int R=Random.Range(0,6);
-			ParticleSystem New=(ParticleSystem) Instantiate(ExplosionFinal, PuntosExplosion[R].position, Camera.mainCamera.transform.rotation);
-			New.Play();
+			ParticleSystem ExplosionInstanciada=(ParticleSystem) Instantiate(ExplosionFinal, PuntosExplosion[R].position, Camera.mainCamera.transform.rotation);
+			ExplosionInstanciada.Play();
 			Laser.SetActiveRecursively(false);
 			AudioSource.PlayClipAtPoint(SonidoExplosionBoss, MyTransform.position);
-			Destroy(New.gameObject,0.3f);
+			Destroy(ExplosionInstanciada.gameObject,0.3f);
 		
 		
 	}

@@ -50,7 +50,7 @@ public class HealthBoss4 : MonoBehaviour {
 			SaludActual=SaludMaxima;
 		}
 		if(SaludMaxima<1){
-			SaludMaxima=(int)1;
+			SaludMaxima=1;
 		}
 		
 	 	 // Golpe lets the death sequence run only once. Later hits still play the impact sound and
@@ -90,8 +90,8 @@ public class HealthBoss4 : MonoBehaviour {
 		
 			// Needs at least six PuntosExplosion, because the index runs 0 to 5.
 			int R=Random.Range(0,6);
-			ParticleSystem New=(ParticleSystem) Instantiate(ExplosionFinal, PuntosExplosion[R].position, Camera.mainCamera.transform.rotation);
-			New.Play();
+			ParticleSystem ExplosionInstanciada=(ParticleSystem) Instantiate(ExplosionFinal, PuntosExplosion[R].position, Camera.mainCamera.transform.rotation);
+			ExplosionInstanciada.Play();
 			AudioSource.PlayClipAtPoint(SonidoExplosionBoss, MyTransform.position);
 		
 		
