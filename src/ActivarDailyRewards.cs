@@ -25,9 +25,9 @@ public class ActivarDailyRewards : MonoBehaviour
 						//colocar en cero daily
 						PlayerPrefs.SetInt ("ActivarDaily", 0);
 						//capturar en daily
-						int Indice = PlayerPrefs.GetInt ("RegaloDaily");
+						int RegaloDaily = PlayerPrefs.GetInt ("RegaloDaily");
 						//activar animacion de daily
-						AnimarMenu (Indice - 1);
+						AnimarMenu (RegaloDaily - 1);
 
 				}
 		}

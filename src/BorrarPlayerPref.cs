@@ -150,26 +150,26 @@ public class BorrarPlayerPref : MonoBehaviour,IPointerClickHandler
         // Only the first level and the first planet start unlocked.
         DatosBloqueo[0] = true;
 		DatosPlaneta[0] = true;
-        int[] temp1 = new int[20];
-        string[] temp2 = new string[20];
-        bool[] temp3 = new bool[20];
-		bool[] temp4 = new bool[20];
-		bool[] temp5 = new bool[20];
-		bool[] temp6 = new bool[20];
-        DatosStardust.CopyTo(temp1);
-        DatosRanking.CopyTo(temp2);
-        DatosBloqueo.CopyTo(temp3);
-		DatosPlaneta.CopyTo(temp4);
-		DatosCorona.CopyTo(temp5);
-		DatosNivelCompletado.CopyTo(temp6);
+        int[] ArrayStardust = new int[20];
+        string[] ArrayRanking = new string[20];
+        bool[] ArrayBloqueo = new bool[20];
+		bool[] ArrayPlaneta = new bool[20];
+		bool[] ArrayCorona = new bool[20];
+		bool[] ArrayNivelCompletado = new bool[20];
+        DatosStardust.CopyTo(ArrayStardust);
+        DatosRanking.CopyTo(ArrayRanking);
+        DatosBloqueo.CopyTo(ArrayBloqueo);
+		DatosPlaneta.CopyTo(ArrayPlaneta);
+		DatosCorona.CopyTo(ArrayCorona);
+		DatosNivelCompletado.CopyTo(ArrayNivelCompletado);
 
-        PlayerPrefsX.SetIntArray("DatosStardust", temp1);
+        PlayerPrefsX.SetIntArray("DatosStardust", ArrayStardust);
         PlayerPrefs.SetInt("DatosScore", DatosScore);
-        PlayerPrefsX.SetStringArray("DatosRanking", temp2);
-        PlayerPrefsX.SetBoolArray("DatosBloqueo", temp3);
-		PlayerPrefsX.SetBoolArray("DatosPlaneta", temp4);
-		PlayerPrefsX.SetBoolArray("DatosCorona", temp5);
-		PlayerPrefsX.SetBoolArray("DatosNivelCompletado", temp6);
+        PlayerPrefsX.SetStringArray("DatosRanking", ArrayRanking);
+        PlayerPrefsX.SetBoolArray("DatosBloqueo", ArrayBloqueo);
+		PlayerPrefsX.SetBoolArray("DatosPlaneta", ArrayPlaneta);
+		PlayerPrefsX.SetBoolArray("DatosCorona", ArrayCorona);
+		PlayerPrefsX.SetBoolArray("DatosNivelCompletado", ArrayNivelCompletado);
         
         GameObject[] TodosLosNiveles = GameObject.FindGameObjectsWithTag("Nivel");
         // Fixed at 20 slots, so more than 20 tagged objects would index out of range.

@@ -104,11 +104,11 @@ public class BotonDaily : MonoBehaviour {
 	
     private void RegalarStardust(int Cantidad)
     {
-        int Stars = PlayerPrefs.GetInt("TotalStardusts");
-        Stars += Cantidad;
-        PlayerPrefs.SetInt("TotalStardusts", Stars);
-        ContadorStardust temp3 = FindObjectOfType(typeof(ContadorStardust)) as ContadorStardust;
-        temp3.ActualizarStardust(false);
+        int Stardusts = PlayerPrefs.GetInt("TotalStardusts");
+        Stardusts += Cantidad;
+        PlayerPrefs.SetInt("TotalStardusts", Stardusts);
+        ContadorStardust ScriptStardust = FindObjectOfType(typeof(ContadorStardust)) as ContadorStardust;
+        ScriptStardust.ActualizarStardust(false);
     }
     
     private void RegalarCorazon()

@@ -12,7 +12,7 @@ public class MeteoritoDailyRewards : MonoBehaviour {
 		
 		private Transform MyTransform;
 		private tk2dSprite SpriteActual;
-		private int i;
+		private int IndiceRegalo;
 		
 		public GameObject EstrellaPrefab;
 		public GameObject HeartPrefab;
@@ -48,12 +48,12 @@ public class MeteoritoDailyRewards : MonoBehaviour {
 	
 	private void CambiarSprite (){
 		AudioSource.PlayClipAtPoint(SonidosRegalo[1],MyTransform.position);
-		SpriteActual.spriteId = SpritesRegalo[i].spriteId;
-		i++;
+		SpriteActual.spriteId = SpritesRegalo[IndiceRegalo].spriteId;
+		IndiceRegalo++;
 		// The index wraps after 3, so the cycle is 0, 1, 2, 3 and then back to 0, one step every
 		// 0.3 s.
-		if (i >3){
-			i= 0;
+		if (IndiceRegalo >3){
+			IndiceRegalo= 0;
 		}
 	}
 	
