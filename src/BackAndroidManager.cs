@@ -26,9 +26,9 @@ public class BackAndroidManager : MonoBehaviour
         DontDestroyOnLoad(gameObject);
     }
 
-    void OnLevelWasLoaded(int nombreNivel)
+    void OnLevelWasLoaded(int indiceNivel)
     {
-        nivelCargado = nombreNivel;
+        nivelCargado = indiceNivel;
     }
 
     void Update()

@@ -128,11 +128,11 @@ public class CargarEscenaBoton : MonoBehaviour , IPointerClickHandler{
 				int TotalWorldPassed=0;
 				// This array is replaced by the stored one; the loop assumes it holds at least 20
 				// entries.
-				bool[] ListaEstrellas= new bool[20];
-				ListaEstrellas = PlayerPrefsX.GetBoolArray("DatosNivelCompletado");
+				bool[] ListaNivelCompletado= new bool[20];
+				ListaNivelCompletado = PlayerPrefsX.GetBoolArray("DatosNivelCompletado");
 				for(int i=0; i<20 ; i ++)
 				{
-					if(ListaEstrellas[i])
+					if(ListaNivelCompletado[i])
 					TotalWorldPassed++;
 					
 				}

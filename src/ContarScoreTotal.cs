@@ -6,15 +6,15 @@ public class ContarScoreTotal : MonoBehaviour {
 	private Text LabelScore;
 	public int  ContadorScore;
 	
-	private int ListaScore;
+	private int ScoreGuardado;
 	// Use this for initialization
 	void Start () {
 		
 		LabelScore = GetComponent <Text>();
 		
 		// A missing key reads as 0.
-		ListaScore= PlayerPrefs.GetInt("DatosScore");
-		ContadorScore = ListaScore ;
+		ScoreGuardado= PlayerPrefs.GetInt("DatosScore");
+		ContadorScore = ScoreGuardado ;
 		LabelScore.text = "BEST SCORE \n"+ContadorScore.ToString ();
 
 	}

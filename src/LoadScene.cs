@@ -73,7 +73,7 @@ public class LoadScene : MonoBehaviour,IPointerClickHandler  {
 	public void ComprobarBloqueo(){
 
 		bool[] BloqueosLevel= new bool[20];
-		bool[] CorId= new bool[20];
+		bool[] Coronas= new bool[20];
 		bool[] NivelCompletado = new bool[20];
 
 		// ActivarEstrella is sent both here and again when unlocked; DontRequireReceiver keeps it
@@ -81,10 +81,10 @@ public class LoadScene : MonoBehaviour,IPointerClickHandler  {
 		SendMessage("ActivarEstrella",SendMessageOptions.DontRequireReceiver);
 		
 		BloqueosLevel= PlayerPrefsX.GetBoolArray("DatosBloqueo");
-		CorId= PlayerPrefsX.GetBoolArray("DatosCorona");
+		Coronas= PlayerPrefsX.GetBoolArray("DatosCorona");
 		NivelCompletado = PlayerPrefsX.GetBoolArray("DatosNivelCompletado");
 
-		if(CorId[NivelDatos]){
+		if(Coronas[NivelDatos]){
 			
 			Corona.enabled=true;
 
