@@ -38,8 +38,7 @@ public class ContadorEstrellas : MonoBehaviour {
         }
         
         // Daily stars are stored apart from the rank stars and are added on top.
-        int DailyEstrellas = PlayerPrefs.GetInt("EstrellasDaily");
-        AcumEstrellas += DailyEstrellas;
+        AcumEstrellas += PlayerPrefs.GetInt("EstrellasDaily");
         
         GetComponent<Text>().text = AcumEstrellas.ToString();
 	

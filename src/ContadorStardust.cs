@@ -31,8 +31,7 @@ public class ContadorStardust : MonoBehaviour
             StardustsTotales = PlayerPrefs.GetInt("TotalStardusts");
 
         // Needs a Text component on the same object, otherwise this throws.
-        Text TextoStardust = (Text)GetComponent<Text>();
-        TextoStardust.text = StardustsTotales.ToString();
+        GetComponent<Text>().text = StardustsTotales.ToString();
 
     }
 

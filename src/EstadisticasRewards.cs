@@ -35,8 +35,7 @@ public class EstadisticasRewards : MonoBehaviour{
 
 	public void HacerEstadistica (int Trigger){
 		StartCoroutine(AnimarPanel());
-		ManejadorNiveles StarSc = GameObject.Find("ManejadorNiveles").GetComponent<ManejadorNiveles>();
-		Stardust = StarSc.Stardust;
+		Stardust = GameObject.Find("ManejadorNiveles").GetComponent<ManejadorNiveles>().Stardust;
 
 		// Only the collider path (Trigger 0) turns on the panels.
 		if (Trigger == 0) {

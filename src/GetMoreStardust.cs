@@ -15,6 +15,6 @@ public class GetMoreStardust : MonoBehaviour, IPointerClickHandler{
 	 	}
 	 	// Every click creates a new store canvas. "CanvasTiendaItem" must be in a Resources
 	 	// folder.
-	 	GameObject Tienda = Instantiate(Resources.Load("CanvasTiendaItem", typeof(GameObject))) as GameObject;
+	 	Instantiate(Resources.Load("CanvasTiendaItem", typeof(GameObject)));
     }
 }

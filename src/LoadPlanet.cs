@@ -105,8 +105,7 @@ public class LoadPlanet : MonoBehaviour,IPointerClickHandler {
 			CamaraSalirSiguiente.CamaraDestino = CamaraOrigen;
 			CamaraSalirSiguiente.IsMenuPrincipal=false;
 			CamaraSalirSiguiente.llenarMainMenu=false;
-			ActivarCamaraTienda ScriptTienda = GameObject.Find("BotonTienda").GetComponent<ActivarCamaraTienda>();
-			ScriptTienda.Tienda=false;
+			GameObject.Find("BotonTienda").GetComponent<ActivarCamaraTienda>().Tienda=false;
 		}
 		else if (!NivelDesbloqueado){
 			PanelEstrellasRestantes.SetActive(true);

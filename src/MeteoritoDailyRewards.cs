@@ -116,8 +116,7 @@ public class MeteoritoDailyRewards : MonoBehaviour {
 			Particles.Play();
 			DestroyObject(Particles.gameObject,1);
 			ScriptControlDot.ActivarBurbuja(false);
-			Final ScriptFinal = GameObject.Find("FinEscena").GetComponent<Final>();
-			ScriptFinal.QuitarControles();
+			GameObject.Find("FinEscena").GetComponent<Final>().QuitarControles();
 			if(ScriptSuelo.SueloActivo){
 				ScriptControlDot.CambiarGround(true);
 			}

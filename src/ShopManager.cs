@@ -304,8 +304,7 @@ public class ShopManager : MonoBehaviour {
             // Power-up buttons sit in a running level, so the heart is also added to the live
             // shield display.
             if(IsPowerUp){
-              DibujadorCorazones DibujadorAux=GameObject.Find("DibujadorCorazones").GetComponent<DibujadorCorazones>();
-              DibujadorAux.AddShieldHeart();
+              GameObject.Find("DibujadorCorazones").GetComponent<DibujadorCorazones>().AddShieldHeart();
             }
             if(Clicks==3){
               SpriteBoton.gameObject.GetComponent<Button>().interactable = false;
@@ -496,8 +495,7 @@ public class ShopManager : MonoBehaviour {
               if(Botones.Length>0){
                 for(int i=0;i<Botones.Length;i++){
                   Botones[i].tag="Untagged";
-                  GameObject Bloquear=Botones[i];
-                  Bloquear.GetComponent<Button>().interactable = true;
+                  Botones[i].GetComponent<Button>().interactable = true;
                 }
               }
                 if(LabelTraje1.text=="SELECTED"){
@@ -533,8 +531,7 @@ public class ShopManager : MonoBehaviour {
               // This button keeps its "Traje" tag, and only the others are released.
               if(Botones[i]!=this.gameObject){
                 Botones[i].tag="Untagged";
-                Button Bloquear=Botones[i].GetComponent<Button>();
-                Bloquear.interactable=true;
+                Botones[i].GetComponent<Button>().interactable=true;
               }
             }
           }
@@ -565,8 +562,7 @@ public class ShopManager : MonoBehaviour {
           if(Botones.Length>0){
             for(int i=0;i<Botones.Length;i++){
               Botones[i].tag="Untagged";
-              Button Bloquear=Botones[i].GetComponent<Button>();
-              Bloquear.interactable=true;
+              Botones[i].GetComponent<Button>().interactable=true;
             }
           }
             if(LabelTraje1.text=="SELECTED"){
@@ -599,8 +595,7 @@ public class ShopManager : MonoBehaviour {
             for(int i=0;i<Botones.Length;i++){
               if(Botones[i]!=this.gameObject){
                 Botones[i].tag="Untagged";
-                Button Bloquear=Botones[i].GetComponent<Button>();
-                Bloquear.interactable=true;
+                Botones[i].GetComponent<Button>().interactable=true;
               }
             }
           }
@@ -629,8 +624,7 @@ public class ShopManager : MonoBehaviour {
           for(int i=0;i<Botones1.Length;i++){
             if(Botones1[i]!=this.gameObject){
               Botones1[i].tag="Untagged";
-              Button Bloquear=Botones1[i].GetComponent<Button>();
-              Bloquear.interactable=true;
+              Botones1[i].GetComponent<Button>().interactable=true;
             }
           }
         }
