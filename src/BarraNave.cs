@@ -61,9 +61,9 @@ public class BarraNave : MonoBehaviour {
 		ScriptScore.TerminarScore();
 		
 	
-		EstadisticaBonus Script;										//preparamos script
+		EstadisticaBonus ScriptEstadisticas;										//preparamos script
 		// Needs a "FinEscena" object with EstadisticaBonus in the scene.
-		Script = GameObject.Find("FinEscena").GetComponent<EstadisticaBonus>();
+		ScriptEstadisticas = GameObject.Find("FinEscena").GetComponent<EstadisticaBonus>();
 		
 		GameObject[] tagged = GameObject.FindGameObjectsWithTag ("Meteorito");			//destruimos meteoritos
 		GameObject[] taggedItem = GameObject.FindGameObjectsWithTag ("Item");			//destruimos Items
@@ -84,7 +84,7 @@ public class BarraNave : MonoBehaviour {
 					{
 				    	Destroy(taggedStardust[i]);
 					}		
-		Script.ActivarFinal();
+		ScriptEstadisticas.ActivarFinal();
 		
 		}
 	

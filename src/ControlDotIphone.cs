@@ -420,11 +420,11 @@ public class ControlDotIphone : MonoBehaviour {
 		if (ActivarTactil)
 		{
 
-			foreach(Touch TactoldeMI in Input.touches)
+			foreach(Touch Toque in Input.touches)
 				{
-					if (TactoldeMI.position.x < PantallaDividida)
+					if (Toque.position.x < PantallaDividida)
 					{
-						if(TactoldeMI.phase == TouchPhase.Began)
+						if(Toque.phase == TouchPhase.Began)
 						{
 							// A new touch keeps upward speed but replaces a fall with 1, so thrust
 							// starts slightly upward.
@@ -436,7 +436,7 @@ public class ControlDotIphone : MonoBehaviour {
 								VelocidadSalto = 1.0f;
 							}
 						}
-						else if(TactoldeMI.phase == TouchPhase.Stationary || TactoldeMI.phase == TouchPhase.Moved)
+						else if(Toque.phase == TouchPhase.Stationary || Toque.phase == TouchPhase.Moved)
 						{
 							if(!AnimJetPack1.enableEmission && TrajeDot=="Normal")
 							{
@@ -454,7 +454,7 @@ public class ControlDotIphone : MonoBehaviour {
 							MoverDireccion.y= VelocidadSalto;
 							MoverDireccion.x = Velocidad;
 						}
-						else if(TactoldeMI.phase == TouchPhase.Ended || TactoldeMI.phase == TouchPhase.Canceled)
+						else if(Toque.phase == TouchPhase.Ended || Toque.phase == TouchPhase.Canceled)
 						{
 							AnimJetPack1.enableEmission=false;
 							// Releasing keeps 20% of the speed, so 30 becomes 6 before gravity

@@ -57,10 +57,10 @@ public class EstadisticaBonus : MonoBehaviour
 	{
 		ScriptBarra.CancelarBarra();
 		ScriptScroll.CambiarIzquierda();
-		bool[] Bool = new bool[20];
-		Bool = PlayerPrefsX.GetBoolArray("DatosPlaneta");
-		Bool[NivelPlaneta] = true;
-		PlayerPrefsX.SetBoolArray("DatosPlaneta",Bool);
+		bool[] ListaPlanet = new bool[20];
+		ListaPlanet = PlayerPrefsX.GetBoolArray("DatosPlaneta");
+		ListaPlanet[NivelPlaneta] = true;
+		PlayerPrefsX.SetBoolArray("DatosPlaneta",ListaPlanet);
 		StartCoroutine(Delay());
 	}
 
@@ -167,33 +167,33 @@ public class EstadisticaBonus : MonoBehaviour
 	{
 		Clase = "B";
 		EstrellaColor[0].transform.position = Estrella1.transform.position;
-		float PosicionX = Estrella1.transform.localScale.x;
-		float PosicionY = Estrella1.transform.localScale.y;
+		float EscalaX = Estrella1.transform.localScale.x;
+		float EscalaY = Estrella1.transform.localScale.y;
 		AudioSource.PlayClipAtPoint(SonidoEstrella,MyTransform.position);
 		// ScaleAdd adds the outline star's scale to the coloured star's current scale.
-		iTween.ScaleAdd(EstrellaColor[0],iTween.Hash("x",PosicionX,"y",PosicionY, "time", 1,"easetype","easeoutback"));
+		iTween.ScaleAdd(EstrellaColor[0],iTween.Hash("x",EscalaX,"y",EscalaY, "time", 1,"easetype","easeoutback"));
 	}
 	
 	void HacerClaseA()
 	{
 		Clase = "A";
 		EstrellaColor[0].transform.position = Estrella1.transform.position;
-		float PosicionX = Estrella1.transform.localScale.x;
-		float PosicionY = Estrella1.transform.localScale.y;
+		float EscalaX = Estrella1.transform.localScale.x;
+		float EscalaY = Estrella1.transform.localScale.y;
 		AudioSource.PlayClipAtPoint(SonidoEstrella,MyTransform.position);
 		// Chains into the second star; false stops the chain there.
-		iTween.ScaleAdd(EstrellaColor[0],iTween.Hash("x",PosicionX,"y",PosicionY,"time", 1,"easetype","easeoutback","oncomplete","AnimarEstrella2", "oncompletetarget", gameObject, "oncompleteparams", false));
+		iTween.ScaleAdd(EstrellaColor[0],iTween.Hash("x",EscalaX,"y",EscalaY,"time", 1,"easetype","easeoutback","oncomplete","AnimarEstrella2", "oncompletetarget", gameObject, "oncompleteparams", false));
 	}
 	
 	void HacerClaseAPlus()
 	{
 		Clase = "A+";
 		EstrellaColor[0].transform.position = Estrella1.transform.position;
-		float PosicionX = Estrella1.transform.localScale.x;
-		float PosicionY = Estrella1.transform.localScale.y;
+		float EscalaX = Estrella1.transform.localScale.x;
+		float EscalaY = Estrella1.transform.localScale.y;
 		AudioSource.PlayClipAtPoint(SonidoEstrella,MyTransform.position);
 		// True tells AnimarEstrella2 to go on to the third star.
-		iTween.ScaleAdd(EstrellaColor[0],iTween.Hash("x",PosicionX,"y",PosicionY, "time", 1,"easetype","easeoutback","oncomplete","AnimarEstrella2", "oncompletetarget", gameObject, "oncompleteparams", true));
+		iTween.ScaleAdd(EstrellaColor[0],iTween.Hash("x",EscalaX,"y",EscalaY, "time", 1,"easetype","easeoutback","oncomplete","AnimarEstrella2", "oncompletetarget", gameObject, "oncompleteparams", true));
 	}
 	
 	
@@ -203,14 +203,14 @@ public class EstadisticaBonus : MonoBehaviour
 	void AnimarEstrella2(bool Final)
 	{
 		EstrellaColor[1].transform.position = Estrella2.transform.position;
-		float PosicionX = Estrella2.transform.localScale.x;
-		float PosicionY = Estrella2.transform.localScale.y;
+		float EscalaX = Estrella2.transform.localScale.x;
+		float EscalaY = Estrella2.transform.localScale.y;
 		AudioSource.PlayClipAtPoint(SonidoEstrella,MyTransform.position);
 		if(!Final)
-		{iTween.ScaleAdd(EstrellaColor[1],iTween.Hash("x",PosicionX,"y",PosicionY,"time", 1,"easetype","easeoutback"));}
+		{iTween.ScaleAdd(EstrellaColor[1],iTween.Hash("x",EscalaX,"y",EscalaY,"time", 1,"easetype","easeoutback"));}
 		
 		else{
-			iTween.ScaleAdd(EstrellaColor[1],iTween.Hash("x",PosicionX,"y",PosicionY,"time", 1,"easetype","easeoutback","oncomplete","AnimarEstrella3", "oncompletetarget", gameObject));
+			iTween.ScaleAdd(EstrellaColor[1],iTween.Hash("x",EscalaX,"y",EscalaY,"time", 1,"easetype","easeoutback","oncomplete","AnimarEstrella3", "oncompletetarget", gameObject));
 		}
 		
 	}
@@ -218,10 +218,10 @@ public class EstadisticaBonus : MonoBehaviour
 	void AnimarEstrella3()
 	{
 		EstrellaColor[2].transform.position = Estrella3.transform.position;
-		float PosicionX = Estrella3.transform.localScale.x;
-		float PosicionY = Estrella3.transform.localScale.y;
+		float EscalaX = Estrella3.transform.localScale.x;
+		float EscalaY = Estrella3.transform.localScale.y;
 		AudioSource.PlayClipAtPoint(SonidoEstrella,MyTransform.position);
-		iTween.ScaleAdd(EstrellaColor[2],iTween.Hash("x",PosicionX,"y",PosicionY,"time", 1,"easetype","easeoutback"));
+		iTween.ScaleAdd(EstrellaColor[2],iTween.Hash("x",EscalaX,"y",EscalaY,"time", 1,"easetype","easeoutback"));
 		// The gem shows only when this level has a crown, one second after the third star starts.
 		if(ListaCorona[NivelGuardarDatos])
 		{
@@ -257,8 +257,8 @@ public class EstadisticaBonus : MonoBehaviour
 			ListaScore = ScriptScore.ScoreAcumulado;
 			PlayerPrefs.SetInt("DatosScore",ListaScore);
 			LabelEstadisticas[1].text = ListaScore.ToString();
-			RandomizeColorLabel Script = LabelEstadisticas[1].gameObject.GetComponent ("RandomizeColorLabel") as RandomizeColorLabel;
-			Script.enabled = true;
+			RandomizeColorLabel NewRecordLetras = LabelEstadisticas[1].gameObject.GetComponent ("RandomizeColorLabel") as RandomizeColorLabel;
+			NewRecordLetras.enabled = true;
 			
 		}
 		

@@ -85,8 +85,8 @@ public class Estadisticas : MonoBehaviour{
 			isCorona = false;
 		}
 		StartCoroutine(AnimarPanel());
-		ManejadorNiveles StarSc = GameObject.Find("ManejadorNiveles").GetComponent<ManejadorNiveles>();
-		Stardust = StarSc.Stardust;
+		ManejadorNiveles ScriptNiveles = GameObject.Find("ManejadorNiveles").GetComponent<ManejadorNiveles>();
+		Stardust = ScriptNiveles.Stardust;
 
 		int DobleValor = PlayerPrefs.GetInt("DobleValor");
 		// With DobleValor set, the count is halved by integer division before grading, so 50
@@ -307,7 +307,7 @@ public class Estadisticas : MonoBehaviour{
 		bool[]					DatosBloqueo		= new bool[20];
 		bool[]					DatosNivelCompletado = new bool[20];
 		
-		int 					Metedura  = 0;
+		int 					NivelesCompletados  = 0;
 
 		ListaCorona = PlayerPrefsX.GetBoolArray("DatosCorona");
 		DatosStardust = PlayerPrefsX.GetIntArray("DatosStardust");
@@ -380,14 +380,14 @@ public class Estadisticas : MonoBehaviour{
 				}
 			}
 		}
-		// A level counts as fully completed only with both the crown and an A+ ranking. Metedura
+		// A level counts as fully completed only with both the crown and an A+ ranking. NivelesCompletados
 		// then counts completed slots out of 20.
 		if ((ListaCorona[NivelGuardarDatos]) && (DatosRanking[NivelGuardarDatos]=="A+")) {
 			DatosNivelCompletado[NivelGuardarDatos] = true;
 			for(int i = 0; i < 20; i++) {
-				if(DatosNivelCompletado[i]){ Metedura++; }
+				if(DatosNivelCompletado[i]){ NivelesCompletados++; }
 			}
-			if(Metedura == 14) {
+			if(NivelesCompletados == 14) {
 			}
 		}
 		

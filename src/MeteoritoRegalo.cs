@@ -11,7 +11,7 @@ public class MeteoritoRegalo : MonoBehaviour {
 		
 		private Transform MyTransform;
 		private tk2dSprite SpriteActual;
-		private int i;
+		private int IndiceSprite;
 		public int NivelGuardarDatos ;
 		public GameObject BitPrefab;
 		public GameObject PiruletaPrefab;
@@ -44,10 +44,10 @@ public class MeteoritoRegalo : MonoBehaviour {
 	
 	private void CambiarSprite (){
 		AudioSource.PlayClipAtPoint(SonidosRegalo[1],MyTransform.position);
-		SpriteActual.spriteId = SpritesRegalo[i].spriteId;
-		i++;
-		if (i >3){
-			i= 0;
+		SpriteActual.spriteId = SpritesRegalo[IndiceSprite].spriteId;
+		IndiceSprite++;
+		if (IndiceSprite >3){
+			IndiceSprite= 0;
 		}
 	}
 	

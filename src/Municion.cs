@@ -17,15 +17,15 @@ public class Municion : MonoBehaviour
 	{
 		if (other.gameObject.tag == "Player")
 		{
-			ArmasEstado component = this.Arma.GetComponent<ArmasEstado>();
-			component.MunicionActual += this.NumeroBalas;
+			ArmasEstado EstadoArma = this.Arma.GetComponent<ArmasEstado>();
+			EstadoArma.MunicionActual += this.NumeroBalas;
 			// Clamps the pickup so ammo never exceeds MunicionTotal; 95 + 10 with total 100 gives
 			// 100.
-			if (component.MunicionActual > component.MunicionTotal)
+			if (EstadoArma.MunicionActual > EstadoArma.MunicionTotal)
 			{
-				component.MunicionActual = component.MunicionTotal;
+				EstadoArma.MunicionActual = EstadoArma.MunicionTotal;
 			}
-			this.GuiMunicion.text = component.MunicionActual.ToString();
+			this.GuiMunicion.text = EstadoArma.MunicionActual.ToString();
 			UnityEngine.Object.Destroy(base.gameObject);
 		}
 	}

@@ -21,12 +21,12 @@ public class ScriptControlEstrellas : MonoBehaviour {
 			
 			// Every star spawns the first prefab 5.5 units above Dot; only the pulsed star differs
 			// by index.
-			GameObject ScriptEstrella= Instantiate(Estrella[0], new Vector2(Dot.position.x,Dot.position.y + 5.5f),Camera.mainCamera.transform.rotation) as GameObject;
+			GameObject EfectoEstrella= Instantiate(Estrella[0], new Vector2(Dot.position.x,Dot.position.y + 5.5f),Camera.mainCamera.transform.rotation) as GameObject;
 			
-			ScriptEstrella.transform.parent=Dot.transform;
-			iTween.ScaleTo(ScriptEstrella,iTween.Hash("x",2,"y",2,"time",0.5f,"easetype", "easeoutback"));
+			EfectoEstrella.transform.parent=Dot.transform;
+			iTween.ScaleTo(EfectoEstrella,iTween.Hash("x",2,"y",2,"time",0.5f,"easetype", "easeoutback"));
 			// Removes the spawned star after 3 seconds, after its 0.5 second scale finishes.
-			DestroyObject(ScriptEstrella,3);
+			DestroyObject(EfectoEstrella,3);
 			iTween.PunchScale(Estrella[0],iTween.Hash("x",1.5f,"y",1.5f,"time",0.8f));
 			
 			
@@ -36,11 +36,11 @@ public class ScriptControlEstrellas : MonoBehaviour {
 		
 		if (EstrellaRecibida==2){
 			
-			GameObject ScriptEstrella= Instantiate(Estrella[0], new Vector2(Dot.position.x,Dot.position.y + 5.5f),Camera.mainCamera.transform.rotation) as GameObject;
+			GameObject EfectoEstrella= Instantiate(Estrella[0], new Vector2(Dot.position.x,Dot.position.y + 5.5f),Camera.mainCamera.transform.rotation) as GameObject;
 			
-			ScriptEstrella.transform.parent=Dot.transform;
-			iTween.ScaleTo(ScriptEstrella,iTween.Hash("x",2,"y",2,"time",0.5f,"easetype", "easeoutback"));
-			DestroyObject(ScriptEstrella,3);
+			EfectoEstrella.transform.parent=Dot.transform;
+			iTween.ScaleTo(EfectoEstrella,iTween.Hash("x",2,"y",2,"time",0.5f,"easetype", "easeoutback"));
+			DestroyObject(EfectoEstrella,3);
 			
 			iTween.PunchScale(Estrella[1],iTween.Hash("x",1.5f,"y",1.5f,"time",0.8f));
 			
@@ -53,11 +53,11 @@ public class ScriptControlEstrellas : MonoBehaviour {
 		
 		if (EstrellaRecibida==3){
 			
-			GameObject ScriptEstrella= Instantiate(Estrella[0], new Vector2(Dot.position.x,Dot.position.y + 5.5f),Camera.mainCamera.transform.rotation) as GameObject;
+			GameObject EfectoEstrella= Instantiate(Estrella[0], new Vector2(Dot.position.x,Dot.position.y + 5.5f),Camera.mainCamera.transform.rotation) as GameObject;
 			
-			ScriptEstrella.transform.parent=Dot.transform;
-			iTween.ScaleTo(ScriptEstrella,iTween.Hash("x",2,"y",2,"time",0.5f,"easetype", "easeoutback"));
-			DestroyObject(ScriptEstrella,3);
+			EfectoEstrella.transform.parent=Dot.transform;
+			iTween.ScaleTo(EfectoEstrella,iTween.Hash("x",2,"y",2,"time",0.5f,"easetype", "easeoutback"));
+			DestroyObject(EfectoEstrella,3);
 			iTween.PunchScale(Estrella[2],iTween.Hash("x",1.5f,"y",1.5f,"time",0.8f));
 			
 			
