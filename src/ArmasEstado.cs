@@ -73,9 +73,9 @@ public class ArmasEstado : MonoBehaviour
 	/// <summary>
 	/// Called by the pool on reuse; the pool reference must be stored before any unspawn path runs.
 	/// </summary>
-	private void OnSpawn(BreedPool pmp)
+	private void OnSpawn(BreedPool poolOrigen)
 	{
-		this.pool = pmp;
+		this.pool = poolOrigen;
 		if (this.Tipo == ArmasEstado.TiposDisparo.Proyectil || this.Tipo == ArmasEstado.TiposDisparo.Metralleta)
 		{
 			this.MyRigidbody.velocity = new Vector2(this.Aceleracion, 0f);

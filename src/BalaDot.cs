@@ -13,9 +13,9 @@ public class BalaDot : MonoBehaviour
 		this.MyRigidbody = base.rigidbody;
 	}
 	
-	private void OnSpawn(BreedPool pmp)
+	private void OnSpawn(BreedPool poolOrigen)
 	{
-		this.pool = pmp;
+		this.pool = poolOrigen;
 		// Fixed speed of 70 along world x on every spawn; lifetime is 0.6 s unless a trigger
 		// unspawns it first.
 		this.MyRigidbody.velocity = new Vector3(70f, 0f, 0f);

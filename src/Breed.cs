@@ -25,9 +25,9 @@ public class Breed
 	}
 	
 	// Create a new pool
-	public BreedPool Create(string name, GameObject obj)
+	public BreedPool Create(string name, GameObject prefab)
 	{
-		BreedPool newPool = new BreedPool(name, obj);
+		BreedPool newPool = new BreedPool(name, prefab);
 		pools.Add(newPool);
 		
 		return newPool;

@@ -14,10 +14,10 @@ public class BreedPool
 	ArrayList disponibles;
 	ArrayList activos;
 	
-	public BreedPool(string name, GameObject obj)
+	public BreedPool(string name, GameObject prefab)
 	{
 		this.name = name;
-		prefab = obj;
+		this.prefab = prefab;
 		disponibles = new ArrayList();
 		activos = new ArrayList();
 	}
