@@ -45,10 +45,8 @@ public class AnimarStardust : MonoBehaviour {
 	}
 
 	void GuardarDistancia(Transform PosicionDott){
-		Vector3 a;
-		a = PosicionDott.position;
 		// Signed x gap only, so it also fires once the player has passed the star.
-		if ((gameObject.transform.position - a).x < DistanciaaGuardar) {
+		if ((gameObject.transform.position - PosicionDott.position).x < DistanciaaGuardar) {
 			GuardaDistancia = false;
 		}
 

@@ -50,8 +50,7 @@ public class Cronometro : MonoBehaviour
 	    // At zero Dead ends the run; the beep above still plays on this last tick.
 	    if(seconds == 0)
 	    {
-		GameObject GameController2 = GameObject.Find("DibujadorCorazones");
-		DibujadorCorazones ScriptCorazones =  GameController2.GetComponent<DibujadorCorazones>();
+		DibujadorCorazones ScriptCorazones =  GameObject.Find("DibujadorCorazones").GetComponent<DibujadorCorazones>();
 		ScriptCorazones.Dead();
 	    }
 

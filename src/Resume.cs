@@ -56,18 +56,15 @@ public class Resume : MonoBehaviour, IPointerClickHandler {
 		}
 		for(int i = 0; i < ScriptHermite.Length; i++)
 		{
-			HermiteTween ScriptHermite_ = ScriptHermite[i].GetComponent<HermiteTween>();
-			ScriptHermite_.IsPause = false;
+			ScriptHermite[i].GetComponent<HermiteTween>().IsPause = false;
 		}
 		for(int i = 0; i < ScriptBote.Length; i++)
 		{
-			BoteTween ScriptHermite_ = ScriptBote[i].GetComponent<BoteTween>();
-			ScriptHermite_.IsPause = false;
+			ScriptBote[i].GetComponent<BoteTween>().IsPause = false;
 		}
 		for(int i = 0; i < AudioRayo.Length; i++)
 		{
-			AudioSource SonidoRayo_ = AudioRayo[i].GetComponent<AudioSource>();
-			SonidoRayo_.Play();
+			AudioRayo[i].GetComponent<AudioSource>().Play();
 		}
 		
 		// TimeScaleIndependentUpdate lets these tweens run even while Time.timeScale is 0.

@@ -12,9 +12,8 @@ public class TriggerTecho : MonoBehaviour {
 	{
 		if(Hit.tag == "Suelo")
 		{
-			ControlDotIphone _ScriptControl = Dot.GetComponent<ControlDotIphone>();
 			// Zeroes vertical movement whenever this trigger touches a Suelo-tagged collider.
-			_ScriptControl.MoverDireccion.y = 0;
+			Dot.GetComponent<ControlDotIphone>().MoverDireccion.y = 0;
 		}
 	}
 }
