@@ -65,8 +65,8 @@ public class PausaDot : MonoBehaviour , IPointerClickHandler
 		CamaraEstadisticas.SetActive (true);
 		// The stardust counter is refreshed only in scenes that have one.
 		if (FindObjectOfType (typeof(ContadorStardust))) {
-			ContadorStardust CS = FindObjectOfType (typeof(ContadorStardust)) as ContadorStardust;
-			CS.ActualizarStardust (true);
+			ContadorStardust ScriptContador = FindObjectOfType (typeof(ContadorStardust)) as ContadorStardust;
+			ScriptContador.ActualizarStardust (true);
 		}
 		ObjetosResucitar.SetActive(false);
 		ObjetosPausa.SetActive(true);
