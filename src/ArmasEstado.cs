@@ -84,11 +84,11 @@ public class ArmasEstado : MonoBehaviour
 		{
 			// Random.Range with ints excludes the upper bound, so vertical spread is -30..29 here
 			// and -10..9 for the flamethrower.
-			this.MyRigidbody.velocity = new Vector2(this.Aceleracion, (float)UnityEngine.Random.Range(-30, 30));
+			this.MyRigidbody.velocity = new Vector2(this.Aceleracion, UnityEngine.Random.Range(-30, 30));
 		}
 		if (this.Tipo == ArmasEstado.TiposDisparo.Lanzallamas)
 		{
-			this.MyRigidbody.velocity = new Vector2(this.Aceleracion, (float)UnityEngine.Random.Range(-10, 10));
+			this.MyRigidbody.velocity = new Vector2(this.Aceleracion, UnityEngine.Random.Range(-10, 10));
 		}
 		// Every spawn starts a timed unspawn, so a bullet that already hit something is unspawned
 		// again when ntime elapses.
