@@ -98,8 +98,8 @@ public class DibujadorCorazonesInterlude : MonoBehaviour {
 			// This shares tparam with the red-light fade, which resets it to 0 before this fade
 			// can begin.
 			tparam += Time.deltaTime * 2;
-			alpha = Mathf.Lerp(0f, 1, tparam);
-			FundidoNegroSprite.color = new Color(FundidoNegroSprite.color.r, FundidoNegroSprite.color.g, FundidoNegroSprite.color.b, alpha);
+			AlphaFundido = Mathf.Lerp(0f, 1, tparam);
+			FundidoNegroSprite.color = new Color(FundidoNegroSprite.color.r, FundidoNegroSprite.color.g, FundidoNegroSprite.color.b, AlphaFundido);
 
 			if(tparam >= 1)
 			{
@@ -110,7 +110,7 @@ public class DibujadorCorazonesInterlude : MonoBehaviour {
 		}
 	}
 
-	float alpha;
+	float AlphaFundido;
 
 	IEnumerator CargarEscena()
 	{

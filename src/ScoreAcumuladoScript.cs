@@ -4,7 +4,7 @@ public class ScoreAcumuladoScript : MonoBehaviour
 {
 		//tk2d mesh
 		public tk2dTextMesh TextoScore;
-		private tk2dTextMesh TextScore;
+		private tk2dTextMesh TextoInstanciado;
 
 		private GameObject ObjetoScore;
 		//variables enteras
@@ -78,12 +78,12 @@ public class ScoreAcumuladoScript : MonoBehaviour
 				//(object)cast objeto
 				ObjetoScore = Instantiate (TextoScore.gameObject, new Vector2 (Position.x - 1.3f, Position.y), Camera.mainCamera.transform.rotation) as GameObject;
 
-				TextScore = ObjetoScore.GetComponent<tk2dTextMesh> ();
+				TextoInstanciado = ObjetoScore.GetComponent<tk2dTextMesh> ();
 
-				TextScore.text = ScoreRecibido.ToString ();
+				TextoInstanciado.text = ScoreRecibido.ToString ();
 
-				TextScore.renderer.enabled = true;
-				TextScore.Commit ();
+				TextoInstanciado.renderer.enabled = true;
+				TextoInstanciado.Commit ();
 
 
 				// Niveles is set only once a scene with a Niveles-tagged object has loaded. Before
