@@ -16,8 +16,7 @@ public class ArrastrarObjeto : MonoBehaviour {
 	/// </summary>
 	void OnMouseOver (){
 		if (Input.GetMouseButton(0)){
-			Vector3 MyVector=Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x,Input.mousePosition.y,transform.position.z-Camera.main.transform.position.z));
-			transform.position=MyVector;
+			transform.position=Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x,Input.mousePosition.y,transform.position.z-Camera.main.transform.position.z));
 		}
 
 	}

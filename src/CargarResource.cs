@@ -6,7 +6,7 @@ public class CargarResource : MonoBehaviour {
 	void Start() {
 		// StringRecurso is a path under a Resources folder and must name a GameObject. The copy is
 		// placed here but not parented.
-		GameObject myBit = (GameObject)Instantiate(Resources.Load(StringRecurso, typeof(GameObject))) as GameObject;
+		GameObject myBit = Instantiate(Resources.Load(StringRecurso, typeof(GameObject))) as GameObject;
 		myBit.transform.position = transform.position;
 	}
 }

@@ -15,8 +15,7 @@ public class Disparo : MonoBehaviour
 	
 	private void Start()
 	{
-		ArmasEstado component = this.Arma.GetComponent<ArmasEstado>();
-		this.AceleracionArma = component.Aceleracion;
+		this.AceleracionArma = this.Arma.GetComponent<ArmasEstado>().Aceleracion;
 	}
 	
 	private void Update()
