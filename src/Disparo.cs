@@ -24,10 +24,10 @@ public class Disparo : MonoBehaviour
 		// both stop shots.
 		if (Input.GetButtonDown("Fire1") && Time.timeScale == 1f)
 		{
-			GameObject gameObject = UnityEngine.Object.Instantiate(this.Arma, this.PuntoDisparo.position, Camera.main.transform.rotation) as GameObject;
+			GameObject bala = UnityEngine.Object.Instantiate(this.Arma, this.PuntoDisparo.position, Camera.main.transform.rotation) as GameObject;
 			// VelocityChange ignores mass, so the bullet starts at AceleracionArma along its own x
 			// axis.
-			gameObject.rigidbody.AddRelativeForce(new Vector3(this.AceleracionArma, 0f, 0f), ForceMode.VelocityChange);
+			bala.rigidbody.AddRelativeForce(new Vector3(this.AceleracionArma, 0f, 0f), ForceMode.VelocityChange);
 		}
 	}
 	

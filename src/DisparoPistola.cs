@@ -18,13 +18,13 @@ public class DisparoPistola : MonoBehaviour
 		if (Input.GetButtonDown("Fire1") && Physics.Raycast(Camera.main.transform.position, Camera.main.transform.forward, out raycastHit, 1000f))
 		{
 			Vector3 point = raycastHit.point;
-			Quaternion quaternion = Quaternion.identity;
+			Quaternion rotation = Quaternion.identity;
 			if (this.UseRotation)
 			{
 				// Orients the splash so its up axis follows the surface normal.
-				quaternion = Quaternion.FromToRotation(Vector3.up, raycastHit.normal);
+				rotation = Quaternion.FromToRotation(Vector3.up, raycastHit.normal);
 			}
-			UnityEngine.Object.Instantiate(this.SplashObject, point, quaternion);
+			UnityEngine.Object.Instantiate(this.SplashObject, point, rotation);
 		}
 	}
 	

@@ -41,7 +41,7 @@ public class EnemyAttack : MonoBehaviour
 	{
 		float Distance = Vector3.Distance(Target.transform.position, transform.position);
 
-		int Value = -1;
+		int Signo = -1;
 
 		Vector3 Dir = ( Target.transform.position - transform.position).normalized;
 
@@ -54,7 +54,7 @@ public class EnemyAttack : MonoBehaviour
 		if( Distance < 2.5f && Direction > 0)
 		{
 			PlayerHealth playerh = (PlayerHealth) Target.GetComponent( "PlayerHealth" );
-			playerh.AjustarSaludActual(10,Value);
+			playerh.AjustarSaludActual(10,Signo);
 		}
 	}
 }

@@ -5,9 +5,9 @@ public class Tutorial : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 
-		int i = PlayerPrefs.GetInt("Tutorial");
+		int tutorialVisto = PlayerPrefs.GetInt("Tutorial");
 		//Activa los botones del tutorial si es el primer nivel ("Tutorial" es 0 por defecto)
-		if(i == 0){
+		if(tutorialVisto == 0){
 			for(int j = 0; j < this.transform.childCount; j++){
 				this.transform.GetChild(j).gameObject.SetActive(true);
 			}
